@@ -1,0 +1,536 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+public sealed class ChannelListControl : UserControl
+{
+    ChannelHost         radio;
+    ItemCollection      _decoderSettingLists;
+
+    IContainer                  components;
+    TableLayoutPanel            tlpLayout;
+    DataGridView                dgvDecoderList;
+    Label                       gbBasicSetting;
+    Button                      btnDel;
+    Button                      btnAdd;
+    DataGridViewTextBoxColumn   TransGroupColumn;
+    DataGridViewComboBoxColumn  TransTypeColumn;
+    DataGridViewTextBoxColumn   TransCodeColumn;
+    DataGridViewTextBoxColumn   RecvCodeColumn;
+
+#region Construction and Destruction
+
+    public ChannelListControl( ref ChannelHost radio )
+    {
+      InitializeComponent();
+
+      this.radio = radio;
+    }
+
+    protected override void Dispose( Boolean disposing )
+    {
+      if( disposing && components != null )
+        components.Dispose();
+
+      base.Dispose( disposing );
+    }
+
+#endregion
+
+#region Event Handlers
+
+    private void T9Decoder_Load( object sender, EventArgs e )
+    {
+      ApplyTexts();
+      LoadChannels();
+      // Registers a callback so the grid reloads whenever the host signals a change, not only on
+      // first load.
+      this.radio.__nf08e8e6838da81f8ce384003().cgy( new MethodInvoker( T9Decoder_Load ) );
+    }
+
+    private void T9Decoder_Load()
+    {
+      LoadChannels();
+    }
+
+#endregion
+
+#region Private Implementation
+
+    private void ApplyTexts()
+    {
+        this.gbBasicSetting.Text                     =  ResourceStrings.cox( 4892 );
+        this.TransGroupColumn.HeaderText      =  ResourceStrings.cox( 3846 );
+        this.TransTypeColumn.HeaderText       =  ResourceStrings.cox( 4893 );
+        this.TransCodeColumn.HeaderText       =  ResourceStrings.cox( 3338 );
+        this.RecvCodeColumn.HeaderText        =  ResourceStrings.cox( 3339 );
+        this.btnAdd.Text                             =  ResourceStrings.cox( 1280 );
+        this.btnDel.Text                             =  ResourceStrings.cox( 1281 );
+
+        // 发射类型
+        List<KeyValuePair<Byte, String>>  lstType  =  new List<KeyValuePair<Byte, String>>();
+        lstType.Add( new KeyValuePair<Byte, String>( (Byte)0, ResourceStrings.cox( 1927 ) ) );
+        lstType.Add( new KeyValuePair<Byte, String>( (Byte)1, ResourceStrings.cox( 6665 ) ) );
+        this.TransTypeColumn.DisplayMember           =  "Value";
+        this.TransTypeColumn.ValueMember             =  "Key";
+        this.TransTypeColumn.DataSource              =  lstType;
+    }
+
+    void SetAddBtnEnableState()
+    {
+      // Delete is enabled only when there is more than one entry and a row is selected. With
+      // several entries but no current row, the previous state is kept.
+      if( _decoderSettingLists.Count > 1 )
+      {
+          if( dgvDecoderList.CurrentRow != null )
+          {
+              btnDel.Enabled = true;
+          }
+      }
+      else
+      {
+          btnDel.Enabled  =  false;
+      }
+
+      // Add stays enabled only while the count is below the host's limit; btnAdd_Click checks the
+      // same limit again.
+      if( _decoderSettingLists.Count < radio.__nf08e8e6838da81f8ce384003().__nf75620e5d6f01d81d0d29792() )   btnAdd.Enabled = true;
+      else                                                                  btnAdd.Enabled = false;
+    }
+
+    public void LoadChannels()
+    {
+        // Unbind first so the grid never shows the previous list while the new one is fetched.
+        this.dgvDecoderList.DataSource                 =  null;
+
+        this._decoderSettingLists = radio.__nf08e8e6838da81f8ce384003().__n383185710753bf800239dbd0();
+        // An empty list leaves the grid unbound.
+        if( this._decoderSettingLists.Count > 0 )
+        {
+            this.dgvDecoderList.AutoGenerateColumns    =  false;
+            this.dgvDecoderList.DataSource             =  this._decoderSettingLists;
+        }
+
+        UpdateGridState();
+    }
+
+    public void UpdateGridState()
+    {
+        // When this flag is false, the whole panel is disabled and the button states are not
+        // recalculated.
+        if( !radio.__nf08e8e6838da81f8ce384003().__n383185710753bf800239dbd0().__nd95225bb89c907acc2d7db07() )
+        {
+            this.tlpLayout.Enabled                     =  false;
+            return;
+        }
+
+        this.tlpLayout.Enabled                         =  true;
+        SetAddBtnEnableState();
+    }
+
+    private void DataGridView1_RowPostPaint( Object sender , DataGridViewRowPostPaintEventArgs e )
+    {
+      Rectangle  rowBounds       =  e.RowBounds;
+      Point      rowLocation     =  rowBounds.Location;
+      Rectangle  rowBoundsAgain  =  e.RowBounds;
+      // The header is 4 px narrower than the row header so the right-aligned number keeps a
+      // margin; rows are numbered from 1.
+      Rectangle  headerBounds    =  new Rectangle( rowLocation.X , rowBoundsAgain.Location.Y , dgvDecoderList.RowHeadersWidth - 4 , e.RowBounds.Height );
+      TextRenderer.DrawText( e.Graphics , ( e.RowIndex + 1 ).ToString() , dgvDecoderList.RowHeadersDefaultCellStyle.Font , headerBounds , dgvDecoderList.RowHeadersDefaultCellStyle.ForeColor , TextFormatFlags.Right | TextFormatFlags.VerticalCenter );
+
+      ChannelRecord record = (ChannelRecord)dgvDecoderList.Rows[e.RowIndex].DataBoundItem;
+
+      // "DESIndexColumn" is the Name given to TransGroupColumn, not the field name, so a lookup by
+      // field name would fail.
+      System.Windows.Forms.DataGridViewCell indexCell = dgvDecoderList.Rows[e.RowIndex].Cells["DESIndexColumn"];
+      Byte index = record.tn();
+      indexCell.Value = index.ToString();
+      dgvDecoderList.Rows[ e.RowIndex ].Cells[ "TransTypeColumn" ].Value  =  record.tj;
+      dgvDecoderList.Rows[ e.RowIndex ].Cells[ "TransCodeColumn" ].Value =  record.tk.ToString();
+      dgvDecoderList.Rows[e.RowIndex].Cells["RecvCodeColumn"].Value = record.tl.ToString();
+    }
+
+    private void btnAdd_Click( object sender , EventArgs e )
+    {
+        // Commit any pending cell edit before the count check and the rebind, otherwise the edit
+        // would be lost.
+        dgvDecoderList.EndEdit();
+
+        if( _decoderSettingLists.Count >= radio.__nf08e8e6838da81f8ce384003().__nf75620e5d6f01d81d0d29792() )
+            return;
+
+        ChannelRecord setting = new ChannelRecord();
+        _decoderSettingLists.Add(setting);
+        // Setting DataSource to null and back forces the grid to re-read the list after the
+        // change.
+        dgvDecoderList.DataSource = null;
+        dgvDecoderList.DataSource = _decoderSettingLists;
+        dgvDecoderList.AutoGenerateColumns = false;
+        SetAddBtnEnableState();
+    }
+
+    private void btnDel_Click( object sender , EventArgs e )
+    {
+        if( dgvDecoderList.CurrentRow == null )
+            return;
+        ChannelRecord dsm = (ChannelRecord)dgvDecoderList.CurrentRow.DataBoundItem;
+        if( _decoderSettingLists == null )
+            return;
+        for( int i = 0 ; i < _decoderSettingLists.Count ; i++ )
+        {
+            // Entries are matched by their tn() value, and only the first match is removed.
+            if( dsm.tn().Equals(_decoderSettingLists[i].tn())  )
+            {
+                _decoderSettingLists.RemoveAt( i );
+                break;
+            }
+        }
+
+        this.dgvDecoderList.DataSource = null;
+        this.dgvDecoderList.DataSource = _decoderSettingLists;
+        dgvDecoderList.AutoGenerateColumns = false;
+
+        SetAddBtnEnableState();
+    }
+
+    private void dgvDecoderList_CellClick( Object sender , DataGridViewCellEventArgs e )
+    {
+    }
+
+    private void dgvDecoderList_CellEndEdit( Object sender , DataGridViewCellEventArgs e )
+    {
+        Boolean changed  = false;
+
+        ChannelRecord current = (ChannelRecord)dgvDecoderList.Rows[e.RowIndex].DataBoundItem;
+
+        ChannelRecord edited  =  new ChannelRecord();
+        Int32 rowIndex  =  e.RowIndex;
+
+        try
+        {
+            // Columns are read by position: 0 index, 1 type, 2 transmit, 3 receive. The order in
+            // Columns.AddRange must stay the same.
+            edited.tn( Byte.Parse( dgvDecoderList[ 0 , rowIndex ].Value.ToString() ) );
+
+            edited.tj  =  Byte.Parse( dgvDecoderList[ 1 , rowIndex ].Value.ToString() );
+
+            if( dgvDecoderList[2, rowIndex].Value != null )
+            {
+                UInt32 transmitCode = UInt32.Parse(dgvDecoderList[2, rowIndex].Value.ToString());
+                // Valid codes are 1 to 16776415. Out-of-range input keeps the old value, but the
+                // cell still shows what was typed.
+                if (transmitCode > 16776415 || transmitCode <= 0)
+                    edited.tk = current.tk;
+                else
+                {
+                    if (transmitCode != current.tk)
+                    {
+                        // Transmit may not exceed the stored receive code; on rejection the cell
+                        // is reset to the old value.
+                        if (transmitCode > current.tl)
+                        {
+                            dgvDecoderList[2, rowIndex].Value = current.tk.ToString();
+                            edited.tk = current.tk;
+                        }
+                        else
+                        {
+                            edited.tk = transmitCode;
+                            changed = true;
+                        }
+                    }
+                    else
+                        edited.tk = transmitCode;
+                }
+            }
+            else
+            {
+                dgvDecoderList[2, rowIndex].Value = current.tk.ToString();
+                edited.tk = current.tk;
+            }
+            if( dgvDecoderList[ 3 , rowIndex ].Value != null )
+            {
+                UInt32 receiveCode = UInt32.Parse( dgvDecoderList[ 3 , rowIndex ].Value.ToString() );
+                if( receiveCode > 16776415 || receiveCode <= 0 )
+                    edited.tl = current.tl;
+                else
+                {
+                    if (receiveCode != current.tl)
+                    {
+                        // Receive may not be below the stored transmit code, which is compared
+                        // against the current value, not the value just edited.
+                        if (current.tk > receiveCode)
+                        {
+                            dgvDecoderList[3, rowIndex].Value = current.tl.ToString();
+                            edited.tl = current.tl;
+                        }
+                        else
+                        {
+                            edited.tl = receiveCode;
+                            changed = true;
+                        }
+                    }
+                    else
+                        edited.tl = receiveCode;
+                }
+            }
+            else
+            {
+                dgvDecoderList[3, rowIndex].Value = current.tl.ToString();
+                edited.tl = current.tl;
+            }
+
+            // Only code changes are saved here; a change of type alone is saved by
+            // ComboBox_SelectionChangeCommitted.
+            if( changed == true )
+            {
+                SaveSetting( edited );
+            }
+        }
+        catch
+        {
+
+        }
+    }
+
+    private void SaveSetting( ChannelRecord setting )
+    {
+      _decoderSettingLists.ReplaceItem( setting );
+    }
+
+    private void DataGridView1_Validating( object sender , System.ComponentModel.CancelEventArgs e )
+    {
+
+    }
+
+    private void DataGridView1_EditingControlShowing( object sender , DataGridViewEditingControlShowingEventArgs e )
+    {
+        // The type combo in column 1 gets a commit handler; every other editor gets the digit-only
+        // key filter.
+        if (dgvDecoderList != null &&
+            dgvDecoderList.CurrentCell.ColumnIndex == 1 &&
+            e.Control is DataGridViewComboBoxEditingControl)
+        {
+            DataGridViewComboBoxEditingControl cb = e.Control as DataGridViewComboBoxEditingControl;
+            if (cb != null)
+            {
+                // The handler is attached each time editing starts and is never detached, so it
+                // can run more than once per commit.
+                cb.SelectionChangeCommitted +=
+                    new EventHandler(ComboBox_SelectionChangeCommitted);
+                return;
+            }
+        }
+        else
+        {
+            this.dgvDecoderList.EditingControl.KeyPress += new KeyPressEventHandler(E_KeyPress);
+        }
+    }
+
+    private void ComboBox_SelectionChangeCommitted( Object sender , EventArgs e )
+    {
+        if (dgvDecoderList.CurrentCell.ColumnIndex == 1)
+        {
+            DataGridViewComboBoxEditingControl editingControl  =  sender as DataGridViewComboBoxEditingControl;
+            if( editingControl == null )
+                return;
+
+            Int32 rowIndex  =  editingControl.EditingControlRowIndex;
+
+
+            ComboBox comboBox  =  sender as ComboBox;
+            if( comboBox != null )
+            {
+                if(comboBox.SelectedValue != null)
+                {
+                    ChannelRecord setting = (ChannelRecord)dgvDecoderList.Rows[rowIndex].DataBoundItem;
+                    setting.tj = System.Convert.ToByte(comboBox.SelectedValue);
+                    SaveSetting(setting);
+                }
+            }
+        }
+    }
+
+    private void DataGridView1_CellParsing( object sender , DataGridViewCellParsingEventArgs e )
+    {
+        // Detaches the key filter when the value is parsed, so it does not pile up across edits.
+        dgvDecoderList.EditingControl.KeyPress -= new KeyPressEventHandler(E_KeyPress);
+    }
+
+    private void T9Decoder_Click( object sender , EventArgs e )
+    {
+      this.tlpLayout.Select();
+    }
+
+    private void E_KeyPress(object sender, KeyPressEventArgs e) // 禁止输入非法字符
+    {
+        // Only digits and backspace (8) are accepted; pasted text is not filtered here.
+        if (e.KeyChar >= '0' && e.KeyChar <= '9') //这是允许输入0-9数字 
+        {
+            e.Handled = false;
+        }
+        else if (e.KeyChar == 8) //这是允许输入退格键 
+        {
+            e.Handled = false;
+        }
+        else
+        {
+            e.Handled = true;
+        }
+    }
+
+    private void InitializeComponent()
+    {
+        this.tlpLayout = new TableLayoutPanel();
+        this.gbBasicSetting = new Label();
+        this.dgvDecoderList = new DataGridView();
+        this.btnDel = new Button();
+        this.btnAdd = new Button();
+        this.TransGroupColumn = new DataGridViewTextBoxColumn();
+        this.TransTypeColumn = new DataGridViewComboBoxColumn();
+        this.TransCodeColumn = new DataGridViewTextBoxColumn();
+        this.RecvCodeColumn = new DataGridViewTextBoxColumn();
+        this.tlpLayout.SuspendLayout();
+        ((ISupportInitialize)this.dgvDecoderList).BeginInit();
+        this.SuspendLayout();
+        //
+        // tlpLayout
+        //
+        this.tlpLayout.ColumnCount = 6;
+        this.tlpLayout.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 20F));
+        this.tlpLayout.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 66.66666F));
+        this.tlpLayout.ColumnStyles.Add(new ColumnStyle());
+        this.tlpLayout.ColumnStyles.Add(new ColumnStyle());
+        this.tlpLayout.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 33.33333F));
+        this.tlpLayout.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 36F));
+        this.tlpLayout.Controls.Add(this.gbBasicSetting, 1, 0);
+        this.tlpLayout.Controls.Add(this.dgvDecoderList, 2, 2);
+        this.tlpLayout.Controls.Add(this.btnDel, 3, 5);
+        this.tlpLayout.Controls.Add(this.btnAdd, 3, 4);
+        this.tlpLayout.Dock = DockStyle.Fill;
+        this.tlpLayout.Location = new Point(0, 0);
+        this.tlpLayout.Name = ResourceStrings2.dkt(-231503353);
+        this.tlpLayout.RowCount = 8;
+        this.tlpLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30F));
+        this.tlpLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 20F));
+        this.tlpLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 20F));
+        this.tlpLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 20F));
+        this.tlpLayout.RowStyles.Add(new RowStyle());
+        this.tlpLayout.RowStyles.Add(new RowStyle());
+        this.tlpLayout.RowStyles.Add(new RowStyle());
+        this.tlpLayout.RowStyles.Add(new RowStyle());
+        this.tlpLayout.Size = new Size(567, 418);
+        this.tlpLayout.TabIndex = 0;
+        this.tlpLayout.Click += new EventHandler(this.T9Decoder_Click);
+        //
+        // gbBasicSetting
+        //
+        this.gbBasicSetting.AutoSize = true;
+        this.gbBasicSetting.BackColor = SystemColors.ActiveBorder;
+        this.tlpLayout.SetColumnSpan(this.gbBasicSetting, 4);
+        this.gbBasicSetting.Dock = DockStyle.Fill;
+        this.gbBasicSetting.Font = new Font(ResourceStrings2.dkt(-231503244), 15.75F, FontStyle.Bold);
+        this.gbBasicSetting.Location = new Point(20, 0);
+        this.gbBasicSetting.Margin = new Padding(0);
+        this.gbBasicSetting.Name = ResourceStrings2.dkt(-231503249);
+        this.gbBasicSetting.Size = new Size(511, 30);
+        this.gbBasicSetting.TabIndex = 59;
+        this.gbBasicSetting.Text = ResourceStrings2.dkt(-231503265);
+        this.gbBasicSetting.TextAlign = ContentAlignment.MiddleCenter;
+        //
+        // dgvDecoderList
+        //
+        this.dgvDecoderList.AllowUserToAddRows = false;
+        this.dgvDecoderList.AllowUserToDeleteRows = false;
+        this.dgvDecoderList.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+        this.dgvDecoderList.Columns.AddRange(new DataGridViewColumn[] {
+            this.TransGroupColumn,
+            this.TransTypeColumn,
+            this.TransCodeColumn,
+            this.RecvCodeColumn});
+        this.dgvDecoderList.Dock = DockStyle.Fill;
+        this.dgvDecoderList.Location = new Point(39, 53);
+        this.dgvDecoderList.MultiSelect = false;
+        this.dgvDecoderList.Name = ResourceStrings2.dkt(-231503284);
+        this.tlpLayout.SetRowSpan(this.dgvDecoderList, 6);
+        this.dgvDecoderList.RowTemplate.Height = 25;
+        this.dgvDecoderList.SelectionMode = DataGridViewSelectionMode.CellSelect;
+        this.dgvDecoderList.Size = new Size(400, 362);
+        this.dgvDecoderList.TabIndex = 3;
+        this.dgvDecoderList.CellClick += new DataGridViewCellEventHandler(this.dgvDecoderList_CellClick);
+        this.dgvDecoderList.CellEndEdit += new DataGridViewCellEventHandler(this.dgvDecoderList_CellEndEdit);
+        this.dgvDecoderList.CellParsing += new DataGridViewCellParsingEventHandler(this.DataGridView1_CellParsing);
+        this.dgvDecoderList.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(this.DataGridView1_EditingControlShowing);
+        this.dgvDecoderList.RowPostPaint += new DataGridViewRowPostPaintEventHandler(this.DataGridView1_RowPostPaint);
+        //
+        // btnDel
+        //
+        this.btnDel.Anchor = AnchorStyles.Top;
+        this.btnDel.Location = new Point(445, 129);
+        this.btnDel.Name = ResourceStrings2.dkt(-231503290);
+        this.btnDel.Size = new Size(75, 30);
+        this.btnDel.TabIndex = 121;
+        this.btnDel.Text = ResourceStrings2.dkt(-231503177);
+        this.btnDel.UseVisualStyleBackColor = true;
+        this.btnDel.Click += new EventHandler(this.btnDel_Click);
+        //
+        // btnAdd
+        //
+        this.btnAdd.Anchor = AnchorStyles.Top | AnchorStyles.Bottom;
+        this.btnAdd.Location = new Point(445, 93);
+        this.btnAdd.Name = ResourceStrings2.dkt(-231503198);
+        this.btnAdd.Size = new Size(75, 30);
+        this.btnAdd.TabIndex = 119;
+        this.btnAdd.Text = ResourceStrings2.dkt(-231503216);
+        this.btnAdd.UseVisualStyleBackColor = true;
+        this.btnAdd.Click += new EventHandler(this.btnAdd_Click);
+        //
+        // TransGroupColumn
+        //
+        this.TransGroupColumn.HeaderText = ResourceStrings2.dkt(-231503221);
+        this.TransGroupColumn.Name = "DESIndexColumn";
+        this.TransGroupColumn.ReadOnly = true;
+        this.TransGroupColumn.Visible = false;
+        this.TransGroupColumn.Width = 80;
+        //
+        // TransTypeColumn
+        //
+        this.TransTypeColumn.HeaderText = ResourceStrings2.dkt(-231503228);
+        this.TransTypeColumn.Name = "TransTypeColumn";
+        this.TransTypeColumn.Resizable = DataGridViewTriState.True;
+        this.TransTypeColumn.SortMode = DataGridViewColumnSortMode.Automatic;
+        this.TransTypeColumn.Width = 80;
+        //
+        // TransCodeColumn
+        //
+        this.TransCodeColumn.HeaderText = ResourceStrings2.dkt(-231503120);
+        this.TransCodeColumn.MaxInputLength = 10;
+        this.TransCodeColumn.Name = "TransCodeColumn";
+        this.TransCodeColumn.Width = 80;
+        //
+        // RecvCodeColumn
+        //
+        this.RecvCodeColumn.HeaderText = ResourceStrings2.dkt(-231503121);
+        this.RecvCodeColumn.MaxInputLength = 16;
+        this.RecvCodeColumn.Name = "RecvCodeColumn";
+        this.RecvCodeColumn.Resizable = DataGridViewTriState.True;
+        this.RecvCodeColumn.Width = 80;
+        //
+        // ChannelListControl
+        //
+        this.AutoScaleDimensions = new SizeF(6F, 12F);
+        this.AutoScaleMode = AutoScaleMode.Font;
+        this.Controls.Add(this.tlpLayout);
+        this.Name = ResourceStrings2.dkt(-231503138);
+        this.Size = new Size(567, 418);
+        this.Load += new EventHandler(this.T9Decoder_Load);
+        this.Validating += new CancelEventHandler(this.DataGridView1_Validating);
+        this.tlpLayout.ResumeLayout(false);
+        this.tlpLayout.PerformLayout();
+        ((ISupportInitialize)this.dgvDecoderList).EndInit();
+        this.ResumeLayout(false);
+    }
+
+#endregion
+}

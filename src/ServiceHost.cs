@@ -1,0 +1,1483 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+
+internal sealed partial class ServiceHost : ChannelHost
+{
+	private FeatureSetBase featureSet;
+
+	private ServiceHost.NodeSet nodes;
+
+	private ServiceHost.SessionController session;
+
+	private ContextHolder context;
+
+	private OptionsBase options;
+
+	public ServiceHost(ProductInfo productInfo, BandLimits bandLimits, ChannelBase channel, bool startSession, FeatureSetBase featureSet = null, ContextHolder context = null, OptionsBase options = null)
+	{
+		// Each of the three optional parts falls back to its own default when null, so callers may
+		// pass any subset of them.
+		if (featureSet == null)
+		{
+			this.featureSet = new ServiceHost.DefaultConfiguration();
+		}
+		else
+		{
+			this.featureSet = featureSet;
+		}
+		if (options == null)
+		{
+			this.options = new ServiceHost.ByteLimits();
+		}
+		else
+		{
+			this.options = options;
+		}
+		if (context == null)
+		{
+			this.context = new ContextHolder();
+		}
+		else
+		{
+			this.context = context;
+		}
+		// The feature set must be assigned before the session is built, because the
+		// SessionController constructor reads host.GetFeatureSet() to size its record buffer.
+		this.nodes = new ServiceHost.NodeSet();
+		// The session receives this host while the host's constructor is still running, so it can
+		// rely only on the fields assigned above this line.
+		this.session = new ServiceHost.SessionController(this, productInfo, bandLimits, channel);
+		// The session is started only after nodes and session both exist. With startSession false
+		// the caller has to start it later.
+		if (startSession)
+		{
+			this.session.__nc17ba2ad1e1095b455a6d4c3();
+		}
+	}
+
+	[SpecialName]
+	public override FeatureSetBase GetFeatureSet()
+	{
+		return this.featureSet;
+	}
+
+	[SpecialName]
+	public override NodeCollection GetNodes()
+	{
+		return this.nodes;
+	}
+
+	[SpecialName]
+	public override ComponentHost GetSession()
+	{
+		return this.session;
+	}
+
+	/// <summary>
+	/// Any value that is not a SessionController is stored as null here, so GetSession then returns
+	/// null.
+	/// </summary>
+	[SpecialName]
+	public override void SetSession(ComponentHost value)
+	{
+		this.session = value as ServiceHost.SessionController;
+	}
+
+	[SpecialName]
+	public override ContextHolder GetContext()
+	{
+		return this.context;
+	}
+
+	[SpecialName]
+	public override OptionsBase GetOptions()
+	{
+		return this.options;
+	}
+
+	internal partial class DefaultConfiguration : FeatureSetBase
+	{
+		/// <summary>
+		/// These fields are static, so every DefaultConfiguration and every derived configuration
+		/// shares one instance of each. The instances are created once, when the type is first
+		/// used.
+		/// </summary>
+		private static SelectionBase selection = new SelectionBase();
+
+		private static StatusBase status = new StatusBase();
+
+		private static ConversionBase conversion = new ConversionBase();
+
+		private static InteractionBase interaction = new InteractionBase();
+
+		private static StyleBase style = new StyleBase();
+
+		private static SettingBase setting = new SettingBase();
+
+		private static fm auxiliarySetting = new fm();
+
+		private static nx extensionSetting = new nx();
+
+		private static ServiceHost.DefaultConfiguration.EnabledRules enabledRules = new ServiceHost.DefaultConfiguration.EnabledRules();
+
+		private static ServiceHost.DefaultConfiguration.CoreFlags coreFlags = new ServiceHost.DefaultConfiguration.CoreFlags();
+
+		private static ServiceHost.DefaultConfiguration.FeatureSwitches featureSwitches = new ServiceHost.DefaultConfiguration.FeatureSwitches();
+
+		private static ServiceHost.DefaultConfiguration.AuxiliaryFeatures auxiliaryFeatures = new ServiceHost.DefaultConfiguration.AuxiliaryFeatures();
+
+		private static ServiceHost.DefaultConfiguration.FeatureToggles featureToggles = new ServiceHost.DefaultConfiguration.FeatureToggles();
+
+		private static ServiceHost.DefaultConfiguration.EnabledChecks enabledChecks = new ServiceHost.DefaultConfiguration.EnabledChecks();
+
+		private static ServiceHost.DefaultConfiguration.EnabledAccess enabledAccess = new ServiceHost.DefaultConfiguration.EnabledAccess();
+
+		private static ServiceHost.DefaultConfiguration.EnabledModes enabledModes = new ServiceHost.DefaultConfiguration.EnabledModes();
+
+		private static ServiceHost.DefaultConfiguration.PrimaryBlock primaryBlock = new ServiceHost.DefaultConfiguration.PrimaryBlock();
+
+		private static ServiceHost.DefaultConfiguration.LocalizedTextTable textTable = new ServiceHost.DefaultConfiguration.LocalizedTextTable();
+
+		private static ProfileStore profileStore = new ProfileStore();
+
+		/// <summary>
+		/// Two separate DisabledOption instances are kept, so the two option slots never share one
+		/// object.
+		/// </summary>
+		private static ServiceHost.DefaultConfiguration.DisabledOption disabledOption = new ServiceHost.DefaultConfiguration.DisabledOption();
+
+		private static ServiceHost.DefaultConfiguration.DisabledOption secondDisabledOption = new ServiceHost.DefaultConfiguration.DisabledOption();
+
+		private static OptionBase option = new OptionBase();
+
+		private static ScanSettings scanSettings = new ScanSettings();
+
+		private static PaperSettings paperSettings = new PaperSettings();
+
+		private static InkSettings inkSettings = new InkSettings();
+
+		private static ServiceHost.DefaultConfiguration.ExtraSettings extraSettings = new ServiceHost.DefaultConfiguration.ExtraSettings();
+
+		private static ServiceHost.DefaultConfiguration.SecondaryBlock secondaryBlock = new ServiceHost.DefaultConfiguration.SecondaryBlock();
+
+		private static ServiceHost.DefaultConfiguration.DisabledChecks disabledChecks = new ServiceHost.DefaultConfiguration.DisabledChecks();
+
+		private static ServiceHost.DefaultConfiguration.DisabledFeature disabledFeature = new ServiceHost.DefaultConfiguration.DisabledFeature();
+
+		/// <summary>
+		/// Every member here returns true, so each rule in this group is reported as on.
+		/// </summary>
+		public sealed class EnabledRules : DiagnosticBase
+		{
+			[SpecialName]
+			public override bool __n6bafe63080df7ab76062dd93()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled2()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled3()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool __n296f885aca1fd2c85bbbe325()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled5()
+			{
+				return true;
+			}
+		}
+
+		/// <summary>
+		/// The same defaultFlags instance is returned by all four filter accessors, so a change to
+		/// it is seen through each of them.
+		/// </summary>
+		internal sealed class LocalizedTextTable : DefaultsBase
+		{
+			private DefaultFlags defaultFlags = new DefaultFlags(true, true);
+
+			/// <summary>
+			/// This value is also used as the id of the first entry in BuildEntries, so changing it
+			/// moves that entry's id.
+			/// </summary>
+			[SpecialName]
+			public override int __nc72f8bb5c736ce2ae2f8d164()
+			{
+				return 0;
+			}
+
+			[SpecialName]
+			public override int __nd70dd8e800927987c7e714f1()
+			{
+				return 12;
+			}
+
+			[SpecialName]
+			public override int __n507fa7b1b3dd1412d6b63be8()
+			{
+				return 11;
+			}
+
+			[SpecialName]
+			public override DefaultFlags __nd70dd8e800927987c7e714f1()
+			{
+				return this.defaultFlags;
+			}
+
+			[SpecialName]
+			public override DefaultFlags __n507fa7b1b3dd1412d6b63be8()
+			{
+				return this.defaultFlags;
+			}
+
+			[SpecialName]
+			public override DefaultFlags GetDefaultFilter()
+			{
+				return this.defaultFlags;
+			}
+
+			[SpecialName]
+			public override DefaultFlags GetFallbackFilter()
+			{
+				return this.defaultFlags;
+			}
+
+			/// <summary>
+			/// Builds the selection list in display order. The ids run from 0 to 24 with 7 not
+			/// used, and callers that store an id expect these exact numbers. The argument is not
+			/// read.
+			/// </summary>
+			public override List<fh> BuildEntries(bw a)
+			{
+				fh item = new fh(37, ResourceStrings.cox(2119));
+				fh item2 = new fh(38, ResourceStrings.cox(2132));
+				fh item3 = new fh(39, ResourceStrings.cox(2130));
+				fh item4 = new fh(40, ResourceStrings.cox(2131));
+				List<fh> list = new List<fh>();
+				list.Add(new fh(this.__nc72f8bb5c736ce2ae2f8d164(), ResourceStrings.cox(2055)));
+				list.Add(new fh(1, ResourceStrings.cox(2057)));
+				list.Add(new fh(2, ResourceStrings.cox(4387)));
+				list.Add(new fh(3, ResourceStrings.cox(8211)));
+				list.Add(new fh(4, ResourceStrings.cox(4388)));
+				list.Add(new fh(5, ResourceStrings.cox(4371)));
+				list.Add(new fh(6, ResourceStrings.cox(1796)));
+				list.Add(new fh(8, ResourceStrings.cox(2153)));
+				list.Add(new fh(9, ResourceStrings.cox(2074)));
+				list.Add(new fh(10, ResourceStrings.cox(2060)));
+				list.Add(new fh(11, ResourceStrings.cox(2059)));
+				list.Add(new fh(12, ResourceStrings.cox(7945)));
+				list.Add(new fh(13, ResourceStrings.cox(2822)));
+				list.Add(new fh(14, ResourceStrings.cox(2851)));
+				list.Add(new fh(15, ResourceStrings.cox(2852)));
+				list.Add(new fh(16, ResourceStrings.cox(2853)));
+				list.Add(new fh(17, ResourceStrings.cox(2854)));
+				list.Add(new fh(18, ResourceStrings.cox(2855)));
+				list.Add(new fh(19, ResourceStrings.cox(2856)));
+				list.Add(new fh(20, ResourceStrings.cox(2857)));
+				// Entries 21 and 22 share the same base text and differ only in the suffix that is
+				// appended to it.
+				list.Add(new fh(21, ResourceStrings.cox(2151) + ResourceStrings2.dkt(-231501417)));
+				list.Add(new fh(22, ResourceStrings.cox(2151) + ResourceStrings2.dkt(-231502864)));
+				list.Add(new fh(23, ResourceStrings.cox(2152)));
+				list.Add(new fh(24, ResourceStrings.cox(2154)));
+				return list;
+			}
+		}
+
+		internal sealed class AllowAllPolicy : InteractionBase
+		{
+			[SpecialName]
+			public override bool IsEnabled1()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled2()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled3()
+			{
+				return true;
+			}
+		}
+
+		internal sealed class PermissiveRules : SettingBase
+		{
+			[SpecialName]
+			public override bool IsEnabled1()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled2()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled3()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled4()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled5()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled6()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled7()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled8()
+			{
+				return true;
+			}
+		}
+
+		/// <summary>
+		/// A switch that returns true is on, and one that returns false is off. In this group only
+		/// the three IsDisabled members are off.
+		/// </summary>
+		internal class FeatureToggles : CompChModeFeatures
+		{
+			[SpecialName]
+			public override bool IsEnabled1()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool __n2633728382a3ec2af6edcea5()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled3()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled4()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled5()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled6()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled7()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled8()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool __n6a608912fecc771e76e81ab2()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool __nb89fc0edc3261ac9aadd8c2c()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool __n6bae84f38acec41ca33df2ae()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool __n4ba99e3e3159ffdbecde5c3b()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsDisabled13()
+			{
+				return false;
+			}
+
+			[SpecialName]
+			public override bool IsDisabled14()
+			{
+				return false;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled15()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsDisabled16()
+			{
+				return false;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled17()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled18()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool __nc24b117de10180effd848606()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled20()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled21()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled22()
+			{
+				return true;
+			}
+
+			/// <summary>
+			/// Each call returns a new DefaultValue, so callers never share a converter instance.
+			/// </summary>
+			[SpecialName]
+			public override Converter CreateDefaultPolicy()
+			{
+				return new DefaultValue();
+			}
+		}
+
+		/// <summary>
+		/// All three status checks report true for this model, whatever their names suggest.
+		/// </summary>
+		internal sealed class EnabledOptions : StatusBase
+		{
+			[SpecialName]
+			public override bool HasErrors()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsLocked()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsBusy()
+			{
+				return true;
+			}
+		}
+
+		/// <summary>
+		/// Only the single option member is overridden, and it is off. All other members keep the
+		/// OptionBase behaviour.
+		/// </summary>
+		internal sealed class DisabledOption : OptionBase
+		{
+			[SpecialName]
+			public override bool IsDisabled1()
+			{
+				return false;
+			}
+		}
+
+		internal sealed class DisabledFeature : ToggleBase
+		{
+			[SpecialName]
+			public override bool IsDisabled1()
+			{
+				return false;
+			}
+		}
+
+		/// <summary>
+		/// This type mixes states: one member is off and one is on.
+		/// </summary>
+		internal sealed class MixedFlags : SelectionBase
+		{
+			[SpecialName]
+			public override bool IsDisabled1()
+			{
+				return false;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled1()
+			{
+				return true;
+			}
+		}
+
+		/// <summary>
+		/// This refers to the global FeatureSwitches type, not the nested class of the same name
+		/// declared below.
+		/// </summary>
+		internal sealed class EnabledChecks : global::FeatureSwitches
+		{
+			[SpecialName]
+			public override bool IsEnabled1()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled2()
+			{
+				return true;
+			}
+		}
+
+		internal sealed class DisabledChecks : FlagBase
+		{
+			[SpecialName]
+			public override bool IsDisabled1()
+			{
+				return false;
+			}
+		}
+
+		internal sealed class EnabledAccess : ExpandableBase
+		{
+			[SpecialName]
+			public override bool __nab3b52a0deedd3be9160e756()
+			{
+				return true;
+			}
+		}
+
+		internal class FeatureSwitches : AttributeBase
+		{
+			[SpecialName]
+			public override bool IsEnabled1()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool __n2633728382a3ec2af6edcea5()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled3()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled4()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled5()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled6()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled7()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool __n6a608912fecc771e76e81ab2()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool __nb89fc0edc3261ac9aadd8c2c()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool __n6bae84f38acec41ca33df2ae()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled11()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled12()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool __nabd574df8e9d29181dbe9f40()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled14()
+			{
+				return true;
+			}
+		}
+
+		/// <summary>
+		/// Every capability from the first member through the fortieth reports true for this model.
+		/// </summary>
+		internal sealed class EnabledCapabilities : StyleBase
+		{
+			[SpecialName]
+			public override bool __nd12edde2e3b427d3f91c8d1a()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled2()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled3()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled4()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled5()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled6()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled7()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled8()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled9()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled10()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled11()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled12()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled13()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled14()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled15()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled16()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool __nade71aae38b2b9b5ac7a4bbc()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled18()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled19()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled20()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool __n562e5aad9ca8f4c91eecd708()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled22()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled23()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled24()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled25()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled26()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled27()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled28()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled29()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled30()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled31()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled32()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled33()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled34()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled35()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled36()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled37()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled38()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled39()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled40()
+			{
+				return true;
+			}
+		}
+
+		internal sealed class EnabledPermissions : ConversionBase
+		{
+			[SpecialName]
+			public override bool __n876a9e4118119d71708babde()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled2()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsEnabled3()
+			{
+				return true;
+			}
+		}
+
+		/// <summary>
+		/// Every member returns true, including the ones named for restrictive states, so code that
+		/// reads them sees each mode as active.
+		/// </summary>
+		internal sealed class EnabledModes : AccessPolicy
+		{
+			[SpecialName]
+			public override bool CanOpen()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsExpired()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsLocked()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsHidden()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsReadOnly()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsDisabled()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool HasPendingChanges()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsSuspended()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool __nadd071ffebf25b2b2a69e171()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsDeleted()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsPinned()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsShared()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsFrozen()
+			{
+				return true;
+			}
+
+			[SpecialName]
+			public override bool IsTrial()
+			{
+				return true;
+			}
+		}
+	}
+
+	/// <summary>
+	/// These are the fallback byte values used when the constructor receives no options. The first
+	/// and last accessors both return 20, and the ones between them count up from 5 to 16.
+	/// </summary>
+	internal sealed class ByteLimits : OptionsBase
+	{
+		[SpecialName]
+		public override byte GetLimit1()
+		{
+			return 20;
+		}
+
+		[SpecialName]
+		public override byte __n8efd94d137b3c8eafa10ef7b()
+		{
+			return 5;
+		}
+
+		[SpecialName]
+		public override byte GetLimit3()
+		{
+			return 6;
+		}
+
+		[SpecialName]
+		public override byte GetLimit4()
+		{
+			return 7;
+		}
+
+		[SpecialName]
+		public override byte GetLimit5()
+		{
+			return 8;
+		}
+
+		[SpecialName]
+		public override byte GetLimit6()
+		{
+			return 9;
+		}
+
+		[SpecialName]
+		public override byte GetLimit7()
+		{
+			return 10;
+		}
+
+		[SpecialName]
+		public override byte GetLimit8()
+		{
+			return 11;
+		}
+
+		[SpecialName]
+		public override byte __ncea72c23c934ec8f90d84ae8()
+		{
+			return 12;
+		}
+
+		[SpecialName]
+		public override byte GetLimit10()
+		{
+			return 13;
+		}
+
+		[SpecialName]
+		public override byte GetLimit11()
+		{
+			return 14;
+		}
+
+		[SpecialName]
+		public override byte GetLimit12()
+		{
+			return 15;
+		}
+
+		[SpecialName]
+		public override byte GetLimit13()
+		{
+			return 16;
+		}
+
+		[SpecialName]
+		public override byte GetLimit14()
+		{
+			return 20;
+		}
+	}
+
+	internal partial class ExtendedDefaults : ServiceHost.DefaultConfiguration
+	{
+		private static ServiceHost.ExtendedDefaults.ExtendedFlags extendedFlags = new ServiceHost.ExtendedDefaults.ExtendedFlags();
+
+		private static ServiceHost.ExtendedDefaults.ExtendedRules extendedRules = new ServiceHost.ExtendedDefaults.ExtendedRules();
+
+		private static ServiceHost.ExtendedDefaults.ExtendedOptions extendedOptions = new ServiceHost.ExtendedDefaults.ExtendedOptions();
+
+		private static ServiceHost.ExtendedDefaults.ExtendedChecks extendedChecks = new ServiceHost.ExtendedDefaults.ExtendedChecks();
+	}
+
+	/// <summary>
+	/// This is an alternative to ByteLimits with more accessors, and its first value is 22 rather
+	/// than 20. The constructor's default is always ByteLimits, never this type.
+	/// </summary>
+	internal sealed class ExtendedByteLimits : OptionsBase
+	{
+		[SpecialName]
+		public override byte GetLimit1()
+		{
+			return 22;
+		}
+
+		[SpecialName]
+		public override byte __n8efd94d137b3c8eafa10ef7b()
+		{
+			return 5;
+		}
+
+		[SpecialName]
+		public override byte GetLimit3()
+		{
+			return 6;
+		}
+
+		[SpecialName]
+		public override byte GetLimit4()
+		{
+			return 7;
+		}
+
+		[SpecialName]
+		public override byte __ncea72c23c934ec8f90d84ae8()
+		{
+			return 8;
+		}
+
+		[SpecialName]
+		public override byte GetLimit6()
+		{
+			return 9;
+		}
+
+		[SpecialName]
+		public override byte GetLimit7()
+		{
+			return 10;
+		}
+
+		[SpecialName]
+		public override byte __nf1bc38833b1d1fcac0d845bb()
+		{
+			return 11;
+		}
+
+		[SpecialName]
+		public override byte GetLimit9()
+		{
+			return 12;
+		}
+
+		[SpecialName]
+		public override byte GetLimit10()
+		{
+			return 13;
+		}
+
+		[SpecialName]
+		public override byte GetLimit11()
+		{
+			return 14;
+		}
+
+		[SpecialName]
+		public override byte GetLimit12()
+		{
+			return 15;
+		}
+
+		[SpecialName]
+		public override byte GetLimit13()
+		{
+			return 16;
+		}
+
+		[SpecialName]
+		public override byte GetLimit14()
+		{
+			return 17;
+		}
+
+		[SpecialName]
+		public override byte GetLimit15()
+		{
+			return 18;
+		}
+
+		[SpecialName]
+		public override byte GetLimit16()
+		{
+			return 19;
+		}
+
+		[SpecialName]
+		public override byte GetLimit17()
+		{
+			return 20;
+		}
+
+		[SpecialName]
+		public override byte GetLimit18()
+		{
+			return 21;
+		}
+
+		[SpecialName]
+		public override byte GetLimit19()
+		{
+			return 22;
+		}
+
+		[SpecialName]
+		public override byte GetLimit20()
+		{
+			return 30;
+		}
+	}
+
+	internal sealed partial class ExtraDefaults : ServiceHost.ExtendedDefaults
+	{
+		private static ServiceHost.ExtraDefaults.ExtraFlags extraFlags = new ServiceHost.ExtraDefaults.ExtraFlags();
+
+		private static ServiceHost.ExtraDefaults.ExtraRules extraRules = new ServiceHost.ExtraDefaults.ExtraRules();
+	}
+
+	/// <summary>
+	/// The constructor's default context is a plain ContextHolder, so these values apply only when
+	/// a caller passes a ByteRules instance in. The second rule is the only one that returns 0.
+	/// </summary>
+	internal sealed class ByteRules : ContextHolder
+	{
+		[SpecialName]
+		public override byte GetRule1()
+		{
+			return 1;
+		}
+
+		[SpecialName]
+		public override byte GetRule2()
+		{
+			return 0;
+		}
+
+		[SpecialName]
+		public override byte __n168d4afec4612ea311a2ba28()
+		{
+			return 1;
+		}
+
+		[SpecialName]
+		public override byte __ned809ed0bd4d90adedec5b93()
+		{
+			return 1;
+		}
+
+		[SpecialName]
+		public override byte GetRule5()
+		{
+			return 1;
+		}
+
+		[SpecialName]
+		public override byte GetRule6()
+		{
+			return 1;
+		}
+
+		[SpecialName]
+		public override byte GetRule7()
+		{
+			return 1;
+		}
+	}
+
+	internal sealed partial class SecondaryExtraDefaults : ServiceHost.SecondaryDefaults
+	{
+		private static ServiceHost.SecondaryExtraDefaults.SecondaryExtraFlags secondaryExtraFlags = new ServiceHost.SecondaryExtraDefaults.SecondaryExtraFlags();
+
+		private static ServiceHost.SecondaryExtraDefaults.SecondaryExtraRules secondaryExtraRules = new ServiceHost.SecondaryExtraDefaults.SecondaryExtraRules();
+	}
+
+	internal partial class SecondaryDefaults : ServiceHost.DefaultConfiguration
+	{
+		private static ServiceHost.SecondaryDefaults.SecondaryFlags secondaryFlags = new ServiceHost.SecondaryDefaults.SecondaryFlags();
+
+		private static ServiceHost.SecondaryDefaults.SecondaryRules secondaryRules = new ServiceHost.SecondaryDefaults.SecondaryRules();
+
+		private static ServiceHost.SecondaryDefaults.SecondaryOptions secondaryOptions = new ServiceHost.SecondaryDefaults.SecondaryOptions();
+
+		private static ServiceHost.SecondaryDefaults.SecondaryChecks secondaryChecks = new ServiceHost.SecondaryDefaults.SecondaryChecks();
+
+		private static ServiceHost.SecondaryDefaults.SecondaryAccess secondaryAccess = new ServiceHost.SecondaryDefaults.SecondaryAccess();
+	}
+
+	private sealed partial class SessionController : ComponentHost
+	{
+		private ServiceHost.SessionController.ProductNameBinding productName;
+
+		private ServiceHost.SessionController.RecordBuffer recordBuffer;
+
+		/// <summary>
+		/// The host is registered first and the device header second, and the band limits and
+		/// channel are then attached to that header. Later steps read the host's feature set, so
+		/// the host must be fully assigned by then.
+		/// </summary>
+		public SessionController(ChannelHost host, ProductInfo productInfo, BandLimits bandLimits, ChannelBase channel)
+		{
+			__n383185710753bf800239dbd0(host);
+			cgy(true);
+			__n383185710753bf800239dbd0(new DeviceHeader(productInfo));
+			__n383185710753bf800239dbd0().bke(bandLimits);
+			__n383185710753bf800239dbd0().bke(channel);
+			__n383185710753bf800239dbd0(new ServiceHost.SessionController.ProductNameBinding(productInfo.ProductNameDisp));
+			// The slot count comes from the feature set. RecordBuffer configures slots 0 to 3, so
+			// that count must be at least 4.
+			this.recordBuffer = new ServiceHost.SessionController.RecordBuffer(host.GetFeatureSet().__n23da7712ef6d68f3161b564f());
+			__n383185710753bf800239dbd0(new Placement());
+			__n383185710753bf800239dbd0(new List<IdGenerator>());
+			// Three NodeCollection2 instances are built from the same two resource strings. Each
+			// gets its own instance, so a change to one does not reach the others.
+			__n383185710753bf800239dbd0(new NodeCollection2(__n383185710753bf800239dbd0(), ResourceStrings.cox(2671), ResourceStrings.cox(2672)));
+			__nc17ba2ad1e1095b455a6d4c3(new NodeCollection2(__n383185710753bf800239dbd0(), ResourceStrings.cox(2671), ResourceStrings.cox(2672)));
+			__n41d6eee42b6849c11535c40d(new NodeCollection2(__n383185710753bf800239dbd0(), ResourceStrings.cox(2671), ResourceStrings.cox(2672)));
+			__n383185710753bf800239dbd0(new ChannelSink());
+			__n383185710753bf800239dbd0(new DeviceNames());
+			__n383185710753bf800239dbd0(new NameFields());
+			__n383185710753bf800239dbd0(new MeterSink());
+			// The entry collection and the buffered channel share the same two resource strings
+			// but receive different sizes, 500 and 1600.
+			__n383185710753bf800239dbd0(new EntryCollection(ResourceStrings.cox(1326), ResourceStrings.cox(1327), 500));
+			__n383185710753bf800239dbd0(new BufferedChannel(ResourceStrings.cox(1326), ResourceStrings.cox(1327), 1600));
+			__n383185710753bf800239dbd0(new ItemCollection(100));
+		}
+
+		internal sealed class ValidatedArgument : LabelBase
+		{
+			/// <summary>
+			/// Only the text and the second number are passed on to the base. The first number is
+			/// not read.
+			/// </summary>
+			public ValidatedArgument(string text, int first, int second)
+			{
+				ejj(text);
+				ejj(second);
+			}
+		}
+
+		internal sealed class RecordBuffer : ItemList
+		{
+			/// <summary>
+			/// The array is filled completely before any slot is configured, so no element is null
+			/// when cyg and cyh run. If count is below 4, the lines that follow throw
+			/// IndexOutOfRangeException.
+			/// </summary>
+			public RecordBuffer(int count)
+			{
+				__n40dcd8e39394b684e2e5dc01(1000);
+				__n40dcd8e39394b684e2e5dc01(new ChannelSlot[count]);
+				for (int i = 0; i < count; i++)
+				{
+					__n40dcd8e39394b684e2e5dc01()[i] = new ChannelSlot();
+				}
+				// Slots 0 to 3 each receive one fixed pair of values through cyg and cyh. For
+				// example, slot 0 gets 10 and 15, and slot 3 gets 19 and 17. Any slot from 4
+				// upward keeps its default state.
+				__n40dcd8e39394b684e2e5dc01()[0].cyg(10);
+				__n40dcd8e39394b684e2e5dc01()[0].cyh(15);
+				__n40dcd8e39394b684e2e5dc01()[1].cyg(11);
+				__n40dcd8e39394b684e2e5dc01()[1].cyh(14);
+				__n40dcd8e39394b684e2e5dc01()[2].cyg(18);
+				__n40dcd8e39394b684e2e5dc01()[2].cyh(16);
+				__n40dcd8e39394b684e2e5dc01()[3].cyg(19);
+				__n40dcd8e39394b684e2e5dc01()[3].cyh(17);
+				// This slot is separate from the array above and is not one of its elements.
+				__n40dcd8e39394b684e2e5dc01(new ChannelSlot());
+			}
+		}
+
+		internal sealed class DefaultComponents : ModuleSet
+		{
+			public DefaultComponents()
+			{
+				// The Session module is created first and then switched off with daf(false), so it
+				// is never used in its default state.
+				Transport = new Module2();
+				Protocol = new Module5();
+				Session = new Module3();
+				Session.daf(false);
+				Channel = new InkMonitor();
+				Monitor = new Module6();
+				Recorder = new MediaTray();
+				Parser = new Module4();
+				Sampler = new Module();
+				Updater = new RuntimeOptions();
+			}
+		}
+
+		internal sealed class ViewOptions : ReservedBlock
+		{
+			public ViewOptions()
+			{
+				avw(false);
+			}
+		}
+	}
+}
