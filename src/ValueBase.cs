@@ -9,6 +9,10 @@ internal abstract class ValueBase {
     public abstract void SetValue(object value);
     public abstract ValueBase Merge(ValueBase other);
     public abstract ValueBase Clone();
+    public abstract object GetBoxedValue();
+    public abstract ValueKind GetKind();
+    public Type tg() { return this.valueType; }
+    public void tg(Type value) { this.valueType = value; }
 }
 
 internal sealed partial class ArrayHolder : ValueBase {

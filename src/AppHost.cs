@@ -1,0 +1,42 @@
+using System;
+using System.Windows.Forms;
+
+/// <summary>
+/// The main window: a menu, a navigation list on the left, one panel on the right and a status label.
+/// </summary>
+internal class AppHost : Form
+{
+    private readonly MenuStrip menu = new MenuStrip();
+    private readonly ListBox navigation = new ListBox();
+    private readonly Panel panelArea = new Panel();
+    private readonly StatusStrip statusStrip = new StatusStrip();
+    private readonly ToolStripStatusLabel statusLabel = new ToolStripStatusLabel();
+
+    public AppHost()
+    {
+        Text = ResourceStrings.GetString(544);
+        Width = 1000;
+        Height = 700;
+        ToolStripMenuItem file = new ToolStripMenuItem(ResourceStrings.GetString(1));
+        file.DropDownItems.Add(new ToolStripMenuItem(ResourceStrings.GetString(2), null, (s, e) => Close()));
+        menu.Items.Add(file);
+        navigation.Dock = DockStyle.Left;
+        navigation.Width = 200;
+        panelArea.Dock = DockStyle.Fill;
+        panelArea.AutoScroll = true;
+        statusStrip.Items.Add(statusLabel);
+        Controls.Add(panelArea);
+        Controls.Add(navigation);
+        Controls.Add(statusStrip);
+        Controls.Add(menu);
+        MainMenuStrip = menu;
+    }
+
+    /// <summary>Starts the program: visual styles, then the main window until it closes.</summary>
+    public static void agz()
+    {
+        Application.EnableVisualStyles();
+        Application.SetCompatibleTextRenderingDefault(false);
+        Application.Run(new AppHost());
+    }
+}
