@@ -14,11 +14,10 @@ internal class AppHost : Form
 
     public AppHost()
     {
-        Text = ResourceStrings.GetString(544);
         Width = 1000;
         Height = 700;
-        ToolStripMenuItem file = new ToolStripMenuItem(ResourceStrings.GetString(1));
-        file.DropDownItems.Add(new ToolStripMenuItem(ResourceStrings.GetString(2), null, (s, e) => Close()));
+        ToolStripMenuItem file = new ToolStripMenuItem("File");
+        file.DropDownItems.Add(new ToolStripMenuItem("Exit", null, (s, e) => Close()));
         menu.Items.Add(file);
         navigation.Dock = DockStyle.Left;
         navigation.Width = 200;
