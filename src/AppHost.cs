@@ -29,6 +29,14 @@ internal class AppHost : Form
         Controls.Add(statusStrip);
         Controls.Add(menu);
         MainMenuStrip = menu;
+        AppSession.Subscribe(OnConnectionChanged);
+        AppSession.ConnectUsb(OnConnectionChanged);
+    }
+
+    /// <summary>Shows the link state in the status label, as the radio dialogs word it.</summary>
+    private void OnConnectionChanged(InterfaceType type, bool connected)
+    {
+        statusLabel.Text = connected ? ResourceStrings.Get(6181) : ResourceStrings.Get(6182);
     }
 
     /// <summary>Starts the program: visual styles, then the main window until it closes.</summary>
