@@ -105,7 +105,7 @@ public sealed class ChannelListControl : UserControl
         // Unbind first so the grid never shows the previous list while the new one is fetched.
         this.dgvDecoderList.DataSource                 =  null;
 
-        this._decoderSettingLists = radio.__nf08e8e6838da81f8ce384003().__n383185710753bf800239dbd0();
+        this._decoderSettingLists = radio.__nf08e8e6838da81f8ce384003().Records();
         // An empty list leaves the grid unbound.
         if( this._decoderSettingLists.Count > 0 )
         {
@@ -120,7 +120,7 @@ public sealed class ChannelListControl : UserControl
     {
         // When this flag is false, the whole panel is disabled and the button states are not
         // recalculated.
-        if( !radio.__nf08e8e6838da81f8ce384003().__n383185710753bf800239dbd0().__nd95225bb89c907acc2d7db07() )
+        if( !radio.GetFeatureSet().HasRecords() )
         {
             this.tlpLayout.Enabled                     =  false;
             return;

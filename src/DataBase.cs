@@ -218,7 +218,7 @@ public sealed class ItemGroup : ICloneable, IComparable
 
     internal bool IsTemporary()
     {
-        return false;
+        return this.bIsPath;
     }
 
     internal void SetTemporary(bool value)

@@ -11,6 +11,7 @@ using System.Security.Cryptography;
 using JALBETIX.Cryptography;
 using JALBETIX.IO.USB;
 using JALBETIX.TR8500.BaseClass.Datas;
+using EncryptType = EncryptionKind;
 
 
 internal static class DeviceProtocol
@@ -316,8 +317,19 @@ internal static class DeviceProtocol
         return -1;
     }
 
+    /// <summary>
+    /// While set, answers this thread's frames in place of the radio (ProfileFile records the write
+    /// path through it).
+    /// </summary>
+    [ThreadStatic]
+    internal static Func<byte[], byte[]> LocalRadio;
+
     internal static Response DecodeResponse(byte[] cmd)
     {
+        if (LocalRadio != null)
+        {
+            return Response.Parse(LocalRadio(cmd));
+        }
         AppSession.Send(cmd);
         AppSession.Receive();
         byte[] received = AppSession.ReceivedData;
@@ -992,6 +1004,8 @@ internal static class DeviceProtocol
                         || id == context.Block52Id()
                         || id == context.ConfigId()
                         || id == context.ChannelRecordsId()
+                        || id == context.NodesId()
+                        || id == context.NodesV2Id()
                         || id == context.RecordsId())
                     {
                         count = ReadSlot(id, ProtocolMode.Read);
@@ -1047,7 +1061,7 @@ internal static class DeviceProtocol
 
     public static bool ApplyResponse(Response response, ComponentHost host)
     {
-        ContextHolder context = host.Device().Context();
+        ContextHolder context = host.Owner.Context();
         byte id = response.Data()[0];
         ushort length = ByteConverter.ToUInt16(response.Data(), 4);
         byte[] data = new byte[length];
@@ -1784,35 +1798,47 @@ internal static class DeviceProtocol
 
     private static bool WriteNodes(ChannelHost host, NodeCollection2 nodes)
     {
-        byte[] payload = PacketSerializer.BuildDeviceConfigShort(nodes.GetItem(0));
-        byte[] packet = BuildPacket(host.Context().NodesId(), Opcode.Append, payload, 1, 0);
-        return EraseBlock(host.Context().NodesId()) && SendBlock(packet, false);
+        bool ok = EraseBlock(host.Context().NodesId());
+        foreach (ComponentItem item in nodes)
+        {
+            byte[] payload = PacketSerializer.BuildDeviceConfigShort(item);
+            byte[] packet = BuildPacket(host.Context().NodesId(), Opcode.Append, payload, 1, 0);
+            ok = ok && SendBlock(packet, false);
+        }
+        return ok;
     }
 
     private static bool WriteNodesV2(ChannelHost host, NodeCollection2 nodes)
     {
-        byte[] payload = PacketSerializer.BuildDeviceConfigLong(nodes.GetItem(0));
-        byte[] packet = BuildPacket(host.Context().NodesV2Id(), Opcode.Append, payload, 1, 0);
-        return EraseBlock(host.Context().NodesV2Id()) && SendBlock(packet, false);
+        bool ok = EraseBlock(host.Context().NodesV2Id());
+        foreach (ComponentItem item in nodes)
+        {
+            byte[] payload = PacketSerializer.BuildDeviceConfigLong(item);
+            byte[] packet = BuildPacket(host.Context().NodesV2Id(), Opcode.Append, payload, 1, 0);
+            ok = ok && SendBlock(packet, false);
+        }
+        return ok;
     }
 
     private static bool WriteConfig(ChannelHost host, NodeCollection2 nodes)
     {
         try
         {
-            ComponentItem item = nodes.GetItem(0);
-            if (!IsBlockSupported(host, item.BlockId()))
+            if (!IsBlockSupported(host, host.Context().ConfigId()))
             {
-                return false;
+                return true;
             }
-            Logger.Write(ResourceStrings2.Get(-231483653) + item.Name());
             if (EraseBlock(host.Context().ConfigId()))
             {
-                byte[] payload = PacketSerializer.BuildDeviceConfig(host.Context().ConfigVersion(), item, host);
-                byte[] packet = BuildPacket(host.Context().ConfigId(), Opcode.Append, payload, 1, 0);
-                if (!SendBlock(packet, false))
+                foreach (ComponentItem item in nodes)
                 {
-                    return false;
+                    Logger.Write(ResourceStrings2.Get(-231483653) + item.GetName());
+                    byte[] payload = PacketSerializer.BuildDeviceConfig(host.Context().ConfigVersion(), item, host);
+                    byte[] packet = BuildPacket(host.Context().ConfigId(), Opcode.Append, payload, 1, 0);
+                    if (!SendBlock(packet, false))
+                    {
+                        return false;
+                    }
                 }
                 return true;
             }
@@ -1822,6 +1848,23 @@ internal static class DeviceProtocol
             Logger.Write(ex.ToString());
         }
         return false;
+    }
+
+    private static bool WriteChannelRecords(ChannelHost host, List<IdGenerator> channels)
+    {
+        if (!EraseBlock(host.Context().ChannelRecordsId()))
+        {
+            return false;
+        }
+        foreach (IdGenerator channel in channels)
+        {
+            byte[] payload = PacketSerializer.BuildChannelRecord(host.Context().ChannelRecordsVersion(), channel);
+            if (!SendBlock(BuildPacket(host.Context().ChannelRecordsId(), Opcode.Append, payload, 1, 0), false))
+            {
+                return false;
+            }
+        }
+        return true;
     }
 
     internal static bool SendStringCommand(string text, ProtocolMode mode, byte id)
@@ -2014,6 +2057,13 @@ internal static class DeviceProtocol
                     {
                         Logger.Write(ResourceStrings2.Get(-231484267));
                         ok = WriteConfig(host, context.ConfigNodes());
+                    }
+                    else if (id == context.ChannelRecordsId())
+                    {
+                        if (context.Features().IsEnabled())
+                        {
+                            ok = WriteChannelRecords(host, host.GetComponents().ChannelRecords());
+                        }
                     }
                     else if (id == context.ChannelsId())
                     {

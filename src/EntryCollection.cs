@@ -167,6 +167,7 @@ public sealed class EntryCollection : CollectionBase
                 }
             }
         }
+        item.dtm = (ushort)_ID;
         return item;
     }
 
@@ -595,4 +596,7 @@ public sealed class EntryCollection : CollectionBase
         entry.dto = PackingUtils.ReplaceTopByte((int)kind, number);
         return entry;
     }
+
+    public ConfigBlock vn(ComponentIndex kind) { return this.CreateEntry(kind); }
+    public void eml(ushort id) { this.RemoveById(id); }
 }

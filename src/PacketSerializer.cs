@@ -160,7 +160,7 @@ static class PacketSerializer
         buffer = ByteConverter.GetBytes((short)descriptor.GetTrapPort());
         buffer.CopyTo(data, 48);
         data[50] = (byte)descriptor.GetTimestamp();
-        data[51] = Convert.ToByte(descriptor.GetAccountNumber());
+        data[51] = Convert.ToByte(descriptor.IsOnline());
         // Flag byte at offset 53: bit 0 main host, bit 1 trap, bit 5 mobile phone device, bit 6
         // server support provider, bit 7 timestamp. Bits 2-4 stay clear.
         BitArray bits = new BitArray(8, false);
@@ -176,7 +176,7 @@ static class PacketSerializer
         data[61] = (byte)(descriptor.GetFraction() * 10m);
         buffer = ByteConverter.GetBytes((short)descriptor.GetServerPort());
         buffer.CopyTo(data, 62);
-        data[65] = Convert.ToByte(descriptor.GetVideoPort());
+        data[65] = Convert.ToByte(descriptor.IsLampOn());
         // Voice verification sits in bit 1 of this byte; bit 0 stays zero.
         data[66] = (byte)((descriptor.IsVoiceVerified() ? 1 : 0) << 1);
         data[67] = Convert.ToByte(descriptor.GetAutoAnswer());
@@ -194,7 +194,7 @@ static class PacketSerializer
             buffer = ByteConverter.GetBytes(descriptor.GetEncryptKey());
             buffer.CopyTo(data, 72);
         }
-        data[76] = (byte)descriptor.GetAccountNumber();
+        data[76] = (byte)descriptor.GetTimeZone();
         data[77] = Convert.ToByte(descriptor.GetProgramAction());
         data[78] = (byte)descriptor.GetClientSwapKey();
         data[79] = (byte)descriptor.GetServerSwapKey();
@@ -226,7 +226,7 @@ static class PacketSerializer
         buffer = ByteConverter.GetBytes((short)descriptor.GetEncryptState());
         buffer.CopyTo(data, 54);
         data[56] = (byte)descriptor.GetTimestamp();
-        data[57] = Convert.ToByte(descriptor.GetAccountNumber());
+        data[57] = Convert.ToByte(descriptor.IsOnline());
         data[58] = (byte)descriptor.GetTriggerMode();
         Logger.Write(String.Format(ResourceStrings2.Get(-231501040), descriptor.GetTriggerMode()));
         data[59] = Convert.ToByte(descriptor.IsMainHostEnabled());
@@ -234,7 +234,7 @@ static class PacketSerializer
         bits[2] = descriptor.IsPortEnabled();
         buffer = ByteConverter.GetBytes(bits);
         buffer.CopyTo(data, 60);
-        data[61] = Convert.ToByte(descriptor.GetVideoPort());
+        data[61] = Convert.ToByte(descriptor.IsLampOn());
         buffer = ByteConverter.GetBytes(descriptor.GetAutoAnswer());
         buffer.CopyTo(data, 70);
         // As in V0, the key is refreshed on the descriptor whether or not it is written to bytes
@@ -254,7 +254,7 @@ static class PacketSerializer
         bits[6] = descriptor.IsTimestampEnabled();
         buffer = ByteConverter.GetBytes(bits);
         buffer.CopyTo(data, 83);
-        data[94] = (byte)descriptor.GetAccountNumber();
+        data[94] = (byte)descriptor.GetTimeZone();
         data[95] = Convert.ToByte(descriptor.GetProgramAction());
         data[96] = (byte)descriptor.GetClientSwapKey();
         data[97] = (byte)descriptor.GetServerSwapKey();
@@ -609,9 +609,9 @@ static class PacketSerializer
     public static byte[] BuildPair(byte role, MeterSink sink)
     {
         byte[] data = new byte[20];
-        byte[] buffer = ByteConverter.GetBytes(sink.GetValue());
+        byte[] buffer = ByteConverter.GetBytes(sink.GetTotal());
         buffer.CopyTo(data, 0);
-        buffer = ByteConverter.GetBytes(sink.GetTotal());
+        buffer = ByteConverter.GetBytes(sink.GetCurrent());
         buffer.CopyTo(data, 8);
         return data;
     }
@@ -918,7 +918,7 @@ static class PacketSerializer
         bits[5] = channel.IsTalkaround();
         buffer = ByteConverter.GetBytes(bits);
         buffer.CopyTo(data, 59);
-        data[61] = ByteConverter.ToByte(channel.GetPowerLevel());
+        data[61] = ByteConverter.ToByte(channel.IsHighPower());
     }
 
     private static void WriteSecondaryFields(IdGenerator channel, ref byte[] data)
@@ -926,8 +926,8 @@ static class PacketSerializer
         data[64] = (byte)channel.GetRxCode();
         data[65] = (byte)channel.GetTxCode();
         data[66] = (byte)channel.GetEmergencySystem();
-        data[67] = ByteConverter.ToByte(channel.GetSquelchLevel());
-        data[68] = Convert.ToByte(channel.GetBandwidth());
+        data[67] = ByteConverter.ToByte(channel.IsSquelchOpen());
+        data[68] = Convert.ToByte(channel.IsUnitEnabled());
         Logger.Write(String.Format(ResourceStrings2.Get(-231501560), channel.GetPrivacyType(), channel.GetRxToneValue(), channel.GetTxToneValue()));
         data[69] = (byte)channel.GetPrivacyType();
         byte[] buffer = ByteConverter.GetBytes((short)channel.GetRxToneValue());
@@ -941,7 +941,7 @@ static class PacketSerializer
         buffer.CopyTo(data, 78);
         buffer = ByteConverter.GetBytes((short)channel.GetEncodeNumber());
         buffer.CopyTo(data, 80);
-        data[82] = ByteConverter.ToByte(channel.GetScanMode());
+        data[82] = ByteConverter.ToByte(channel.IsScanEnabled());
         data[83] = (byte)channel.GetCompandMode();
     }
 
@@ -963,7 +963,7 @@ static class PacketSerializer
         BitArray bits = new BitArray(8, false);
         ByteConverter.SetBits(channel.GetSquelchLevel(), 0, 1, ref bits);
         ByteConverter.SetBits(channel.GetBandwidth(), 1, 2, ref bits);
-        channel.SetWideband(bits[3]);
+        bits[3] = channel.IsWideband();
         ByteConverter.SetBits(channel.GetScanMode(), 6, 2, ref bits);
         buffer = ByteConverter.GetBytes(bits);
         Logger.Write(String.Format(ResourceStrings2.Get(-231501480), channel.GetBandwidth(), channel.GetScanMode(), channel.IsWideband()));

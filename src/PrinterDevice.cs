@@ -95,8 +95,8 @@ internal sealed partial class PrinterDevice : ChannelHost
    this.GetItems().Add(new DeviceInfo2());
    this.SetEntries(new EntryCollection(ResourceStrings.GetString(1326), ResourceStrings.GetString(1327), 1600));
    // CreateEntry is called on the collection set just above, so SetEntries must come before this
-   // line. After the DeviceInfo2 added earlier, the main entry is the second item.
-   this.GetItems().Add(this.GetEntries().CreateEntry(ComponentIndex.Main));
+   // line.
+   this.GetEntries().Add(this.GetEntries().CreateEntry(ComponentIndex.Main));
   }
   internal sealed class LabelItem : LabelBase
   {

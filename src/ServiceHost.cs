@@ -69,17 +69,17 @@ internal sealed partial class ServiceHost : ChannelHost
 	}
 
 	[SpecialName]
-	public override ComponentHost GetSession()
+	public override ComponentHost GetComponents()
 	{
 		return this.session;
 	}
 
 	/// <summary>
-	/// Any value that is not a SessionController is stored as null here, so GetSession then returns
+	/// Any value that is not a SessionController is stored as null here, so GetComponents then returns
 	/// null.
 	/// </summary>
 	[SpecialName]
-	public override void SetSession(ComponentHost value)
+	public override void SetComponents(ComponentHost value)
 	{
 		this.session = value as ServiceHost.SessionController;
 	}
@@ -232,13 +232,13 @@ internal sealed partial class ServiceHost : ChannelHost
 			}
 
 			[SpecialName]
-			public override DefaultFlags __nd70dd8e800927987c7e714f1()
+			public override DefaultFlags GetPrimaryFilter()
 			{
 				return this.defaultFlags;
 			}
 
 			[SpecialName]
-			public override DefaultFlags __n507fa7b1b3dd1412d6b63be8()
+			public override DefaultFlags GetSecondaryFilter()
 			{
 				return this.defaultFlags;
 			}
@@ -1027,7 +1027,7 @@ internal sealed partial class ServiceHost : ChannelHost
 			}
 
 			[SpecialName]
-			public override bool __nadd071ffebf25b2b2a69e171()
+			public override bool IsArchived()
 			{
 				return true;
 			}
@@ -1095,7 +1095,7 @@ internal sealed partial class ServiceHost : ChannelHost
 		}
 
 		[SpecialName]
-		public override byte GetLimit5()
+		public override byte __ncea72c23c934ec8f90d84ae8()
 		{
 			return 8;
 		}
@@ -1113,13 +1113,13 @@ internal sealed partial class ServiceHost : ChannelHost
 		}
 
 		[SpecialName]
-		public override byte GetLimit8()
+		public override byte __nf1bc38833b1d1fcac0d845bb()
 		{
 			return 11;
 		}
 
 		[SpecialName]
-		public override byte __ncea72c23c934ec8f90d84ae8()
+		public override byte GetLimit9()
 		{
 			return 12;
 		}
@@ -1149,7 +1149,7 @@ internal sealed partial class ServiceHost : ChannelHost
 		}
 
 		[SpecialName]
-		public override byte GetLimit14()
+		public override byte GetLimit20()
 		{
 			return 20;
 		}
@@ -1385,8 +1385,8 @@ internal sealed partial class ServiceHost : ChannelHost
 			__n383185710753bf800239dbd0(host);
 			cgy(true);
 			__n383185710753bf800239dbd0(new DeviceHeader(productInfo));
-			__n383185710753bf800239dbd0().bke(bandLimits);
-			__n383185710753bf800239dbd0().bke(channel);
+			GetHeader().bke(bandLimits);
+			GetHeader().bke(channel);
 			__n383185710753bf800239dbd0(new ServiceHost.SessionController.ProductNameBinding(productInfo.ProductNameDisp));
 			// The slot count comes from the feature set. RecordBuffer configures slots 0 to 3, so
 			// that count must be at least 4.
@@ -1395,9 +1395,9 @@ internal sealed partial class ServiceHost : ChannelHost
 			__n383185710753bf800239dbd0(new List<IdGenerator>());
 			// Three NodeCollection2 instances are built from the same two resource strings. Each
 			// gets its own instance, so a change to one does not reach the others.
-			__n383185710753bf800239dbd0(new NodeCollection2(__n383185710753bf800239dbd0(), ResourceStrings.cox(2671), ResourceStrings.cox(2672)));
-			__nc17ba2ad1e1095b455a6d4c3(new NodeCollection2(__n383185710753bf800239dbd0(), ResourceStrings.cox(2671), ResourceStrings.cox(2672)));
-			__n41d6eee42b6849c11535c40d(new NodeCollection2(__n383185710753bf800239dbd0(), ResourceStrings.cox(2671), ResourceStrings.cox(2672)));
+			__n383185710753bf800239dbd0(new NodeCollection2(GetHeader(), ResourceStrings.cox(2671), ResourceStrings.cox(2672)));
+			__nc17ba2ad1e1095b455a6d4c3(new NodeCollection2(GetHeader(), ResourceStrings.cox(2671), ResourceStrings.cox(2672)));
+			__n41d6eee42b6849c11535c40d(new NodeCollection2(GetHeader(), ResourceStrings.cox(2671), ResourceStrings.cox(2672)));
 			__n383185710753bf800239dbd0(new ChannelSink());
 			__n383185710753bf800239dbd0(new DeviceNames());
 			__n383185710753bf800239dbd0(new NameFields());

@@ -20,8 +20,8 @@ internal sealed partial class SessionHost : ChannelHost
 		{
 			this.features = features;
 		}
-		// Options must be set before the Session is created, because the Session constructor reads
-		// owner.Options.SlotCount to size its slot buffer.
+		// Features must be set before the Session is created, because the Session constructor reads
+		// owner.GetFeatureSet().GetItemDisplayCount() to size its slot buffer.
 		if (options == null)
 		{
 			this.options = new DefaultFormatter();
@@ -52,33 +52,37 @@ internal sealed partial class SessionHost : ChannelHost
 		}
 	}
 
-	public override FeatureSetBase Features
+	public override FeatureSetBase GetFeatureSet()
 	{
-		get { return features; }
+		return features;
 	}
 
-	public override NodeCollection Nodes
+	public override NodeCollection GetNodes()
 	{
-		get { return registry; }
+		return registry;
 	}
 
 	/// <summary>
 	/// The setter keeps only a Session, so any other ComponentHost stores null.
 	/// </summary>
-	public override ComponentHost Host
+	public override ComponentHost GetComponents()
 	{
-		get { return host; }
-		set { host = value as Session; }
+		return host;
 	}
 
-	public override ContextHolder Context
+	public override void SetComponents(ComponentHost value)
 	{
-		get { return context; }
+		host = value as Session;
 	}
 
-	public override OptionsBase Options
+	public override ContextHolder GetContext()
 	{
-		get { return options; }
+		return context;
+	}
+
+	public override OptionsBase GetOptions()
+	{
+		return options;
 	}
 
 	internal partial class DefaultStore : FeatureSetBase
@@ -151,9 +155,9 @@ internal sealed partial class SessionHost : ChannelHost
 
 		internal sealed class TrueRule : ExpandableBase
 		{
-			public override bool IsExpandable
+			public override bool IsExpandable()
 			{
-				get { return true; }
+				return true;
 			}
 		}
 
@@ -361,44 +365,44 @@ internal sealed partial class SessionHost : ChannelHost
 
 		internal sealed class EightFlagRule : AccessPolicy
 		{
-			public override bool CanOpen
+			public override bool CanOpen()
 			{
-				get { return true; }
+				return true;
 			}
 
-			public override bool CanClose
+			public override bool CanClose()
 			{
-				get { return true; }
+				return true;
 			}
 
-			public override bool IsSuspended
+			public override bool IsSuspended()
 			{
-				get { return true; }
+				return true;
 			}
 
-			public override bool IsHidden
+			public override bool IsHidden()
 			{
-				get { return true; }
+				return true;
 			}
 
-			public override bool IsDeleted
+			public override bool IsDeleted()
 			{
-				get { return true; }
+				return true;
 			}
 
-			public override bool IsPinned
+			public override bool IsPinned()
 			{
-				get { return true; }
+				return true;
 			}
 
-			public override bool IsShared
+			public override bool IsShared()
 			{
-				get { return true; }
+				return true;
 			}
 
-			public override bool IsTrial
+			public override bool IsTrial()
 			{
-				get { return true; }
+				return true;
 			}
 		}
 
@@ -417,14 +421,14 @@ internal sealed partial class SessionHost : ChannelHost
 
 		internal sealed class TwoChoiceRule : StatusBase
 		{
-			public override bool HasErrors
+			public override bool HasErrors()
 			{
-				get { return true; }
+				return true;
 			}
 
-			public override bool IsLocked
+			public override bool IsLocked()
 			{
-				get { return true; }
+				return true;
 			}
 		}
 	}
@@ -582,14 +586,15 @@ internal sealed partial class SessionHost : ChannelHost
 		public Session(ChannelHost owner, ProductInfo product, BandLimits limits, ChannelBase channel)
 		{
 			Owner = owner;
+			SetRefreshPending(true);
 			Header = new DeviceHeader(product);
 			// Limits and channel are applied to the header after it is built from the product and
 			// before the node collections that take the header.
 			Header.Assign(limits);
 			Header.Assign(channel);
-			Descriptor = new ProductDescriptor(product.ProductNameDisp);
-			buffer = new SessionBuffer(owner.Options.SlotCount);
-			Placement = new Placement();
+			SetDescriptor(new ProductDescriptor(product.ProductNameDisp));
+			buffer = new SessionBuffer(owner.GetFeatureSet().GetItemDisplayCount());
+			SetPlacement(new Placement());
 			IdGenerators = new System.Collections.Generic.List<IdGenerator>();
 			BasicNodes = new NodeCollection2(Header, ResourceStrings.Get(2671), ResourceStrings.Get(2672));
 			EnhancedNodes = new NodeCollection2(Header, ResourceStrings.Get(2671), ResourceStrings.Get(2672));
@@ -619,10 +624,10 @@ internal sealed partial class SessionHost : ChannelHost
 			// 1600. Each starts with one seed element.
 			BufferedChannel = new BufferedChannel(ResourceStrings.Get(1326), ResourceStrings.Get(1327), 1600);
 			BufferedChannel.Add(new DeviceInfo2());
-			Entries = new EntryCollection(ResourceStrings.Get(1326), ResourceStrings.Get(1327), 1600);
+			SetEntries(new EntryCollection(ResourceStrings.Get(1326), ResourceStrings.Get(1327), 1600));
 			// The first entry is created through the collection itself as the primary component
 			// rather than constructed directly.
-			Entries.Add(Entries.CreateEntry(ComponentIndex.Primary));
+			GetEntries().Add(GetEntries().CreateEntry(ComponentIndex.Primary));
 			// Items are limited to 100 and seeded with one channel record.
 			Items = new ItemCollection(100);
 			Items.Add(new ChannelRecord());

@@ -105,7 +105,7 @@ internal sealed class ShortValue : ValueBase
 				SetShortValue((short)((SbyteValue)other).bfb());
 				break;
 			case ValueKind.Char:
-				SetShortValue((short)((CharValue)other).ckh());
+				SetShortValue((short)((CharHolder)other).ckh());
 				break;
 			case ValueKind.Object:
 				SetShortValue(Convert.ToInt16(((ObjectValue)other).bpq()));

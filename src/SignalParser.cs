@@ -219,8 +219,8 @@ internal static class SignalParser
             }
             // Bytes 10 and 11 set the overall range of the level list itself, not of an indexed
             // level.
-            list.GetLevels().SetMinimum((int)data[10]);
-            list.GetLevels().SetMaximum((int)data[11]);
+            list.DefaultSlot.SetMinimum((int)data[10]);
+            list.DefaultSlot.SetMaximum((int)data[11]);
         }
         catch (Exception ex)
         {
@@ -730,8 +730,6 @@ internal static class SignalParser
             }
             else if (sensor.GetMode() == SignalMode.Analog)
             {
-                // The analog part overwrites the scale just read from bytes 48-51 with the value
-                // built from the low triplet.
                 ReadAnalogPart(sensor, data);
             }
             else
@@ -798,9 +796,9 @@ internal static class SignalParser
         sensor.SetLowUnit((int)data[69]);
         sensor.SetLowWhole((int)ByteConverter.ToUInt16(data, 70));
         sensor.SetLowFraction((int)ByteConverter.ToUInt16(data, 72));
-        // The scale is derived from the low unit, whole and fraction, so these three setters must
+        // The receive subtone is derived from the low unit, whole and fraction, so these three setters must
         // run first.
-        sensor.SetScale(Converter.ToDecimal(new IntTriplet(sensor.GetLowUnit(), sensor.GetLowWhole(), sensor.GetLowFraction())));
+        sensor.SetRxSubtone(Converter.ToDecimal(new IntTriplet(sensor.GetLowUnit(), sensor.GetLowWhole(), sensor.GetLowFraction())));
         sensor.SetFilterOrder((int)data[74]);
         sensor.SetPolarity((int)data[75]);
         sensor.SetHighUnit((int)data[77]);
@@ -930,7 +928,7 @@ internal static class SignalParser
         sensor.SetCompensation(ByteConverter.ReadBits(bits, 2, 1));
         sensor.SetLowWhole((int)ByteConverter.ToUInt16(data, 68));
         sensor.SetLowFraction((int)ByteConverter.ToUInt16(data, 70));
-        sensor.SetScale(Converter.ToDecimal(new IntTriplet(sensor.GetLowUnit(), sensor.GetLowWhole(), sensor.GetLowFraction())));
+        sensor.SetRxSubtone(Converter.ToDecimal(new IntTriplet(sensor.GetLowUnit(), sensor.GetLowWhole(), sensor.GetLowFraction())));
         sensor.SetHighWhole((int)ByteConverter.ToUInt16(data, 72));
         sensor.SetHighFraction((int)ByteConverter.ToUInt16(data, 74));
         sensor.SetThreshold(Converter.ToDecimal(new IntTriplet(sensor.GetHighUnit(), sensor.GetHighWhole(), sensor.GetHighFraction())));

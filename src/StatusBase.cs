@@ -240,7 +240,7 @@ public sealed class EntryEditDialog : Form
         try
         {
             entry = a;
-            uint id = entry.Id;
+            uint id = entry.Address;
             // The Id is split into a 1-based type and a number.
             PackingUtils.SplitBytes(id, ref entryType, ref entryNumber);
             // Type 1 maps to list index 0, so index 2 is the third type.
@@ -296,7 +296,7 @@ public sealed class EntryEditDialog : Form
                 // again.
                 numberUpDown.Maximum = new decimal(16776415);
                 ConfigBlock created = host.GetDocument().GetEntries().CreateEntry((ComponentIndex)(typeComboBox.SelectedIndex + 1));
-                uint id = created.Id;
+                uint id = created.Address;
                 PackingUtils.SplitBytes(id, ref entryType, ref entryNumber);
                 numberUpDown.Value = new decimal(entryNumber);
                 nameTextBox.Text = created.Name;
@@ -345,7 +345,7 @@ public sealed class EntryEditDialog : Form
             }
 
             // The 1-based type is packed back together with the chosen number to form the Id.
-            entry.Id = PackingUtils.ReplaceTopByte(typeComboBox.SelectedIndex + 1, (int)numberUpDown.Value);
+            entry.Address = PackingUtils.ReplaceTopByte(typeComboBox.SelectedIndex + 1, (int)numberUpDown.Value);
             entry.Name = nameTextBox.Text.Trim();
 
             bool found = false;

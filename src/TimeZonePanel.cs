@@ -88,7 +88,7 @@ public sealed class TimeZonePanel : UserControl
 	private void DoRefresh()
 	{
 		// The sink is fetched anew on every refresh; a null sink leaves the controls as they are.
-		m_sink = m_host.__nf08e8e6838da81f8ce384003().__n383185710753bf800239dbd0();
+		m_sink = m_host.__nf08e8e6838da81f8ce384003().Channels();
 		if (m_sink != null)
 		{
 			if (InvokeRequired)
@@ -125,7 +125,7 @@ public sealed class TimeZonePanel : UserControl
 		{
 			return;
 		}
-		m_sink.xq(chkEnable.Checked);
+		m_sink.SetEnabled(chkEnable.Checked);
 		// SelectedValue is null when nothing is selected, so the mode and zone are only written
 		// when they hold an int.
 		if (cbxMode.SelectedValue is int)

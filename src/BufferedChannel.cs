@@ -1,0 +1,34 @@
+using System;
+using System.Collections;
+
+/// <summary>
+/// The list of device entries (DeviceInfo2) of a codeplug, up to a capacity. The families build it
+/// with the same two captions as the contact list, which nothing reads back here.
+/// </summary>
+public sealed class BufferedChannel : CollectionBase
+{
+    private readonly int capacity;
+
+    public BufferedChannel(string caption, string column, int capacity)
+    {
+        this.capacity = capacity;
+    }
+
+    public DeviceInfo2 this[int index]
+    {
+        get { return (DeviceInfo2)this.InnerList[index]; }
+    }
+
+    /// <summary>
+    /// False, and nothing added, for a null item or a full list.
+    /// </summary>
+    public bool Add(DeviceInfo2 item)
+    {
+        if (item == null || this.Count >= this.capacity)
+        {
+            return false;
+        }
+        this.InnerList.Add(item);
+        return true;
+    }
+}

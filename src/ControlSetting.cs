@@ -1,0 +1,37 @@
+/// <summary>
+/// The fixed choices a list's channel settings start from: bqq() is the choice of no channel, bqr()
+/// the choice of the channel currently selected on the radio.
+/// </summary>
+public static class ControlSetting
+{
+    private static readonly ControlChoice noChannel = new ControlChoice(0);
+    private static readonly ControlChoice selectedChannel = new ControlChoice(65535);
+
+    public static ControlChoice bqq()
+    {
+        return noChannel;
+    }
+
+    public static ControlChoice bqr()
+    {
+        return selectedChannel;
+    }
+}
+
+/// <summary>
+/// One fixed choice, known by its id.
+/// </summary>
+public sealed class ControlChoice
+{
+    private readonly int id;
+
+    public ControlChoice(int id)
+    {
+        this.id = id;
+    }
+
+    public int ID
+    {
+        get { return this.id; }
+    }
+}

@@ -1,0 +1,205 @@
+using System.Collections.Generic;
+using Xunit;
+
+public class EntryCollectionTests
+{
+    private static EntryCollection NewContacts(int capacity)
+    {
+        return new EntryCollection("0", "0", capacity);
+    }
+
+    private static int NumberOf(ConfigBlock entry)
+    {
+        int kind = 0;
+        int number = 0;
+        PackingUtils.SplitBytes(entry.dto, ref kind, ref number);
+        return number;
+    }
+
+    [Fact]
+    public void NewEntryGetsNextFreeNumberOfItsKind()
+    {
+        EntryCollection contacts = NewContacts(10);
+        ConfigBlock first = contacts.CreateEntry(ComponentIndex.First);
+        contacts.Add(first);
+        ConfigBlock second = contacts.CreateEntry(ComponentIndex.First);
+        contacts.Add(second);
+        ConfigBlock otherKind = contacts.CreateEntry(ComponentIndex.Second);
+
+        Assert.Equal(1, NumberOf(first));
+        Assert.Equal(2, NumberOf(second));
+        Assert.Equal(1, NumberOf(otherKind));
+        Assert.NotEqual(first.dtm, second.dtm);
+        Assert.Equal("2", second.dtp);
+    }
+
+    [Fact]
+    public void DuplicateNameIsFoundExceptOnTheEntryItself()
+    {
+        EntryCollection contacts = NewContacts(10);
+        ConfigBlock entry = contacts.CreateEntry(ComponentIndex.First);
+        contacts.Add(entry);
+
+        Assert.True(contacts.HasDuplicateName(entry.dtp, (ushort)(entry.dtm + 1), null));
+        Assert.False(contacts.HasDuplicateName(entry.dtp, entry.dtm, null));
+        Assert.False(contacts.HasDuplicateName("other", (ushort)(entry.dtm + 1), null));
+    }
+
+    [Fact]
+    public void DuplicateNumberIsFoundWithinTheKind()
+    {
+        EntryCollection contacts = NewContacts(10);
+        ConfigBlock entry = contacts.CreateEntry(ComponentIndex.First);
+        contacts.Add(entry);
+        ushort otherId = (ushort)(entry.dtm + 1);
+
+        Assert.True(contacts.HasDuplicate(otherId, 1, ComponentIndex.First, null));
+        Assert.False(contacts.HasDuplicate(otherId, 1, ComponentIndex.Second, null));
+        Assert.False(contacts.HasDuplicate(entry.dtm, 1, ComponentIndex.First, null));
+        Assert.False(contacts.HasDuplicate(otherId, 2, ComponentIndex.First, null));
+    }
+
+    [Fact]
+    public void AddStopsAtCapacity()
+    {
+        EntryCollection contacts = NewContacts(2);
+        Assert.True(contacts.Add(contacts.CreateEntry(ComponentIndex.First)));
+        Assert.True(contacts.Add(contacts.CreateEntry(ComponentIndex.First)));
+
+        Assert.False(contacts.HasRoom());
+        Assert.False(contacts.Add(contacts.CreateEntry(ComponentIndex.First)));
+        Assert.Equal(2, contacts.Count);
+    }
+
+    [Fact]
+    public void RemoveByIdTakesOnlyThatEntry()
+    {
+        EntryCollection contacts = NewContacts(10);
+        ConfigBlock first = contacts.CreateEntry(ComponentIndex.First);
+        contacts.Add(first);
+        ConfigBlock second = contacts.CreateEntry(ComponentIndex.First);
+        contacts.Add(second);
+
+        contacts.RemoveById(first.dtm);
+
+        Assert.Single(contacts);
+        Assert.False(contacts.ContainsId(first.dtm));
+        Assert.True(contacts.ContainsId(second.dtm));
+    }
+}
+
+public class ItemCollectionTests
+{
+    [Fact]
+    public void AddedRecordGetsNextFreeId()
+    {
+        ItemCollection ranges = new ItemCollection(100);
+        ChannelRecord first = new ChannelRecord();
+        ChannelRecord second = new ChannelRecord();
+        ranges.Add(first);
+        ranges.Add(second);
+
+        Assert.Equal(first.tn() + 1, second.tn());
+        Assert.True(ranges.ContainsId(second.tn()));
+    }
+
+    [Fact]
+    public void CapOfOneHundred()
+    {
+        ItemCollection ranges = new ItemCollection(100);
+        for (int i = 0; i < 100; i++)
+        {
+            Assert.True(ranges.Add(new ChannelRecord()));
+        }
+
+        Assert.False(ranges.HasCapacity());
+        Assert.False(ranges.Add(new ChannelRecord()));
+        Assert.Equal(100, ranges.Count);
+    }
+}
+
+public class DeviceRegistryTests
+{
+    [Fact]
+    public void SixteenProductsLoadAndEightAreOffered()
+    {
+        Assert.Equal(16, DeviceRegistry.GetSortedEntries().Length);
+        ProductInfo[] active = DeviceRegistry.GetSortedActiveEntries();
+        HashSet<string> names = new HashSet<string>();
+        foreach (ProductInfo product in active)
+        {
+            names.Add(product.ProductName);
+        }
+        Assert.Equal(8, active.Length);
+        Assert.Equal(8, names.Count);
+    }
+
+    [Fact]
+    public void FindEntryPicksFamilyMemberByCode()
+    {
+        string name = DeviceRegistry.GetFirstEntry().blo();
+
+        Assert.Same(DeviceRegistry.GetFirstEntry(), DeviceRegistry.FindEntry(name, StatusCodes.dlj.CodeNumber));
+        Assert.Same(DeviceRegistry.GetSecondEntry(), DeviceRegistry.FindEntry(name, StatusCodes.dlf.CodeNumber));
+        Assert.Same(DeviceRegistry.GetThirdEntry(), DeviceRegistry.FindEntry(name, 0));
+    }
+
+    [Fact]
+    public void FindEntryOutsideTheFamiliesMatchesByName()
+    {
+        string name = DeviceRegistry.GetSeventhEntry().blo();
+
+        Assert.Equal(name, DeviceRegistry.FindEntry(name, StatusCodes.dlf.CodeNumber).blo());
+    }
+
+    [Fact]
+    public void FindEntryWithoutMatchIsNull()
+    {
+        Assert.Null(DeviceRegistry.FindEntry("??????", StatusCodes.dlj.CodeNumber));
+        Assert.False(DeviceRegistry.HasEntry("??????"));
+    }
+
+    [Fact]
+    public void UnlistedCodeComesBackAsUnknown()
+    {
+        ChannelBase code = DeviceRegistry.FindStatusCode(DeviceRegistry.GetFirstEntry().GetChannels(), 999);
+
+        Assert.IsType<UnknownStatusCode>(code);
+        Assert.Equal(999, code.CodeNumber);
+    }
+}
+
+public class PackingUtilsTests
+{
+    [Fact]
+    public void PackAndUnpackBits()
+    {
+        int packed = PackingUtils.PackBits(3, 5);
+        int high;
+        int low;
+        PackingUtils.UnpackBits(packed, out high, out low);
+
+        Assert.Equal(0x180005, packed);
+        Assert.Equal(3, high);
+        Assert.Equal(5, low);
+    }
+
+    [Fact]
+    public void ReplaceTopByteAndSplitBytes()
+    {
+        uint packed = PackingUtils.ReplaceTopByte(2, 1234567);
+        int kind = 0;
+        int number = 0;
+        PackingUtils.SplitBytes(packed, ref kind, ref number);
+
+        Assert.Equal(0x02000000u | 1234567u, packed);
+        Assert.Equal(2, kind);
+        Assert.Equal(1234567, number);
+    }
+
+    [Fact]
+    public void PadDashedParts()
+    {
+        Assert.Equal("0A1F03", PackingUtils.PadDashedParts("A-1F-3"));
+    }
+}
