@@ -78,7 +78,7 @@ namespace Radio
                 {
                     return;
                 }
-                catch (ObjectDisposedException)
+                catch (InvalidOperationException)
                 {
                     return;
                 }
