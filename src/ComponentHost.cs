@@ -21,7 +21,7 @@ public abstract class ComponentHost
 
     public DeviceHeader Header { get; set; }
 
-    public List<IdGenerator> IdGenerators { get; set; }
+    public List<IdGenerator> IdGenerators { get; set; } = new List<IdGenerator>();
 
     public NodeCollection2 BasicNodes { get; set; }
 

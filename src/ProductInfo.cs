@@ -24,6 +24,7 @@ public class ProductInfo
     {
         this.usb = usb;
         this.ProductName = name;
+        this.Description = description;
         this.bands = bands;
         this.codes = codes;
         this.active = active;
@@ -32,6 +33,8 @@ public class ProductInfo
     }
 
     public string ProductName { get; private set; }
+
+    public string Description { get; private set; }
 
     public DeviceInfo get()
     {
