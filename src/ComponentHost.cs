@@ -49,7 +49,7 @@ public abstract class ComponentHost
 
     public BufferedChannel BufferedChannel { get; set; }
 
-    public ItemCollection Items { get; set; }
+    public ItemCollection Items { get; set; } = new ItemCollection(100);
 
     /// <summary>
     /// The key slots; each family keeps them in its own component class.
