@@ -146,10 +146,19 @@ public sealed class ChannelListControl : UserControl
       // field name would fail.
       System.Windows.Forms.DataGridViewCell indexCell = dgvDecoderList.Rows[e.RowIndex].Cells["DESIndexColumn"];
       Byte index = record.tn();
-      indexCell.Value = index.ToString();
-      dgvDecoderList.Rows[ e.RowIndex ].Cells[ "TransTypeColumn" ].Value  =  record.tj;
-      dgvDecoderList.Rows[ e.RowIndex ].Cells[ "TransCodeColumn" ].Value =  record.tk.ToString();
-      dgvDecoderList.Rows[e.RowIndex].Cells["RecvCodeColumn"].Value = record.tl.ToString();
+      ShowValue( indexCell , index.ToString() );
+      ShowValue( dgvDecoderList.Rows[ e.RowIndex ].Cells[ "TransTypeColumn" ] , record.tj );
+      ShowValue( dgvDecoderList.Rows[ e.RowIndex ].Cells[ "TransCodeColumn" ] , record.tk.ToString() );
+      ShowValue( dgvDecoderList.Rows[e.RowIndex].Cells["RecvCodeColumn"] , record.tl.ToString() );
+    }
+
+    /// <summary>
+    /// Writes a cell only when its value changes: a written cell is painted again, so writing the
+    /// same value on every paint would repaint the grid without end.
+    /// </summary>
+    private static void ShowValue( DataGridViewCell cell , Object value )
+    {
+      if( !Object.Equals( cell.Value , value ) )   cell.Value = value;
     }
 
     private void btnAdd_Click( object sender , EventArgs e )
