@@ -35,6 +35,9 @@ namespace Radio
         /// <summary>The password hash adopted when blocks 3 and 4 were written equal in WriteParam mode.</summary>
         public byte[] Password { get; private set; }
 
+        /// <summary>The status byte a Connect is answered with: 0 accepts, any other code refuses.</summary>
+        public byte ConnectError { get; set; }
+
         public RadioDevice() : this(DefaultModel, 0)
         {
         }
@@ -115,8 +118,8 @@ namespace Radio
                 switch (command)
                 {
                     case Connect:
-                        this.OperationMode = At(payload, 0);
-                        reply = new byte[] { this.OperationMode, 0, 0, 0 };
+                        this.OperationMode = this.ConnectError == 0 ? At(payload, 0) : this.OperationMode;
+                        reply = new byte[] { At(payload, 0), this.ConnectError, 0, 0 };
                         break;
                     case Heartbeat:
                     case Name:
