@@ -156,6 +156,7 @@ public sealed class DeviceCheckForm : System.Windows.Forms.Form
 	}
 	private void InitializeComponent()
 	{
+		System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DeviceCheckForm));
 		this.worker = new System.ComponentModel.BackgroundWorker();
 		this.okButton = new System.Windows.Forms.Button();
 		this.tableLayoutPanel = new System.Windows.Forms.TableLayoutPanel();
@@ -213,6 +214,7 @@ public sealed class DeviceCheckForm : System.Windows.Forms.Form
 		this.AutoScaleMode = AutoScaleMode.Font;
 		this.ClientSize = new Size(468, 112);
 		this.Controls.Add(this.tableLayoutPanel);
+		this.Icon = (System.Drawing.Icon)resources.GetObject("$this.Icon");
 		this.MaximizeBox = false;
 		this.MinimizeBox = false;
 		this.Name = "m_Frm";
