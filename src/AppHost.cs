@@ -183,9 +183,13 @@ internal class AppHost : Form
         RunInBackground(() => DeviceProtocol.DownloadProfile(this, worker, string.Empty, path, product), () => LoadFile(path));
     }
 
-    /// <summary>Saves the host to a file, then writes that file to the radio in the background.</summary>
+    /// <summary>Saves the host to a file, then writes that file to the radio in the background; no link, no write.</summary>
     internal void WriteRadio()
     {
+        if (!DeviceCheck.EnsureConnected(this, true))
+        {
+            return;
+        }
         string path = Path.GetTempFileName();
         SaveTo(path);
         RunInBackground(() => DeviceProtocol.UploadProfile(this, worker, string.Empty, path, product), null);

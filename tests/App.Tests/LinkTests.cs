@@ -4,7 +4,7 @@ using System.Net.Sockets;
 using System.Threading;
 using Xunit;
 
-[Collection("AppSession")]
+[Collection("Radio")]
 public class LinkTests
 {
     [Fact]

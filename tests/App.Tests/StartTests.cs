@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 using Xunit;
 
+[Collection("Radio")]
 public class StartTests
 {
     [Fact]
