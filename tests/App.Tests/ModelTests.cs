@@ -203,3 +203,24 @@ public class PackingUtilsTests
         Assert.Equal("0A1F03", PackingUtils.PadDashedParts("A-1F-3"));
     }
 }
+
+public class ChannelHostTests
+{
+    [Theory]
+    [InlineData("GetFirstEntry", typeof(PrinterDevice))]
+    [InlineData("GetNinthEntry", typeof(ServiceHost))]
+    [InlineData("GetFifteenthEntry", typeof(SessionHost))]
+    public void CreatePicksTheFamilyOfTheProductsGroup(string entry, System.Type family)
+    {
+        ProductInfo product = (ProductInfo)typeof(DeviceRegistry).GetMethod(entry).Invoke(null, null);
+        ChannelHost host = ChannelHost.Create(product, product.GetChannels()[0], product.GetBands()[0], true, new System.Version(1, 2, 3));
+
+        Assert.IsType(family, host);
+        Assert.Same(product, host.Context().Device().Product());
+        Assert.Equal(new System.Version(1, 2, 3), host.Context().Device().FirmwareVersion());
+        Assert.NotNull(host.GetFeatureSet());
+        Assert.NotNull(host.GetNodes());
+        Assert.NotNull(host.GetOptions());
+        Assert.NotNull(host.GetDocument().GetEntries());
+    }
+}
