@@ -70,12 +70,8 @@ public static class AppSession
     {
         if (!IsConnected())
         {
-            DeviceInfo device = new DeviceInfo();
-            device.ClassGuid = new Guid(ResourceStrings2.dkt(-231501607));
-            device.InterfaceClassGuid = new Guid(ResourceStrings2.dkt(-231502026));
-            device.DeviceID = ResourceStrings2.dkt(-231502077);
-            ProUSB usb = new ProUSB(IntPtr.Zero, device, TimeOuts.fastUSBTimeOut, 0, false);
-            if (ProUSB.Validation(usb))
+            ProUSB usb;
+            if (DeviceProtocol.TryOpenDevice(IntPtr.Zero, out usb))
             {
                 Attach(InterfaceType.USB, usb, null);
             }
