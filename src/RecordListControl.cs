@@ -132,12 +132,24 @@ public sealed partial class RecordListControl : UserControl
         ConfigBlock block = (ConfigBlock)row.DataBoundItem;
         // The text columns have no data property, so their values are written from the bound
         // ConfigBlock each time the row is painted.
-        row.Cells[1].Value = block.dtp;
+        ShowValue(row.Cells[1], block.dtp);
         // recordType and verifyState receive the split parts of dto. They only hold the values of
         // the last painted row.
         PackingUtils.SplitBytes(block.dto, ref recordType, ref verifyState);
-        row.Cells[2].Value = GetTypeText(recordType);
-        row.Cells[3].Value = verifyState.ToString();
+        ShowValue(row.Cells[2], GetTypeText(recordType));
+        ShowValue(row.Cells[3], verifyState.ToString());
+    }
+
+    /// <summary>
+    /// Writes a cell only when its value differs: under Mono every write repaints the row, so an
+    /// unconditional write from the paint handler repaints without end and starves the window.
+    /// </summary>
+    private static void ShowValue(DataGridViewCell cell, object value)
+    {
+        if (!Equals(cell.Value, value))
+        {
+            cell.Value = value;
+        }
     }
 
     /// <summary>
