@@ -180,7 +180,7 @@ internal class AppHost : Form
     internal void ReadRadio()
     {
         string path = Path.GetTempFileName();
-        RunInBackground(() => DeviceProtocol.DownloadProfile(this, worker, string.Empty, path, product), () => LoadFile(path));
+        RunInBackground(() => DeviceProtocol.DownloadProfile(this, worker, string.Empty, path, product), path, true);
     }
 
     /// <summary>Saves the host to a file, then writes that file to the radio in the background; no link, no write.</summary>
@@ -192,14 +192,18 @@ internal class AppHost : Form
         }
         string path = Path.GetTempFileName();
         SaveTo(path);
-        RunInBackground(() => DeviceProtocol.UploadProfile(this, worker, string.Empty, path, product), null);
+        RunInBackground(() => DeviceProtocol.UploadProfile(this, worker, string.Empty, path, product), path, false);
     }
 
-    /// <summary>Runs radio work on the worker; done runs on this window's thread when it succeeded.</summary>
-    private void RunInBackground(Func<bool> work, Action done)
+    /// <summary>
+    /// Runs radio work on the worker with its file; back on this window's thread the file is opened
+    /// when asked and the work succeeded, then deleted.
+    /// </summary>
+    private void RunInBackground(Func<bool> work, string path, bool open)
     {
         if (worker.IsBusy)
         {
+            File.Delete(path);
             return;
         }
         RunWorkerCompletedEventHandler completed = null;
@@ -210,10 +214,11 @@ internal class AppHost : Form
             {
                 Logger.Write(e.Error.ToString());
             }
-            else if ((bool)e.Result && done != null)
+            else if ((bool)e.Result && open)
             {
-                done();
+                LoadFile(path);
             }
+            File.Delete(path);
         };
         worker.RunWorkerCompleted += completed;
         worker.RunWorkerAsync(work);
