@@ -78,10 +78,16 @@ public class PanelTests : IDisposable
         owner.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, new[] { owner, args });
     }
 
-    /// <summary>Types into a box: focus, text, then focus leaves it.</summary>
+    /// <summary>Types into a box: focus (once the window has taken it), text, then focus leaves it.</summary>
     private static void Type(Control box, string text)
     {
-        box.Focus();
+        for (int i = 0; i < 100 && !box.Focused; i++)
+        {
+            box.FindForm().Activate();
+            box.Focus();
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(10);
+        }
         box.Text = text;
         box.Parent.SelectNextControl(box, true, true, true, true);
         Application.DoEvents();
