@@ -60,14 +60,15 @@ public abstract class FeatureSetBase
         return this.GetItemDisplayCount();
     }
 
+    // The status, item list, placement, contacts, channels and names blocks are on every model.
     public virtual bool HasStatus()
     {
-        return false;
+        return true;
     }
 
     public virtual bool HasItemList()
     {
-        return false;
+        return true;
     }
 
     public virtual bool HasAux()
@@ -77,7 +78,7 @@ public abstract class FeatureSetBase
 
     public virtual bool HasPlacement()
     {
-        return false;
+        return true;
     }
 
     /// <summary>
@@ -90,7 +91,7 @@ public abstract class FeatureSetBase
 
     public virtual bool HasEntries()
     {
-        return false;
+        return true;
     }
 
     public virtual bool HasReserved()
@@ -105,7 +106,7 @@ public abstract class FeatureSetBase
 
     public virtual bool HasChannels()
     {
-        return false;
+        return true;
     }
 
     /// <summary>
@@ -153,7 +154,7 @@ public abstract class FeatureSetBase
 
     public virtual bool HasNames()
     {
-        return false;
+        return true;
     }
 
     public virtual bool HasFields()

@@ -63,36 +63,6 @@ internal sealed partial class PrinterDevice
             return FeatureRegistry.scanPrintFlags;
         }
 
-        public override bool HasStatus()
-        {
-            return true;
-        }
-
-        public override bool HasItemList()
-        {
-            return true;
-        }
-
-        public override bool HasPlacement()
-        {
-            return true;
-        }
-
-        public override bool HasEntries()
-        {
-            return true;
-        }
-
-        public override bool HasChannels()
-        {
-            return true;
-        }
-
-        public override bool HasNames()
-        {
-            return true;
-        }
-
         internal sealed class DefaultFeatureSource : FeatureSource
         {
         }

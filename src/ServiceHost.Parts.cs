@@ -51,36 +51,6 @@ internal sealed partial class ServiceHost
             return DefaultConfiguration.enabledChecks;
         }
 
-        public override bool HasStatus()
-        {
-            return true;
-        }
-
-        public override bool HasItemList()
-        {
-            return true;
-        }
-
-        public override bool HasPlacement()
-        {
-            return true;
-        }
-
-        public override bool HasEntries()
-        {
-            return true;
-        }
-
-        public override bool HasChannels()
-        {
-            return true;
-        }
-
-        public override bool HasNames()
-        {
-            return true;
-        }
-
         public override bool HasFields()
         {
             return true;
