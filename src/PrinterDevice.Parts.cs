@@ -75,18 +75,8 @@ internal sealed partial class PrinterDevice
         {
         }
 
-        /// <summary>
-        /// The analog fields a channel record holds: type, bandwidth, RX and TX frequency (the offset
-        /// sets TX) and the two subtones.
-        /// </summary>
         internal sealed class FaxFeatureSet : AnalogModeFeatures
         {
-            public override bool HasChannelType() { return true; }
-            public override bool HasBandwidth() { return true; }
-            public override bool HasRxFrequency() { return true; }
-            public override bool HasTxFrequency() { return true; }
-            public override bool HasFrequencyOffset() { return true; }
-            public override bool HasSubtone() { return true; }
         }
     }
 }

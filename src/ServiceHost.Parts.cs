@@ -85,17 +85,8 @@ internal sealed partial class ServiceHost
         {
         }
 
-        /// <summary>
-        /// The analog fields a channel record holds, as in the other families.
-        /// </summary>
         internal sealed class AuxiliaryFeatures : AnalogModeFeatures
         {
-            public override bool HasChannelType() { return true; }
-            public override bool HasBandwidth() { return true; }
-            public override bool HasRxFrequency() { return true; }
-            public override bool HasTxFrequency() { return true; }
-            public override bool HasFrequencyOffset() { return true; }
-            public override bool HasSubtone() { return true; }
         }
 
         internal sealed class PrimaryBlock : FeatureSource

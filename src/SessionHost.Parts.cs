@@ -128,16 +128,9 @@ internal sealed partial class SessionHost
 
     internal partial class DefaultStore
     {
-        private static readonly AnalogRule analogRule = new AnalogRule();
-
         public override AttributeBase GetDigitalFeatures()
         {
             return DefaultStore.eighteenFlagRule;
-        }
-
-        public override AnalogModeFeatures GetAnalogFeatures()
-        {
-            return DefaultStore.analogRule;
         }
 
         public override FeatureSwitches GetSwitches()
@@ -211,19 +204,6 @@ internal sealed partial class SessionHost
 
         internal sealed class ExtraSettings
         {
-        }
-
-        /// <summary>
-        /// The analog fields a channel record holds, as in the other families.
-        /// </summary>
-        internal sealed class AnalogRule : AnalogModeFeatures
-        {
-            public override bool HasChannelType() { return true; }
-            public override bool HasBandwidth() { return true; }
-            public override bool HasRxFrequency() { return true; }
-            public override bool HasTxFrequency() { return true; }
-            public override bool HasFrequencyOffset() { return true; }
-            public override bool HasSubtone() { return true; }
         }
     }
 
