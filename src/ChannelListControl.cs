@@ -198,6 +198,9 @@ public sealed class ChannelListControl : UserControl
         }
 
         this.dgvDecoderList.DataSource = null;
+        // The list raises no change events, so the window's position for it may still point at
+        // the removed row; refreshing brings it back into the list before the grid binds it.
+        ((CurrencyManager)this.dgvDecoderList.BindingContext[_decoderSettingLists]).Refresh();
         this.dgvDecoderList.DataSource = _decoderSettingLists;
         dgvDecoderList.AutoGenerateColumns = false;
 

@@ -96,6 +96,9 @@ public sealed partial class RecordListControl : UserControl
                 // Keeps the four designer columns instead of generating columns from ConfigBlock
                 // properties.
                 dataGridNodes.AutoGenerateColumns = false;
+                // The list raises no change events, so the window's position for it may still
+                // point at a removed row; refreshing brings it back into the list before binding.
+                ((CurrencyManager)dataGridNodes.BindingContext[records]).Refresh();
                 dataGridNodes.DataSource = records;
                 // At or above the device limit, both single add and batch generation are disabled.
                 // Below it, both are enabled again.

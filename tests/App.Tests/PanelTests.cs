@@ -186,10 +186,13 @@ public class PanelTests : IDisposable
         Assert.NotNull(entries.FindEntryByName("Depot"));
         Assert.Equal(count + 1, entries.Count);
 
+        grid.CurrentCell = grid.Rows[row].Cells[1];
         Call(panel, "dataGridNodes_CellClick", new DataGridViewCellEventArgs(0, row));
         Get<Button>(panel, "buttonDel").PerformClick();
         Assert.Null(entries.FindEntryByName("Depot"));
         Assert.Equal(new[] { ResourceStrings.Get(6149) }, this.messages);
+        grid.Refresh();
+        Assert.Equal(entries.Cast<ConfigBlock>().Select(e => (object)e.dtp), grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value));
 
         this.dialogs.Enqueue(form =>
         {
@@ -240,6 +243,7 @@ public class PanelTests : IDisposable
             add.PerformClick();
         }
         Assert.Equal(this.Parts.__nf75620e5d6f01d81d0d29792(), ranges.Count);
+        grid.CurrentCell = grid.Rows[ranges.Count - 1].Cells["TransCodeColumn"];
         while (delete.Enabled)
         {
             delete.PerformClick();
