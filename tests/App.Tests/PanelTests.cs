@@ -175,6 +175,9 @@ public class PanelTests : IDisposable
         Control panel = Show("Contacts");
         EntryCollection entries = this.Parts.GetEntries();
         int count = entries.Count;
+        this.dialogs.Enqueue(form => Get<Button>(form, "saveButton").PerformClick());
+        Get<Button>(panel, "buttonAdd").PerformClick();
+        Assert.Equal(++count, entries.Count);
         this.dialogs.Enqueue(Entry("Base", 900));
         Get<Button>(panel, "buttonAdd").PerformClick();
         Assert.Equal(900u, entries.FindEntryByName("Base").dto & 0xFFFFFF);
@@ -203,6 +206,7 @@ public class PanelTests : IDisposable
         Get<Button>(panel, "buttonMove").PerformClick();
         Assert.Equal(count + 3, entries.Count);
         Assert.Equal(count + 3, grid.Rows.Count);
+        Assert.Equal(3, entries.Cast<ConfigBlock>().Skip(count).Select(e => e.dtp).Distinct().Count());
     }
 
     [Fact]
