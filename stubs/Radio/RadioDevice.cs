@@ -17,6 +17,8 @@ namespace Radio
         private const byte Connect = 1, Heartbeat = 2, Data = 3, Entry = 4, FileHeader = 5, FileData = 6, Name = 7, Version = 8;
         private const byte OpRecord = 1, OpAppend = 2, OpCountReply = 3, OpRead = 4, OpWrite = 5, OpCount = 6, OpErase = 7;
         private const byte WriteParam = 3;
+        /// <summary>The channel-record block of the models whose block table reaches it.</summary>
+        private const byte ChannelBlock = 28;
 
         private readonly object sync = new object();
 
@@ -53,6 +55,29 @@ namespace Radio
             header[12] = 1;
             this.Blocks[1] = new List<byte[]> { header };
             this.Blocks[2] = new List<byte[]> { Encoding.ASCII.GetBytes("0000000000000001") };
+            // Channel memory: CH1 and CH2 digital, CH3 and CH4 analog, inside the band above.
+            List<byte[]> channels = new List<byte[]>();
+            for (ushort id = 1; id <= 4; id++)
+            {
+                channels.Add(ChannelRecord(id, (byte)(id <= 2 ? 0 : 1), 430m + id * 1.25m, 435m + id * 1.25m));
+            }
+            this.Blocks[ChannelBlock] = channels;
+        }
+
+        /// <summary>
+        /// A channel record of layout 0 (84 bytes): id, mode (0 digital, 1 analog), name in UTF-16 at
+        /// byte 10, RX and TX in millionths of a MHz at bytes 44 and 48; the rest zero, as the
+        /// program writes a new channel.
+        /// </summary>
+        private static byte[] ChannelRecord(ushort id, byte mode, decimal rx, decimal tx)
+        {
+            byte[] record = new byte[84];
+            BitConverter.GetBytes(id).CopyTo(record, 0);
+            record[2] = mode;
+            Encoding.Unicode.GetBytes("CH" + id).CopyTo(record, 10);
+            BitConverter.GetBytes((int)(rx * 1000000m)).CopyTo(record, 44);
+            BitConverter.GetBytes((int)(tx * 1000000m)).CopyTo(record, 48);
+            return record;
         }
 
         /// <summary>Records of one block (empty when nothing is stored).</summary>

@@ -95,8 +95,7 @@ public class ProfileTests
         ChannelHost filled = FilledHost();
         string image = Path.GetTempFileName();
         ProfileFile.Save(image, filled, null);
-        RadioServer radio = new RadioServer(0);
-        radio.LoadImage(image);
+        RadioServer radio = new RadioServer(0, new RadioDevice("RADIO8", 0));
         radio.Start();
         Environment.SetEnvironmentVariable("RADIO_PORT", radio.Port.ToString());
         AppSession.Disconnect();
@@ -106,6 +105,12 @@ public class ProfileTests
         try
         {
             ChannelHost before = window.Host;
+            window.ReadRadio();
+            Assert.True(PumpUntil(() => window.Host != before));
+            Assert.StartsWith("channel 1 CH1 Digital 431.25 436.25;channel 2 CH2 Digital 432.5 437.5;channel 3 CH3 Analog 433.75 438.75;channel 4 CH4 Analog 435 440;contact", Describe(window.Host));
+
+            radio.LoadImage(image);
+            before = window.Host;
             window.ReadRadio();
             Assert.True(PumpUntil(() => window.Host != before));
             Assert.Equal(Describe(filled), Describe(window.Host));
