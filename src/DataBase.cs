@@ -122,7 +122,8 @@ public sealed class ItemGroup : ICloneable, IComparable
 
     internal static ItemGroup GetDefaultNamed()
     {
-        ItemGroup f = ItemGroup.folderRoot;
+        ItemGroup f = (ItemGroup)ItemGroup.folderRoot.Clone();
+        f.ID = ItemGroup.folderRoot.ID;
         f.Name = ResourceStrings.cox(3630);
         return f;
     }

@@ -4,7 +4,7 @@
 /// </summary>
 public sealed class DefaultValue : Converter
 {
-    private static readonly string[] tones = new string[]
+    internal static readonly string[] tones = new string[]
     {
         "67.0", "69.3", "71.9", "74.4", "77.0", "79.7", "82.5", "85.4", "88.5", "91.5",
         "94.8", "97.4", "100.0", "103.5", "107.2", "110.9", "114.8", "118.8", "123.0", "127.3",
@@ -12,7 +12,7 @@ public sealed class DefaultValue : Converter
         "171.3", "173.8", "177.3", "179.9", "183.5", "186.2", "189.9", "192.8", "196.6", "199.5",
         "203.5", "206.5", "210.7", "218.1", "225.7", "229.1", "233.6", "241.8", "250.3", "254.1"
     };
-    private static readonly string[] digitalCodes = new string[]
+    internal static readonly string[] digitalCodes = new string[]
     {
         "023", "025", "026", "031", "032", "036", "043", "047", "051", "053", "054", "065", "071",
         "072", "073", "074", "114", "115", "116", "122", "125", "131", "132", "134", "143", "145",

@@ -1786,7 +1786,7 @@ internal static class DeviceProtocol
             return true;
         }
         Logger.Write(ResourceStrings2.Get(-231483737));
-        return true;
+        return false;
     }
 
     private static bool WriteChannels(ChannelHost host, ChannelSink channels)
@@ -2300,14 +2300,13 @@ internal static class DeviceProtocol
                         byte[] buffer = new byte[128];
                         do
                         {
-                            stream.Read(buffer, 0, 128);
-                            int length = buffer.Length;
+                            int length = stream.Read(buffer, 0, 128);
                             if (!SendFileChunk(form, length, offset, buffer, currentType))
                             {
                                 Dialogs.Show(form, ResourceStrings.Get(6210));
                                 return false;
                             }
-                            offset += buffer.Length;
+                            offset += length;
                         } while (offset < size);
                     }
                 }

@@ -3,11 +3,10 @@ using System;
 public sealed class ToneOptions : Converter
 {
   /// <summary>
-  /// Both lists are static and shared by every ToneOptions instance; nothing in this class assigns
-  /// them.
+  /// Both lists are static and shared by every ToneOptions instance: the standard tables.
   /// </summary>
-  static  String[]  _ctcssList;
-  static  String[]  _dcsList;
+  static  String[]  _ctcssList  =  DefaultValue.tones;
+  static  String[]  _dcsList    =  DefaultValue.digitalCodes;
 
   /// <summary>
   /// Fixed capability flags: every instance reports the same chip and allows none, inverted and
