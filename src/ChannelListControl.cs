@@ -175,8 +175,8 @@ public sealed class ChannelListControl : UserControl
         // Setting DataSource to null and back forces the grid to re-read the list after the
         // change.
         dgvDecoderList.DataSource = null;
-        dgvDecoderList.DataSource = _decoderSettingLists;
         dgvDecoderList.AutoGenerateColumns = false;
+        dgvDecoderList.DataSource = _decoderSettingLists;
         SetAddBtnEnableState();
     }
 

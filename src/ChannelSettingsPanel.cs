@@ -486,7 +486,7 @@ public sealed class ChannelSettingsPanel : UserControl
         this.txSubtoneOptionCheckBox.Visible = this.compChFeatures.HasTxSubtoneOption();
         this.txSubtoneModeLabel.Visible = this.txSubtoneModeComboBox.Visible = this.compChFeatures.HasSubtone();
 
-        if (this.analogFeatures.HasSubtone() == false)
+        if (this.compChFeatures.HasSubtone() == false)
             return;
 
         this.rxSubtoneComboBox.Items.Clear();
@@ -825,7 +825,7 @@ public sealed class ChannelSettingsPanel : UserControl
             return;
 
         this.SaveCommonValues();
-        if (this.GetChannelMode() == SignalMode.Digital)
+        if (this.GetChannelMode() == SignalMode.Digital || this.GetChannelMode() == SignalMode.SOS)
             this.SaveDigitalValues();
         else if (this.GetChannelMode() == SignalMode.Analog)
             this.SaveAnalogValues();
@@ -1231,8 +1231,8 @@ public sealed class ChannelSettingsPanel : UserControl
                     if (remaining.Length > 0)
                     {
                         Double parsed;
-                        if (textBox.SelectionStart > 0 && remaining.IndexOf(CultureInfo.CurrentCulture.NumberFormat.CurrencyDecimalSeparator) < 0 && Double.TryParse(remaining, out parsed))
-                            textBox.SelectedText = CultureInfo.CurrentCulture.NumberFormat.CurrencyDecimalSeparator;
+                        if (textBox.SelectionStart > 0 && remaining.IndexOf(CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator) < 0 && Double.TryParse(remaining, out parsed))
+                            textBox.SelectedText = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
                     }
                     return true;
                 }
@@ -1464,7 +1464,7 @@ public sealed class ChannelSettingsPanel : UserControl
 
     public void SetStatusText(String text)
     {
-        this.titleLabel.Text = this.radioSettings.GetName().Replace(ResourceStrings2.GetString(-231498056), ResourceStrings2.GetString(-231503961));
+        this.titleLabel.Text = text.Replace(ResourceStrings2.GetString(-231498056), ResourceStrings2.GetString(-231503961));
     }
 
     private void Contact_SelectedIndexChanged(Object sender, EventArgs e)

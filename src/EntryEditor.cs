@@ -216,11 +216,11 @@ public sealed class EntryEditor : UserControl
 		{
 			return;
 		}
-		this.updating = true;
 		if (!this.editable)
 		{
 			return;
 		}
+		this.updating = true;
 		try
 		{
 			if (this.kindComboBox.SelectedIndex == 2)
@@ -236,6 +236,7 @@ public sealed class EntryEditor : UserControl
 			{
 				this.numberUpDown.Maximum = 16776415m;
 				PackingUtils.SplitBytes(this.entry.dto, ref this.kind, ref this.number);
+				this.numberUpDown.Value = this.number;
 				this.nameTextBox.Text = this.entry.dtp;
 				this.numberUpDown.Enabled = true;
 			}
@@ -299,6 +300,7 @@ public sealed class EntryEditor : UserControl
 		string text = this.nameTextBox.Text.Trim();
 		Graphics graphics = this.nameTextBox.CreateGraphics();
 		Size size = graphics.MeasureString(this.nameTextBox.Text, this.nameTextBox.Font).ToSize();
+		graphics.Dispose();
 		// Widens the box to fit the text plus 12 pixels of padding. For example, text measuring
 		// 150 makes the box 162 wide. Text of 108 or less resets it to the default width of 120.
 		if (size.Width > 108)

@@ -248,7 +248,11 @@ public sealed class UpgradeForm : Form
 	}
 	private void Updater_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 	{
-		// The UI is always restored here, whatever DoWork returned.
+		// The UI is always restored here, whatever DoWork returned; an error it threw is shown.
+		if (e.Error != null)
+		{
+			Dialogs.ShowMessage(this, e.Error.Message);
+		}
 		UpdateProcessBar.Style = ProgressBarStyle.Blocks;
 		SetBusy(false);
 		Cursor = Cursors.Default;
@@ -293,7 +297,13 @@ public sealed class UpgradeForm : Form
 	}
 	private void UpgradeForm_FormClosing(object sender, FormClosingEventArgs e)
 	{
-		// Closing always drops the session, then saves the IP and the original IfUSB value.
+		// A running upgrade keeps the window open. Otherwise closing drops the session, then saves
+		// the IP and the original IfUSB value.
+		if (bgwUpdater != null && bgwUpdater.IsBusy)
+		{
+			e.Cancel = true;
+			return;
+		}
 		AppSession.Disconnect();
 		Settings.Default.IfUSB = previousIfUsb;
 		Settings.Default.UpdateIP = udbIP.Text;

@@ -151,7 +151,8 @@ public sealed class WriteProgressForm : Form
                 AppSession.fdu().ResetPipe();
             }
             this.progressBar.Style = ProgressBarStyle.Marquee;
-            this.backgroundWorker.RunWorkerAsync();
+            // The worker gets the typed texts, read here on the window's thread.
+            this.backgroundWorker.RunWorkerAsync(new string[] { textBox_Password.Text.Trim(), NewPassword.Text.Trim(), ConfirmPassword.Text.Trim() });
             return;
         }
         Dialogs.aqi(this, ResourceStrings.cox(6178));
@@ -169,6 +170,7 @@ public sealed class WriteProgressForm : Form
         // path skips writing it again.
         eventArgs.Result = false;
         BackgroundWorker bgWorker = eventSender as BackgroundWorker;
+        string[] texts = (string[])eventArgs.Argument;
         if (bgWorker != null)
         {
             bgWorker.ReportProgress(0);
@@ -180,20 +182,20 @@ public sealed class WriteProgressForm : Form
                 return;
             }
             bgWorker.ReportProgress(50);
-            DeviceProtocol.SetAesKey(textBox_Password.Text.Trim());
+            DeviceProtocol.SetAesKey(texts[0]);
             int errorCode = 0;
             DeviceHeader deviceHeader = DeviceProtocol.ConnectDevice(OperationMode.WriteParam, ProtocolMode.ReadContinuous, out errorCode);
             if (deviceHeader != null)
             {
                 // Command 3 carries the new value and command 4 the confirmation. Both must go out
                 // before command 10 is sent.
-                if (!DeviceProtocol.SendStringCommand(NewPassword.Text.Trim(), ProtocolMode.ReadContinuous, (byte)3))
+                if (!DeviceProtocol.SendStringCommand(texts[1], ProtocolMode.ReadContinuous, (byte)3))
                 {
                     Dialogs.aqi(this, ResourceStrings.cox(6175));
                     return;
                 }
 
-                if (!DeviceProtocol.SendStringCommand(ConfirmPassword.Text.Trim(), ProtocolMode.ReadContinuous, (byte)4))
+                if (!DeviceProtocol.SendStringCommand(texts[2], ProtocolMode.ReadContinuous, (byte)4))
                 {
                     Dialogs.aqi(this, ResourceStrings.cox(6175));
                     return;

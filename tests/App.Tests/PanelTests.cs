@@ -19,13 +19,13 @@ public class PanelTests : IDisposable
     private readonly Timer timer = new Timer { Interval = 50 };
     private bool pending;
 
-    /// <summary>Opens a file holding an analog and a digital channel, a contact and an ID range.</summary>
+    /// <summary>Opens a file holding an analog, a digital and an SOS channel, a contact and an ID range.</summary>
     public PanelTests()
     {
         ProductInfo product = DeviceRegistry.GetFifteenthEntry();
         ChannelHost host = ChannelHost.Create(product, product.GetChannels()[0], product.GetBands()[0], true, null);
         ComponentHost parts = host.GetDocument();
-        foreach (SignalMode mode in new[] { SignalMode.Analog, SignalMode.Digital })
+        foreach (SignalMode mode in new[] { SignalMode.Analog, SignalMode.Digital, SignalMode.SOS })
         {
             IdGenerator channel = new IdGenerator();
             channel.SetId(parts.ChannelRecords().Count + 1);
@@ -167,6 +167,17 @@ public class PanelTests : IDisposable
         Get<ComboBox>(panel, "channelTypeComboBox").SelectedIndex = (int)SignalMode.Digital;
         Show("Contacts");
         Assert.Equal(SignalMode.Digital, analog.GetMode());
+    }
+
+    [Fact]
+    public void AnSosChannelIsStoredAsItWasLoadedAsADigitalOne()
+    {
+        IdGenerator sos = this.Parts.ChannelRecords()[2];
+        string tone = Converter.ToDecimal(Converter.ParseCode("88.5"));
+        sos.SetRxSubtone(tone);
+        Show("SOS");
+        Show("Contacts");
+        Assert.Equal(new object[] { SignalMode.SOS, tone }, new object[] { sos.GetMode(), sos.GetRxSubtone() });
     }
 
     [Fact]

@@ -56,7 +56,7 @@ public class UpgradeTests : IDisposable
         byte[] image = Bytes(300);
         UpgradeForm form = Open();
         Field<ComboBox>(form, "UsingUSB").SelectedValue = 1;
-        Upgrade(form, this.Write("raw.bin", image));
+        Upgrade(form, this.Write("raw.bin", image), true);
         Assert.Equal(new[] { "6211" }, this.boxes);
         Assert.Equal("raw.bin", this.radio.Device.Files[0].Name);
         Assert.Equal(image, this.radio.Device.Files[0].Bytes);
@@ -126,13 +126,21 @@ public class UpgradeTests : IDisposable
         return form;
     }
 
-    /// <summary>Chooses the file as SelectFile does, clicks Upgrade and waits until the form is idle again.</summary>
-    private static void Upgrade(UpgradeForm form, string path)
+    /// <summary>
+    /// Chooses the file as SelectFile does, clicks Upgrade (then, if asked, closes the window, which
+    /// must stay open while the upgrade runs) and waits until the form is idle again.
+    /// </summary>
+    private static void Upgrade(UpgradeForm form, string path, bool closeWhileBusy = false)
     {
         Set(form, "dir", path);
         Field<TextBox>(form, "FilePathBox").Text = path;
         Field<Button>(form, "UpdateButton").PerformClick();
         Assert.False(Field<Control>(form, "tlpTable").Enabled);
+        if (closeWhileBusy)
+        {
+            form.Close();
+            Assert.False(form.IsDisposed);
+        }
         Until(() => Field<Control>(form, "tlpTable").Enabled);
     }
 
