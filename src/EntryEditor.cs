@@ -110,6 +110,7 @@ public sealed class EntryEditor : UserControl
 			}
 			this.nameTextBox.Text = this.entry.dtp;
 			this.kindComboBox.Enabled = this.editable;
+			this.numberUpDown.Value = this.number;
 		}
 		catch
 		{
@@ -236,9 +237,9 @@ public sealed class EntryEditor : UserControl
 			{
 				this.numberUpDown.Maximum = 16776415m;
 				PackingUtils.SplitBytes(this.entry.dto, ref this.kind, ref this.number);
-				this.numberUpDown.Value = this.number;
 				this.nameTextBox.Text = this.entry.dtp;
 				this.numberUpDown.Enabled = true;
+				this.numberUpDown.Value = this.number;
 			}
 		}
 		catch
