@@ -232,7 +232,7 @@ internal class AppHost : Form
     }
 
     /// <summary>Starts the program: visual styles, then the main window until it closes.</summary>
-    public static void agz()
+    public static void Run()
     {
         Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault(false);

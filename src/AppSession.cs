@@ -57,11 +57,6 @@ public static class AppSession
         }
     }
 
-    public static ProUSB fdu()
-    {
-        return GetUsbDevice();
-    }
-
     /// <summary>
     /// Opens the USB device unless a link is open already, then tells callback (when given) the
     /// outcome: the open link, or USB not connected.
@@ -211,11 +206,6 @@ public static class AppSession
         callback(interfaceType, IsConnected());
     }
 
-    public static void ehs(StartCallback callback)
-    {
-        Subscribe(callback);
-    }
-
     public static void Unsubscribe()
     {
         lock (sync)
@@ -225,11 +215,6 @@ public static class AppSession
                 subscribers.RemoveAt(subscribers.Count - 1);
             }
         }
-    }
-
-    public static void ehr()
-    {
-        Unsubscribe();
     }
 
     private static void Attach(InterfaceType type, ProUSB usb, TcpClient client)

@@ -6,10 +6,10 @@ public sealed class AsciiCode : ChannelBase
   public AsciiCode()
   {
     Name                =  ResourceStrings.cox( 3864 );
-    // Code and the agy call are both derived from CodeNumber, so set CodeNumber first if it ever
-    // changes.
+    // Code and the SetCodeNumber call are both derived from CodeNumber, so set CodeNumber first if
+    // it ever changes.
     CodeNumber          =  256;
     Code                =  Encoding.ASCII.GetString( new Byte[] { (Byte)CodeNumber } );
-    agy( CodeNumber );
+    SetCodeNumber( CodeNumber );
   }
 }

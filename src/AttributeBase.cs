@@ -23,18 +23,18 @@ public class AttributeBase : IModeFeatures
     public virtual bool IsNumeric() { return false; }
 
     public virtual bool IsEnabled1() { return false; }
-    public virtual bool __n2633728382a3ec2af6edcea5() { return false; }
+    public virtual bool IsCustomModeEnabled() { return false; }
     public virtual bool IsEnabled3() { return false; }
     public virtual bool IsEnabled4() { return false; }
     public virtual bool IsEnabled5() { return false; }
     public virtual bool IsEnabled6() { return false; }
     public virtual bool IsEnabled7() { return false; }
-    public virtual bool __n6a608912fecc771e76e81ab2() { return false; }
-    public virtual bool __nb89fc0edc3261ac9aadd8c2c() { return false; }
-    public virtual bool __n6bae84f38acec41ca33df2ae() { return false; }
+    public virtual bool IsRxFrequencyEnabled() { return false; }
+    public virtual bool IsTxFrequencyEnabled() { return false; }
+    public virtual bool IsFrequencyOffsetEnabled() { return false; }
     public virtual bool IsEnabled11() { return false; }
     public virtual bool IsEnabled12() { return false; }
-    public virtual bool __nabd574df8e9d29181dbe9f40() { return false; }
+    public virtual bool IsPrimaryLinkEnabled() { return false; }
     public virtual bool IsEnabled14() { return false; }
 
     public virtual bool HasAttribute01 { get { return false; } }
@@ -60,19 +60,19 @@ public class AttributeBase : IModeFeatures
     public virtual bool HasAttribute21 { get { return false; } }
 
     public bool HasChannelType() { return this.IsCompact() || this.IsEnabled1() || this.HasAttribute01; }
-    public bool HasCustomMode() { return this.IsSortable() || this.__n2633728382a3ec2af6edcea5() || this.HasAttribute02; }
+    public bool HasCustomMode() { return this.IsSortable() || this.IsCustomModeEnabled() || this.HasAttribute02; }
     public bool HasCustomValue() { return this.IsSerializable() || this.IsEnabled3() || this.HasAttribute03; }
     public bool UsesCustomValue() { return this.HasCustomValue(); }
     public bool HasTxMode() { return this.IsCloneable() || this.IsEnabled4() || this.HasAttribute04; }
     public bool HasBandwidth() { return this.IsComparable() || this.IsEnabled5() || this.HasAttribute05; }
     public bool HasCommonOption() { return this.IsFormattable() || this.IsEnabled6() || this.HasAttribute06; }
     public bool HasPreferredMode() { return this.IsIndexed() || this.IsEnabled7() || this.HasAttribute07; }
-    public bool HasRxFrequency() { return this.IsVisible() || this.__n6a608912fecc771e76e81ab2() || this.HasAttribute08; }
-    public bool HasTxFrequency() { return this.IsEquatable() || this.__nb89fc0edc3261ac9aadd8c2c() || this.HasAttribute09; }
-    public bool HasFrequencyOffset() { return this.IsConvertible() || this.__n6bae84f38acec41ca33df2ae() || this.HasAttribute10; }
+    public bool HasRxFrequency() { return this.IsVisible() || this.IsRxFrequencyEnabled() || this.HasAttribute08; }
+    public bool HasTxFrequency() { return this.IsEquatable() || this.IsTxFrequencyEnabled() || this.HasAttribute09; }
+    public bool HasFrequencyOffset() { return this.IsConvertible() || this.IsFrequencyOffsetEnabled() || this.HasAttribute10; }
     public bool HasContact() { return this.IsAggregable() || this.IsEnabled11() || this.HasAttribute11; }
     public bool HasColorCode() { return this.IsRangeBound() || this.IsEnabled12() || this.HasAttribute12; }
-    public bool HasPrimaryLink() { return this.IsPersistent() || this.__nabd574df8e9d29181dbe9f40() || this.HasAttribute13; }
+    public bool HasPrimaryLink() { return this.IsPersistent() || this.IsPrimaryLinkEnabled() || this.HasAttribute13; }
     public bool HasSecondaryLink() { return this.IsNumeric() || this.IsEnabled14() || this.HasAttribute14; }
     public bool HasRssiThreshold() { return this.HasAttribute15; }
     public bool HasDigitalOption() { return this.HasAttribute16; }

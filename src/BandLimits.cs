@@ -46,19 +46,17 @@ public static class PropertyKeys
         return new BandLimits(400, 470);
     }
 
-    public static BandLimits dbh() { return DefaultBand(); }
-
-    public static BandLimits dbk()
+    public static BandLimits Band136To174()
     {
         return new BandLimits(136, 174);
     }
 
-    public static BandLimits dbl()
+    public static BandLimits Band350To400()
     {
         return new BandLimits(350, 400);
     }
 
-    public static BandLimits dbm()
+    public static BandLimits Band450To520()
     {
         return new BandLimits(450, 520);
     }

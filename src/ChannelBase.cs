@@ -10,7 +10,7 @@ public class ChannelBase
 
     public string Code { get; set; }
 
-    public void agy(int value) { this.CodeNumber = value; }
+    public void SetCodeNumber(int value) { this.CodeNumber = value; }
 }
 
 /// <summary>
@@ -45,13 +45,9 @@ public static class StatusCodes
 
     public static ChannelBase Tertiary { get { return third; } }
 
-    public static ChannelBase dlh { get { return fourth; } }
+    public static ChannelBase Quaternary { get { return fourth; } }
 
-    public static ChannelBase dli { get { return fifth; } }
+    public static ChannelBase Quinary { get { return fifth; } }
 
-    public static ChannelBase dlk { get { return common; } }
-
-    public static ChannelBase dlj { get { return Primary; } }
-    public static ChannelBase dlf { get { return Secondary; } }
-    public static ChannelBase dlg { get { return Tertiary; } }
+    public static ChannelBase Common { get { return common; } }
 }

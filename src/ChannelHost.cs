@@ -42,11 +42,6 @@ public abstract class ChannelHost
         return this.GetComponents();
     }
 
-    public ComponentHost __nf08e8e6838da81f8ce384003()
-    {
-        return this.GetComponents();
-    }
-
     /// <summary>
     /// The channel panel's project of this host, made on first use and kept, so that its modified
     /// flag lasts as long as the host.

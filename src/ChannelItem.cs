@@ -22,7 +22,7 @@ public sealed class ChannelItem : IComparable
         SetHoldTime(60);
         SetSignalThreshold(-120);
         _elements = new List<Int32>();
-        _elements.Add(IdGenerator.age());
+        _elements.Add(IdGenerator.NextId());
     }
 
     /// <summary>
@@ -35,10 +35,10 @@ public sealed class ChannelItem : IComparable
 
     internal Boolean CanAdd()
     {
-        // Without a plan the count is unlimited; with one, it is capped by the plan's esk().
+        // Without a plan the count is unlimited; with one, it is capped by the plan's GetMaxCount().
         if (GetPlan() != null)
         {
-            if (_elements != null && _elements.Count < GetPlan().esk())
+            if (_elements != null && _elements.Count < GetPlan().GetMaxCount())
                 return true;
             return false;
         }
@@ -168,9 +168,9 @@ public sealed class ChannelItem : IComparable
     {
         if( GetPlan() != null )
         {
-            // A name is accepted only when the plan's bng returns false for it; without a plan any
-            // name, including null, is accepted.
-            if( !GetPlan().bng( name ) )
+            // A name is accepted only when the plan's IsInvalidName returns false for it; without a
+            // plan any name, including null, is accepted.
+            if( !GetPlan().IsInvalidName( name ) )
             {
                 this.Name  =  name;
                 return true;

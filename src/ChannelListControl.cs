@@ -47,7 +47,7 @@ public sealed class ChannelListControl : UserControl
       LoadChannels();
       // Registers a callback so the grid reloads whenever the host signals a change, not only on
       // first load.
-      this.radio.__nf08e8e6838da81f8ce384003().cgy( new MethodInvoker( T9Decoder_Load ) );
+      this.radio.GetComponents().RegisterReload( new MethodInvoker( T9Decoder_Load ) );
     }
 
     private void T9Decoder_Load()
@@ -96,7 +96,7 @@ public sealed class ChannelListControl : UserControl
 
       // Add stays enabled only while the count is below the host's limit; btnAdd_Click checks the
       // same limit again.
-      if( _decoderSettingLists.Count < radio.__nf08e8e6838da81f8ce384003().__nf75620e5d6f01d81d0d29792() )   btnAdd.Enabled = true;
+      if( _decoderSettingLists.Count < radio.GetComponents().GetRecordCapacity() )   btnAdd.Enabled = true;
       else                                                                  btnAdd.Enabled = false;
     }
 
@@ -105,7 +105,7 @@ public sealed class ChannelListControl : UserControl
         // Unbind first so the grid never shows the previous list while the new one is fetched.
         this.dgvDecoderList.DataSource                 =  null;
 
-        this._decoderSettingLists = radio.__nf08e8e6838da81f8ce384003().Records();
+        this._decoderSettingLists = radio.GetComponents().Records();
         // An empty list leaves the grid unbound.
         if( this._decoderSettingLists.Count > 0 )
         {
@@ -145,11 +145,11 @@ public sealed class ChannelListControl : UserControl
       // "DESIndexColumn" is the Name given to TransGroupColumn, not the field name, so a lookup by
       // field name would fail.
       System.Windows.Forms.DataGridViewCell indexCell = dgvDecoderList.Rows[e.RowIndex].Cells["DESIndexColumn"];
-      Byte index = record.tn();
+      Byte index = record.GetId();
       ShowValue( indexCell , index.ToString() );
-      ShowValue( dgvDecoderList.Rows[ e.RowIndex ].Cells[ "TransTypeColumn" ] , record.tj );
-      ShowValue( dgvDecoderList.Rows[ e.RowIndex ].Cells[ "TransCodeColumn" ] , record.tk.ToString() );
-      ShowValue( dgvDecoderList.Rows[e.RowIndex].Cells["RecvCodeColumn"] , record.tl.ToString() );
+      ShowValue( dgvDecoderList.Rows[ e.RowIndex ].Cells[ "TransTypeColumn" ] , record.Kind );
+      ShowValue( dgvDecoderList.Rows[ e.RowIndex ].Cells[ "TransCodeColumn" ] , record.Start.ToString() );
+      ShowValue( dgvDecoderList.Rows[e.RowIndex].Cells["RecvCodeColumn"] , record.Stop.ToString() );
     }
 
     /// <summary>
@@ -167,7 +167,7 @@ public sealed class ChannelListControl : UserControl
         // would be lost.
         dgvDecoderList.EndEdit();
 
-        if( _decoderSettingLists.Count >= radio.__nf08e8e6838da81f8ce384003().__nf75620e5d6f01d81d0d29792() )
+        if( _decoderSettingLists.Count >= radio.GetComponents().GetRecordCapacity() )
             return;
 
         ChannelRecord setting = new ChannelRecord();
@@ -184,13 +184,13 @@ public sealed class ChannelListControl : UserControl
     {
         if( dgvDecoderList.CurrentRow == null )
             return;
-        ChannelRecord dsm = (ChannelRecord)dgvDecoderList.CurrentRow.DataBoundItem;
+        ChannelRecord selected = (ChannelRecord)dgvDecoderList.CurrentRow.DataBoundItem;
         if( _decoderSettingLists == null )
             return;
         for( int i = 0 ; i < _decoderSettingLists.Count ; i++ )
         {
-            // Entries are matched by their tn() value, and only the first match is removed.
-            if( dsm.tn().Equals(_decoderSettingLists[i].tn())  )
+            // Entries are matched by their GetId() value, and only the first match is removed.
+            if( selected.GetId().Equals(_decoderSettingLists[i].GetId())  )
             {
                 _decoderSettingLists.RemoveAt( i );
                 break;
@@ -224,9 +224,9 @@ public sealed class ChannelListControl : UserControl
         {
             // Columns are read by position: 0 index, 1 type, 2 transmit, 3 receive. The order in
             // Columns.AddRange must stay the same.
-            edited.tn( Byte.Parse( dgvDecoderList[ 0 , rowIndex ].Value.ToString() ) );
+            edited.SetId( Byte.Parse( dgvDecoderList[ 0 , rowIndex ].Value.ToString() ) );
 
-            edited.tj  =  Byte.Parse( dgvDecoderList[ 1 , rowIndex ].Value.ToString() );
+            edited.Kind  =  Byte.Parse( dgvDecoderList[ 1 , rowIndex ].Value.ToString() );
 
             if( dgvDecoderList[2, rowIndex].Value != null )
             {
@@ -234,63 +234,63 @@ public sealed class ChannelListControl : UserControl
                 // Valid codes are 1 to 16776415. Out-of-range input keeps the old value, but the
                 // cell still shows what was typed.
                 if (transmitCode > 16776415 || transmitCode <= 0)
-                    edited.tk = current.tk;
+                    edited.Start = current.Start;
                 else
                 {
-                    if (transmitCode != current.tk)
+                    if (transmitCode != current.Start)
                     {
                         // Transmit may not exceed the stored receive code; on rejection the cell
                         // is reset to the old value.
-                        if (transmitCode > current.tl)
+                        if (transmitCode > current.Stop)
                         {
-                            dgvDecoderList[2, rowIndex].Value = current.tk.ToString();
-                            edited.tk = current.tk;
+                            dgvDecoderList[2, rowIndex].Value = current.Start.ToString();
+                            edited.Start = current.Start;
                         }
                         else
                         {
-                            edited.tk = transmitCode;
+                            edited.Start = transmitCode;
                             changed = true;
                         }
                     }
                     else
-                        edited.tk = transmitCode;
+                        edited.Start = transmitCode;
                 }
             }
             else
             {
-                dgvDecoderList[2, rowIndex].Value = current.tk.ToString();
-                edited.tk = current.tk;
+                dgvDecoderList[2, rowIndex].Value = current.Start.ToString();
+                edited.Start = current.Start;
             }
             if( dgvDecoderList[ 3 , rowIndex ].Value != null )
             {
                 UInt32 receiveCode = UInt32.Parse( dgvDecoderList[ 3 , rowIndex ].Value.ToString() );
                 if( receiveCode > 16776415 || receiveCode <= 0 )
-                    edited.tl = current.tl;
+                    edited.Stop = current.Stop;
                 else
                 {
-                    if (receiveCode != current.tl)
+                    if (receiveCode != current.Stop)
                     {
                         // Receive may not be below the stored transmit code, which is compared
                         // against the current value, not the value just edited.
-                        if (current.tk > receiveCode)
+                        if (current.Start > receiveCode)
                         {
-                            dgvDecoderList[3, rowIndex].Value = current.tl.ToString();
-                            edited.tl = current.tl;
+                            dgvDecoderList[3, rowIndex].Value = current.Stop.ToString();
+                            edited.Stop = current.Stop;
                         }
                         else
                         {
-                            edited.tl = receiveCode;
+                            edited.Stop = receiveCode;
                             changed = true;
                         }
                     }
                     else
-                        edited.tl = receiveCode;
+                        edited.Stop = receiveCode;
                 }
             }
             else
             {
-                dgvDecoderList[3, rowIndex].Value = current.tl.ToString();
-                edited.tl = current.tl;
+                dgvDecoderList[3, rowIndex].Value = current.Stop.ToString();
+                edited.Stop = current.Stop;
             }
 
             // Only code changes are saved here; a change of type alone is saved by
@@ -357,7 +357,7 @@ public sealed class ChannelListControl : UserControl
                 if(comboBox.SelectedValue != null)
                 {
                     ChannelRecord setting = (ChannelRecord)dgvDecoderList.Rows[rowIndex].DataBoundItem;
-                    setting.tj = System.Convert.ToByte(comboBox.SelectedValue);
+                    setting.Kind = System.Convert.ToByte(comboBox.SelectedValue);
                     SaveSetting(setting);
                 }
             }

@@ -4,12 +4,12 @@
 /// </summary>
 public class ChannelPlan
 {
-    public int esk()
+    public int GetMaxCount()
     {
         return ChannelItem.GetMaxCode();
     }
 
-    public bool bng(string name)
+    public bool IsInvalidName(string name)
     {
         return string.IsNullOrEmpty(name);
     }
@@ -21,12 +21,12 @@ public class ChannelPlan
 /// </summary>
 public class ItemPolicy
 {
-    public int eqo()
+    public int GetMaxCount()
     {
         return TaskSlot.GetMaxLength();
     }
 
-    public bool bcb(string name)
+    public bool IsInvalidName(string name)
     {
         return string.IsNullOrEmpty(name);
     }

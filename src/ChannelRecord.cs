@@ -2,7 +2,7 @@ using System;
 
 /// <summary>
 /// An ID range (12 bytes in the range block): id (byte 0), kind 0 or 1 (byte 1), start (u32 at 4)
-/// and end (u32 at 8) of a 24-bit range. The range list (tn, tj, tk, tl), the writer and the
+/// and end (u32 at 8) of a 24-bit range. The range list (GetId, Kind, Start, Stop), the writer and the
 /// reader all reach these same fields.
 /// </summary>
 public sealed class ChannelRecord
@@ -15,17 +15,12 @@ public sealed class ChannelRecord
     public byte GetId() { return this.id; }
     public void SetId(byte value) { this.id = value; }
     public byte GetChannel() { return this.id; }
-    public byte tn() { return this.id; }
-    public void tn(byte value) { this.id = value; }
 
     public byte Kind { get { return this.kind; } set { this.kind = value; } }
     public byte Mode { get { return this.kind; } }
-    public byte tj { get { return this.kind; } set { this.kind = value; } }
 
     public uint Start { get { return this.start; } set { this.start = value; } }
-    public uint tk { get { return this.start; } set { this.start = value; } }
 
     public uint End { get { return this.end; } }
     public uint Stop { get { return this.end; } set { this.end = value; } }
-    public uint tl { get { return this.end; } set { this.end = value; } }
 }

@@ -20,31 +20,31 @@ public class CompChModeFeatures : IModeFeatures
     public virtual Converter CreateDefaultValue() { return null; }
 
     public virtual bool IsEnabled1() { return false; }
-    public virtual bool __n2633728382a3ec2af6edcea5() { return false; }
+    public virtual bool IsCustomModeEnabled() { return false; }
     public virtual bool IsEnabled3() { return false; }
     public virtual bool IsEnabled4() { return false; }
     public virtual bool IsEnabled5() { return false; }
     public virtual bool IsEnabled6() { return false; }
     public virtual bool IsEnabled7() { return false; }
     public virtual bool IsEnabled8() { return false; }
-    public virtual bool __n6a608912fecc771e76e81ab2() { return false; }
-    public virtual bool __nb89fc0edc3261ac9aadd8c2c() { return false; }
-    public virtual bool __n6bae84f38acec41ca33df2ae() { return false; }
-    public virtual bool __n4ba99e3e3159ffdbecde5c3b() { return false; }
+    public virtual bool IsRxFrequencyEnabled() { return false; }
+    public virtual bool IsTxFrequencyEnabled() { return false; }
+    public virtual bool IsFrequencyOffsetEnabled() { return false; }
+    public virtual bool IsColorCodeEnabled() { return false; }
     public virtual bool IsDisabled13() { return false; }
     public virtual bool IsDisabled14() { return false; }
     public virtual bool IsEnabled15() { return false; }
     public virtual bool IsDisabled16() { return false; }
     public virtual bool IsEnabled17() { return false; }
     public virtual bool IsEnabled18() { return false; }
-    public virtual bool __nc24b117de10180effd848606() { return false; }
+    public virtual bool IsAnalogLevelEnabled() { return false; }
     public virtual bool IsEnabled20() { return false; }
     public virtual bool IsEnabled21() { return false; }
     public virtual bool IsEnabled22() { return false; }
     public virtual Converter CreateDefaultPolicy() { return null; }
 
     public bool HasChannelType() { return this.IsHidden() || this.IsEnabled1(); }
-    public bool HasCustomMode() { return this.IsSortable() || this.__n2633728382a3ec2af6edcea5(); }
+    public bool HasCustomMode() { return this.IsSortable() || this.IsCustomModeEnabled(); }
     public bool HasCustomValue() { return this.IsReadable() || this.IsEnabled3(); }
     public bool UsesCustomValue() { return this.HasCustomValue(); }
     public bool HasTxMode() { return this.IsWritable() || this.IsEnabled4(); }
@@ -52,17 +52,17 @@ public class CompChModeFeatures : IModeFeatures
     public bool HasCommonOption() { return this.IsVisible() || this.IsEnabled6(); }
     public bool HasPreferredMode() { return this.IsFilterable() || this.IsEnabled7(); }
     public bool IsCompChSupported() { return this.IsNullable() || this.IsEnabled8(); }
-    public bool HasRxFrequency() { return this.IsEditable() || this.__n6a608912fecc771e76e81ab2(); }
-    public bool HasTxFrequency() { return this.__nb89fc0edc3261ac9aadd8c2c(); }
-    public bool HasFrequencyOffset() { return this.__n6bae84f38acec41ca33df2ae(); }
-    public bool HasColorCode() { return this.__n4ba99e3e3159ffdbecde5c3b(); }
+    public bool HasRxFrequency() { return this.IsEditable() || this.IsRxFrequencyEnabled(); }
+    public bool HasTxFrequency() { return this.IsTxFrequencyEnabled(); }
+    public bool HasFrequencyOffset() { return this.IsFrequencyOffsetEnabled(); }
+    public bool HasColorCode() { return this.IsColorCodeEnabled(); }
     public bool HasPrimaryLink() { return this.IsDisabled13(); }
     public bool HasSecondaryLink() { return this.IsDisabled14(); }
     public bool HasRssiThreshold() { return this.IsEnabled15(); }
     public bool HasDigitalOption() { return this.IsDisabled16(); }
     public bool HasAnalogMode() { return this.IsEnabled17(); }
     public bool HasAnalogChoice() { return this.IsEnabled18(); }
-    public bool HasAnalogLevel() { return this.__nc24b117de10180effd848606(); }
+    public bool HasAnalogLevel() { return this.IsAnalogLevelEnabled(); }
     public bool HasAnalogOption() { return this.IsEnabled20(); }
     public bool HasToneAction() { return this.IsEnabled21(); }
     public bool HasTxSubtoneOption() { return this.IsEnabled22(); }

@@ -85,12 +85,10 @@ public abstract class ComponentHost
     /// <summary>
     /// Registers a view's reload, run whenever the data is marked changed.
     /// </summary>
-    public void cgy(MethodInvoker reload)
+    public void RegisterReload(MethodInvoker reload)
     {
         this.changed += reload;
     }
-
-    public void cgy(bool value) { this.SetRefreshPending(value); }
 
     public ComponentDescriptor Descriptor()
     {
@@ -130,17 +128,17 @@ public abstract class ComponentHost
     /// <summary>
     /// The most contacts the contact list takes.
     /// </summary>
-    public int __n948b955b61d6a9b9bf56af68() { return this.GetEntries().GetCapacity(); }
+    public int GetEntryCapacity() { return this.GetEntries().GetCapacity(); }
 
     /// <summary>
     /// The most ID ranges the range list takes.
     /// </summary>
-    public int __nf75620e5d6f01d81d0d29792() { return this.Items.GetMaxCount(); }
+    public int GetRecordCapacity() { return this.Items.GetMaxCount(); }
 
     /// <summary>
     /// The switches of the option page, from the owner's feature set.
     /// </summary>
-    public FeatureSwitches __nb088c270831a00ed96a84772() { return this.Owner.GetFeatureSet().GetSwitches(); }
+    public FeatureSwitches GetSwitches() { return this.Owner.GetFeatureSet().GetSwitches(); }
 
     public void SetOwner(ChannelHost value) { this.Owner = value; }
     public DeviceHeader GetHeader() { return this.Header; }
@@ -167,22 +165,4 @@ public abstract class ComponentHost
     public void SetBuffer(BufferedChannel value) { this.BufferedChannel = value; }
     public EntryCollection Entries() { return this.GetEntries(); }
     public ItemCollection Records() { return this.Items; }
-
-    public EntryCollection __n383185710753bf800239dbd0() { return this.GetEntries(); }
-    public void __n383185710753bf800239dbd0(ChannelHost value) { this.Owner = value; }
-    public void __n383185710753bf800239dbd0(DeviceHeader value) { this.Header = value; }
-    public void __n383185710753bf800239dbd0(ComponentDescriptor value) { this.SetDescriptor(value); }
-    public void __n383185710753bf800239dbd0(Placement value) { this.SetPlacement(value); }
-    public void __n383185710753bf800239dbd0(List<IdGenerator> value) { this.IdGenerators = value; }
-    public void __n383185710753bf800239dbd0(NodeCollection2 value) { this.BasicNodes = value; }
-    public void __nc17ba2ad1e1095b455a6d4c3(NodeCollection2 value) { this.EnhancedNodes = value; }
-    public void __n41d6eee42b6849c11535c40d(NodeCollection2 value) { this.AdvancedNodes = value; }
-    public void __n383185710753bf800239dbd0(ChannelSink value) { this.ChannelSink = value; }
-    public void __n383185710753bf800239dbd0(DeviceNames value) { this.DeviceNames = value; }
-    public void __n383185710753bf800239dbd0(NameFields value) { this.NameFields = value; }
-    public void __n383185710753bf800239dbd0(MeterSink value) { this.MeterSink = value; }
-    public void __n383185710753bf800239dbd0(EntryCollection value) { this.SetEntries(value); }
-    public void __n383185710753bf800239dbd0(BufferedChannel value) { this.BufferedChannel = value; }
-    public void __n383185710753bf800239dbd0(ItemCollection value) { this.Items = value; }
-    public void __nc17ba2ad1e1095b455a6d4c3() { this.Initialize(); }
 }

@@ -3,8 +3,8 @@ using System;
 /// <summary>
 /// A digital contact (44 bytes in the contact block): record id (u16 at 0), ordinal (u16 at 2),
 /// call type in the top byte over a 24-bit number (u32 at 4), name (at 8) and an enabled flag (at
-/// 42). The short names the entry lists use (dtm, dtn, dto, dtp), the writer's and the reader's
-/// names and the editor's Index all reach these same fields.
+/// 42). The entry lists (Id, Number, Address, Name), the writer, the reader and the editor (Index)
+/// all reach these same fields.
 /// </summary>
 public sealed class ConfigBlock
 {
@@ -24,19 +24,15 @@ public sealed class ConfigBlock
     }
 
     public ushort Id { get { return this.id; } set { this.id = value; } }
-    public ushort dtm { get { return this.id; } set { this.id = value; } }
     public ushort Index { get { return this.id; } }
 
     public ushort Number { get { return this.number; } set { this.number = value; } }
-    public ushort dtn { get { return this.number; } set { this.number = value; } }
     public ushort Port { get { return this.number; } set { this.number = value; } }
 
     public uint Address { get { return this.address; } set { this.address = value; } }
-    public uint dto { get { return this.address; } set { this.address = value; } }
     public uint Serial { get { return this.address; } }
 
     public string Name { get { return this.name; } set { this.name = value; } }
-    public string dtp { get { return this.name; } set { this.name = value; } }
 
     public bool Enabled { get { return this.enabled; } set { this.enabled = value; } }
 }

@@ -40,12 +40,12 @@ public class ContextHolder
         return this.MinorVersion;
     }
 
-    public virtual byte __n168d4afec4612ea311a2ba28()
+    public virtual byte GetRule3()
     {
         return this.ProtocolMode;
     }
 
-    public virtual byte __ned809ed0bd4d90adedec5b93()
+    public virtual byte GetRule4()
     {
         return this.FrameFormat;
     }
@@ -80,12 +80,12 @@ public class ContextHolder
 
     public byte ItemListVersion()
     {
-        return this.__n168d4afec4612ea311a2ba28();
+        return this.GetRule3();
     }
 
     public byte ChannelsVersion()
     {
-        return this.__ned809ed0bd4d90adedec5b93();
+        return this.GetRule4();
     }
 
     public byte NamesVersion()
@@ -189,7 +189,7 @@ public class ContextHolder
 
     public byte StatusId()
     {
-        return this.owner.GetOptions().__n8efd94d137b3c8eafa10ef7b();
+        return this.owner.GetOptions().GetLimit2();
     }
 
     public byte ItemListId()
@@ -204,7 +204,7 @@ public class ContextHolder
 
     public byte EntriesId()
     {
-        return this.owner.GetOptions().__ncea72c23c934ec8f90d84ae8();
+        return this.owner.GetOptions().GetLimit5();
     }
 
     public byte ReservedId()
@@ -219,7 +219,7 @@ public class ContextHolder
 
     public byte ResetId()
     {
-        return this.owner.GetOptions().__nf1bc38833b1d1fcac0d845bb();
+        return this.owner.GetOptions().GetLimit8();
     }
 
     public byte Block52Id()

@@ -1,18 +1,18 @@
 /// <summary>
-/// The fixed choices a list's channel settings start from: bqq() is the choice of no channel, bqr()
-/// the choice of the channel currently selected on the radio.
+/// The fixed choices a list's channel settings start from: NoChannel() is the choice of no channel,
+/// SelectedChannel() the choice of the channel currently selected on the radio.
 /// </summary>
 public static class ControlSetting
 {
     private static readonly ControlChoice noChannel = new ControlChoice(0);
     private static readonly ControlChoice selectedChannel = new ControlChoice(65535);
 
-    public static ControlChoice bqq()
+    public static ControlChoice NoChannel()
     {
         return noChannel;
     }
 
-    public static ControlChoice bqr()
+    public static ControlChoice SelectedChannel()
     {
         return selectedChannel;
     }

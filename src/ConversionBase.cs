@@ -9,7 +9,7 @@ public class ConversionBase
     public virtual bool IsPrefixed() { return false; }
     public virtual bool IsSuffixed() { return false; }
 
-    public virtual bool __n876a9e4118119d71708babde() { return false; }
+    public virtual bool IsEnabled1() { return false; }
     public virtual bool IsEnabled2() { return false; }
     public virtual bool IsEnabled3() { return false; }
 

@@ -236,7 +236,7 @@ public sealed class ItemGroup : ICloneable, IComparable
         // 0xFFFF. For TR_8500 both GetItems calls return the same shared collection.
         ItemGroup fd = new ItemGroup();
         fd.SetKind(GetKind());
-        fd.GetItems().bsg(GetItems().bsg());
+        fd.GetItems().SetColor(GetItems().GetColor());
         fd.Name = Name;
         fd.SetLocked(IsLocked());
         fd.SetTemporary(IsTemporary());

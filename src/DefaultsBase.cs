@@ -7,9 +7,9 @@ using System.Collections.Generic;
 /// </summary>
 public class DefaultsBase
 {
-    public virtual int __nc72f8bb5c736ce2ae2f8d164() { return 0; }
-    public virtual int __nd70dd8e800927987c7e714f1() { return 0; }
-    public virtual int __n507fa7b1b3dd1412d6b63be8() { return 0; }
+    public virtual int GetFirstDefaultId() { return 0; }
+    public virtual int GetSecondDefaultId() { return 0; }
+    public virtual int GetThirdDefaultId() { return 0; }
     public virtual DefaultFlags GetPrimaryFilter() { return null; }
     public virtual DefaultFlags GetSecondaryFilter() { return null; }
     public virtual DefaultFlags GetDefaultFilter() { return null; }

@@ -33,9 +33,4 @@ public static class DeviceCheck
     {
         return EnsureConnected(owner, showMessage);
     }
-
-    public static bool bnb(Form owner, bool showMessage)
-    {
-        return EnsureConnected(owner, showMessage);
-    }
 }

@@ -75,6 +75,4 @@ public class DeviceHeader
     public void Attach(ChannelBase value) { this.SetChannel(value); }
     public void Assign(BandLimits value) { this.SetBandLimits(value); }
     public void Assign(ChannelBase value) { this.SetChannel(value); }
-    public void bke(BandLimits value) { this.SetBandLimits(value); }
-    public void bke(ChannelBase value) { this.SetChannel(value); }
 }

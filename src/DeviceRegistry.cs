@@ -42,28 +42,28 @@ public static class DeviceRegistry
 	private static ProductInfo sixteenthEntry;
 	
 	/// <summary>
-	/// Entries come in families that share a name key but differ by primary status code (dlj, dlf,
-	/// dlg). FindEntry and IsSameGroup compare against specific fields, so reordering or
+	/// Entries come in families that share a name key but differ by primary status code (Primary,
+	/// Secondary, Tertiary). FindEntry and IsSameGroup compare against specific fields, so reordering or
 	/// reassigning these lines changes lookup results.
 	/// </summary>
 	static DeviceRegistry()
 	{
-		firstEntry = CreateEntry(-231501330, -231501346, StatusCodes.dlj, true, false, false, string.Empty);
-		secondEntry = CreateEntry(-231501370, -231501346, StatusCodes.dlf, true, false, false, string.Empty);
-		thirdEntry = CreateEntry(-231501784, -231501346, StatusCodes.dlg, true, false, false, string.Empty);
-		fourthEntry = CreateEntry(-231501330, -231501797, StatusCodes.dlj, false, false, false, ResourceStrings2.dkt(-231501330));
-		fifthEntry = CreateEntry(-231501370, -231501797, StatusCodes.dlf, false, false, false, ResourceStrings2.dkt(-231501370));
-		sixthEntry = CreateEntry(-231501784, -231501797, StatusCodes.dlg, false, false, false, ResourceStrings2.dkt(-231501784));
-		seventhEntry = CreateEntry(-231501816, -231501702, StatusCodes.dlh, true, false, false, string.Empty);
-		eighthEntry = CreateEntry(-231501816, -231501705, StatusCodes.dlh, false, false, false, ResourceStrings2.dkt(-231501816));
-		ninthEntry = CreateEntry(-231501724, -231501737, StatusCodes.dlj, true, true, false, string.Empty);
-		tenthEntry = CreateEntry(-231501756, -231501737, StatusCodes.dlf, true, true, false, string.Empty);
-		eleventhEntry = CreateEntry(-231501656, -231501737, StatusCodes.dlg, true, true, false, string.Empty);
-		twelfthEntry = CreateEntry(-231501724, -231501667, StatusCodes.dlj, false, true, false, ResourceStrings2.dkt(-231501724));
-		thirteenthEntry = CreateEntry(-231501756, -231501667, StatusCodes.dlf, false, true, false, ResourceStrings2.dkt(-231501756));
-		fourteenthEntry = CreateEntry(-231501656, -231501667, StatusCodes.dlg, false, true, false, ResourceStrings2.dkt(-231501656));
-		fifteenthEntry = CreateEntry(-231501686, -231501569, StatusCodes.dli, true, false, true, string.Empty);
-		sixteenthEntry = CreateEntry(-231501686, -231501588, StatusCodes.dli, false, false, true, ResourceStrings2.dkt(-231501686));
+		firstEntry = CreateEntry(-231501330, -231501346, StatusCodes.Primary, true, false, false, string.Empty);
+		secondEntry = CreateEntry(-231501370, -231501346, StatusCodes.Secondary, true, false, false, string.Empty);
+		thirdEntry = CreateEntry(-231501784, -231501346, StatusCodes.Tertiary, true, false, false, string.Empty);
+		fourthEntry = CreateEntry(-231501330, -231501797, StatusCodes.Primary, false, false, false, ResourceStrings2.dkt(-231501330));
+		fifthEntry = CreateEntry(-231501370, -231501797, StatusCodes.Secondary, false, false, false, ResourceStrings2.dkt(-231501370));
+		sixthEntry = CreateEntry(-231501784, -231501797, StatusCodes.Tertiary, false, false, false, ResourceStrings2.dkt(-231501784));
+		seventhEntry = CreateEntry(-231501816, -231501702, StatusCodes.Quaternary, true, false, false, string.Empty);
+		eighthEntry = CreateEntry(-231501816, -231501705, StatusCodes.Quaternary, false, false, false, ResourceStrings2.dkt(-231501816));
+		ninthEntry = CreateEntry(-231501724, -231501737, StatusCodes.Primary, true, true, false, string.Empty);
+		tenthEntry = CreateEntry(-231501756, -231501737, StatusCodes.Secondary, true, true, false, string.Empty);
+		eleventhEntry = CreateEntry(-231501656, -231501737, StatusCodes.Tertiary, true, true, false, string.Empty);
+		twelfthEntry = CreateEntry(-231501724, -231501667, StatusCodes.Primary, false, true, false, ResourceStrings2.dkt(-231501724));
+		thirteenthEntry = CreateEntry(-231501756, -231501667, StatusCodes.Secondary, false, true, false, ResourceStrings2.dkt(-231501756));
+		fourteenthEntry = CreateEntry(-231501656, -231501667, StatusCodes.Tertiary, false, true, false, ResourceStrings2.dkt(-231501656));
+		fifteenthEntry = CreateEntry(-231501686, -231501569, StatusCodes.Quinary, true, false, true, string.Empty);
+		sixteenthEntry = CreateEntry(-231501686, -231501588, StatusCodes.Quinary, false, false, true, ResourceStrings2.dkt(-231501686));
 		// The array order here is only the initial order: GetSortedEntries sorts this same array
 		// in place.
 		entries = new ProductInfo[]
@@ -89,7 +89,7 @@ public static class DeviceRegistry
 	
 	/// <summary>
 	/// Every entry gets its own DeviceInfo, the same description key, the same four band limits and
-	/// a second status code of dlk. Only the name, model, primary code, three flags and group
+	/// a second status code of Common. Only the name, model, primary code, three flags and group
 	/// differ.
 	/// </summary>
 	private static ProductInfo CreateEntry(int nameKey, int modelKey, ChannelBase primaryCode, bool firstFlag, bool secondFlag, bool thirdFlag, string group)
@@ -99,13 +99,13 @@ public static class DeviceRegistry
 		string model = ResourceStrings2.dkt(modelKey);
 		string description = ResourceStrings2.dkt(-231501365);
 		BandLimits[] bands = new BandLimits[4];
-		bands[0] = PropertyKeys.dbh();
-		bands[1] = PropertyKeys.dbk();
-		bands[2] = PropertyKeys.dbl();
-		bands[3] = PropertyKeys.dbm();
+		bands[0] = PropertyKeys.DefaultBand();
+		bands[1] = PropertyKeys.Band136To174();
+		bands[2] = PropertyKeys.Band350To400();
+		bands[3] = PropertyKeys.Band450To520();
 		ChannelBase[] codes = new ChannelBase[2];
 		codes[0] = primaryCode;
-		codes[1] = StatusCodes.dlk;
+		codes[1] = StatusCodes.Common;
 		return new ProductInfo(deviceInfo, name, model, description, bands, true, codes, null, false, true, firstFlag, secondFlag, thirdFlag, group);
 	}
 	
@@ -127,7 +127,7 @@ public static class DeviceRegistry
 		List<ProductInfo> active = new List<ProductInfo>();
 		foreach (ProductInfo entry in entries)
 		{
-			if (entry.blr())
+			if (entry.IsActive())
 			{
 				active.Add(entry);
 			}
@@ -230,60 +230,60 @@ public static class DeviceRegistry
 	
 	/// <summary>
 	/// Finds the first entry whose name matches. For the four families sharing a name, the code
-	/// picks the member: dlj gives the first, dlf the second, and any other code, including 0,
+	/// picks the member: Primary gives the first, Secondary the second, and any other code, including 0,
 	/// gives the third. Returns null when no name matches.
 	/// </summary>
 	internal static ProductInfo FindEntry(string name, int code)
 	{
 		foreach (ProductInfo entry in entries)
 		{
-			if (name == entry.blo())
+			if (name == entry.ProductName)
 			{
 				// These checks run only after a name match, so a family name always resolves
 				// within its own family rather than to whichever entry the loop reached.
-				if (name.Equals(firstEntry.blo()))
+				if (name.Equals(firstEntry.ProductName))
 				{
-					if (code == StatusCodes.dlj.CodeNumber)
+					if (code == StatusCodes.Primary.CodeNumber)
 					{
 						return firstEntry;
 					}
-					if (code == StatusCodes.dlf.CodeNumber)
+					if (code == StatusCodes.Secondary.CodeNumber)
 					{
 						return secondEntry;
 					}
 					return thirdEntry;
 				}
-				if (name.Equals(fourthEntry.blo()))
+				if (name.Equals(fourthEntry.ProductName))
 				{
-					if (code == StatusCodes.dlj.CodeNumber)
+					if (code == StatusCodes.Primary.CodeNumber)
 					{
 						return fourthEntry;
 					}
-					if (code == StatusCodes.dlf.CodeNumber)
+					if (code == StatusCodes.Secondary.CodeNumber)
 					{
 						return fifthEntry;
 					}
 					return sixthEntry;
 				}
-				if (name.Equals(ninthEntry.blo()))
+				if (name.Equals(ninthEntry.ProductName))
 				{
-					if (code == StatusCodes.dlj.CodeNumber)
+					if (code == StatusCodes.Primary.CodeNumber)
 					{
 						return ninthEntry;
 					}
-					if (code == StatusCodes.dlf.CodeNumber)
+					if (code == StatusCodes.Secondary.CodeNumber)
 					{
 						return tenthEntry;
 					}
 					return eleventhEntry;
 				}
-				if (name.Equals(twelfthEntry.blo()))
+				if (name.Equals(twelfthEntry.ProductName))
 				{
-					if (code == StatusCodes.dlj.CodeNumber)
+					if (code == StatusCodes.Primary.CodeNumber)
 					{
 						return twelfthEntry;
 					}
-					if (code == StatusCodes.dlf.CodeNumber)
+					if (code == StatusCodes.Secondary.CodeNumber)
 					{
 						return thirteenthEntry;
 					}
@@ -302,7 +302,7 @@ public static class DeviceRegistry
 	internal static List<ProductInfo> ExpandEntry(ProductInfo entry)
 	{
 		List<ProductInfo> result = new List<ProductInfo>();
-		if (entry.blo().Equals(GetFourthEntry().blo()) || entry.blo().Equals(GetThirteenthEntry().blo()))
+		if (entry.ProductName.Equals(GetFourthEntry().ProductName) || entry.ProductName.Equals(GetThirteenthEntry().ProductName))
 		{
 			result.Add(GetFifthEntry());
 			result.Add(GetSixthEntry());
@@ -353,11 +353,11 @@ public static class DeviceRegistry
 	/// </summary>
 	internal static bool IsSameGroup(string first, string second)
 	{
-		bool firstGroup = (first == GetFirstEntry().blo() || first == GetFourthEntry().blo()) && (second == GetFirstEntry().blo() || second == GetFourthEntry().blo());
+		bool firstGroup = (first == GetFirstEntry().ProductName || first == GetFourthEntry().ProductName) && (second == GetFirstEntry().ProductName || second == GetFourthEntry().ProductName);
 		bool same = first == second;
-		bool seventhGroup = (first == GetSeventhEntry().blo() || first == GetEighthEntry().blo()) && (second == GetSeventhEntry().blo() || second == GetEighthEntry().blo());
-		bool fifteenthGroup = (first == GetFifteenthEntry().blo() || first == GetSixteenthEntry().blo()) && (second == GetFifteenthEntry().blo() || second == GetSixteenthEntry().blo());
-		bool tenthGroup = (first == GetTenthEntry().blo() || first == GetThirteenthEntry().blo()) && (second == GetTenthEntry().blo() || second == GetThirteenthEntry().blo());
+		bool seventhGroup = (first == GetSeventhEntry().ProductName || first == GetEighthEntry().ProductName) && (second == GetSeventhEntry().ProductName || second == GetEighthEntry().ProductName);
+		bool fifteenthGroup = (first == GetFifteenthEntry().ProductName || first == GetSixteenthEntry().ProductName) && (second == GetFifteenthEntry().ProductName || second == GetSixteenthEntry().ProductName);
+		bool tenthGroup = (first == GetTenthEntry().ProductName || first == GetThirteenthEntry().ProductName) && (second == GetTenthEntry().ProductName || second == GetThirteenthEntry().ProductName);
 		if (!firstGroup && !seventhGroup && !same && !fifteenthGroup)
 		{
 			return tenthGroup;
@@ -383,7 +383,7 @@ public static class DeviceRegistry
 		};
 		foreach (ProductInfo candidate in candidates)
 		{
-			if (candidate.blo() == name)
+			if (candidate.ProductName == name)
 			{
 				return true;
 			}

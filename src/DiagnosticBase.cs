@@ -10,10 +10,10 @@ public class DiagnosticBase
     public virtual bool IsMetered() { return false; }
     public virtual bool IsThrottled() { return false; }
 
-    public virtual bool __n6bafe63080df7ab76062dd93() { return false; }
+    public virtual bool IsEnabled1() { return false; }
     public virtual bool IsEnabled2() { return false; }
     public virtual bool IsEnabled3() { return false; }
-    public virtual bool __n296f885aca1fd2c85bbbe325() { return false; }
+    public virtual bool IsEnabled4() { return false; }
     public virtual bool IsEnabled5() { return false; }
 
     public virtual bool CanRead { get { return false; } }

@@ -31,9 +31,4 @@ public static class Dialogs
     {
         ShowMessage(owner, text);
     }
-
-    public static void aqi(Form owner, string text)
-    {
-        ShowMessage(owner, text);
-    }
 }

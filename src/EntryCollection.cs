@@ -155,7 +155,7 @@ public sealed class EntryCollection : CollectionBase
     public ConfigBlock AllocateEntry(int max)
     {
         ConfigBlock item = new ConfigBlock();
-        int _ID = item.dtm;
+        int _ID = item.Id;
         if (this.ContainsId(_ID))
         {
             // Tries IDs 1 up to capacity-1, in order, and stops at the first unused one.
@@ -167,7 +167,7 @@ public sealed class EntryCollection : CollectionBase
                 }
             }
         }
-        item.dtm = (ushort)_ID;
+        item.Id = (ushort)_ID;
         return item;
     }
 
@@ -223,7 +223,7 @@ public sealed class EntryCollection : CollectionBase
         // first entry with that name is removed.
         foreach (ConfigBlock item in InnerList)
         {
-            if (((ConfigBlock)(item)).dtp.Equals(name))
+            if (((ConfigBlock)(item)).Name.Equals(name))
             {
                 this.InnerList.Remove(item);
                 break;
@@ -241,7 +241,7 @@ public sealed class EntryCollection : CollectionBase
         // changed list.
         foreach (ConfigBlock item in InnerList)
         {
-            if (((ConfigBlock)(item)).dtm == id)
+            if (((ConfigBlock)(item)).Id == id)
             {
                 this.InnerList.Remove(item);
                 break;
@@ -258,7 +258,7 @@ public sealed class EntryCollection : CollectionBase
     {
         foreach (ConfigBlock item in InnerList)
         {
-            if (((ConfigBlock)(item)).dtm == id)
+            if (((ConfigBlock)(item)).Id == id)
             {
                 return true;
             }
@@ -276,7 +276,7 @@ public sealed class EntryCollection : CollectionBase
         foreach (ConfigBlock item in InnerList)
         {
             // String == is an ordinal, case-sensitive comparison.
-            if (((ConfigBlock)(item)).dtp == name)
+            if (((ConfigBlock)(item)).Name == name)
             {
                 return true;
             }
@@ -315,7 +315,7 @@ public sealed class EntryCollection : CollectionBase
         }
         foreach (ConfigBlock item in items)
         {
-            if (item.dtm == id)
+            if (item.Id == id)
             {
                 return item;
             }
@@ -332,7 +332,7 @@ public sealed class EntryCollection : CollectionBase
     {
         foreach (ConfigBlock item in InnerList)
         {
-            if (((ConfigBlock)(item)).dtm == id)
+            if (((ConfigBlock)(item)).Id == id)
             {
                 return (item);
             }
@@ -349,7 +349,7 @@ public sealed class EntryCollection : CollectionBase
     {
         foreach (ConfigBlock item in InnerList)
         {
-            if (item.dtp == name)
+            if (item.Name == name)
             {
                 return item;
             }
@@ -426,12 +426,12 @@ public sealed class EntryCollection : CollectionBase
         ConfigBlock all = new ConfigBlock();
         // A fixed entry with key 65535 is always first, so even an empty collection returns one
         // pair.
-        all.dtm = 65535;
-        all.dtp = ResourceStrings.cox(3864);
-        pairs.Add(new KeyValuePair<int, string>((int)all.dtm, all.dtp));
+        all.Id = 65535;
+        all.Name = ResourceStrings.cox(3864);
+        pairs.Add(new KeyValuePair<int, string>((int)all.Id, all.Name));
         foreach (ConfigBlock item in InnerList)
         {
-            pairs.Add(new KeyValuePair<int, string>((int)item.dtm, item.dtp));
+            pairs.Add(new KeyValuePair<int, string>((int)item.Id, item.Name));
         }
         return pairs;
     }
@@ -455,8 +455,8 @@ public sealed class EntryCollection : CollectionBase
         int number = 0;
         foreach (ConfigBlock item in InnerList)
         {
-            // Returns true at the first entry whose kind, unpacked from dto, is 3.
-            PackingUtils.SplitBytes(item.dto, ref kind, ref number);
+            // Returns true at the first entry whose kind, unpacked from Address, is 3.
+            PackingUtils.SplitBytes(item.Address, ref kind, ref number);
             if (kind == 3)
             {
                 result = true;
@@ -482,19 +482,19 @@ public sealed class EntryCollection : CollectionBase
         itemNumber = 0;
         foreach (ConfigBlock item in InnerList)
         {
-            PackingUtils.SplitBytes(item.dto, ref itemKind, ref itemNumber);
+            PackingUtils.SplitBytes(item.Address, ref itemKind, ref itemNumber);
             // Kind 0 compares numbers across all kinds. An entry with the caller's own ID is never
             // a duplicate of itself.
             if ((int)kind == 0)
             {
-                if (itemNumber != number || item.dtm == id)
+                if (itemNumber != number || item.Id == id)
                 {
                     continue;
                 }
                 result = true;
                 break;
             }
-            if (itemKind == (int)kind && itemNumber == number && item.dtm != id)
+            if (itemKind == (int)kind && itemNumber == number && item.Id != id)
             {
                 result = true;
                 break;
@@ -516,7 +516,7 @@ public sealed class EntryCollection : CollectionBase
         foreach (ConfigBlock item in InnerList)
         {
             // Skips the entry being edited (same ID), so keeping its own name is not a duplicate.
-            if (item.dtm == id || !(item.dtp == name))
+            if (item.Id == id || !(item.Name == name))
             {
                 continue;
             }
@@ -534,7 +534,7 @@ public sealed class EntryCollection : CollectionBase
     public ConfigBlock CreateEntry(ComponentIndex kind)
     {
         ConfigBlock entry = new ConfigBlock();
-        ushort id = entry.dtm;
+        ushort id = entry.Id;
         int number = 1;
         bool found = false;
         // Repeats full passes because an incremented ID can hit an entry already passed. With IDs
@@ -545,7 +545,7 @@ public sealed class EntryCollection : CollectionBase
             found = false;
             foreach (ConfigBlock item in InnerList)
             {
-                if (item.dtm == id)
+                if (item.Id == id)
                 {
                     found = true;
                     id++;
@@ -563,7 +563,7 @@ public sealed class EntryCollection : CollectionBase
             itemKind = 0;
             foreach (ConfigBlock item in InnerList)
             {
-                PackingUtils.SplitBytes(item.dto, ref itemKind, ref itemNumber);
+                PackingUtils.SplitBytes(item.Address, ref itemKind, ref itemNumber);
                 if ((int)kind == itemKind && itemNumber == number)
                 {
                     found = true;
@@ -578,25 +578,23 @@ public sealed class EntryCollection : CollectionBase
         {
             number = 16777215;
         }
-        entry.dtm = id;
+        entry.Id = id;
         switch (kind)
         {
             case ComponentIndex.First:
                 // The group name and code act as numeric format strings. Kinds other than First
                 // and Second leave the name unset.
-                entry.dtp = number.ToString(GetGroupName());
+                entry.Name = number.ToString(GetGroupName());
                 break;
             case ComponentIndex.Second:
-                entry.dtp = number.ToString(GetGroupCode());
+                entry.Name = number.ToString(GetGroupCode());
                 break;
         }
         // Set to one past the current count when the entry is created. It is not renumbered after
         // later removals.
-        entry.dtn = (ushort)(InnerList.Count + 1);
-        entry.dto = PackingUtils.ReplaceTopByte((int)kind, number);
+        entry.Number = (ushort)(InnerList.Count + 1);
+        entry.Address = PackingUtils.ReplaceTopByte((int)kind, number);
         return entry;
     }
 
-    public ConfigBlock vn(ComponentIndex kind) { return this.CreateEntry(kind); }
-    public void eml(ushort id) { this.RemoveById(id); }
 }

@@ -69,7 +69,7 @@ public sealed class EntryEditor : UserControl
 	private void FillKinds()
 	{
 		this.kindComboBox.Items.Clear();
-		if (this.host.__nf08e8e6838da81f8ce384003().__n383185710753bf800239dbd0().HasMatchKind(this.host) && this.editable)
+		if (this.host.GetComponents().GetEntries().HasMatchKind(this.host) && this.editable)
 		{
 			this.kindComboBox.Items.AddRange(new object[]
 			{
@@ -93,7 +93,7 @@ public sealed class EntryEditor : UserControl
 			this.entry = value;
 			// The stored value packs the kind and the number together; the kind is 1-based, so
 			// kind 1 maps to combo index 0.
-			PackingUtils.SplitBytes(this.entry.dto, ref this.kind, ref this.number);
+			PackingUtils.SplitBytes(this.entry.Address, ref this.kind, ref this.number);
 			this.kindComboBox.SelectedIndex = this.kind - 1;
 			// The third kind (index 2) has a fixed number: the field is locked and its maximum is
 			// raised to 16777215, the largest 24-bit value. The other kinds are capped lower, at
@@ -108,7 +108,7 @@ public sealed class EntryEditor : UserControl
 				this.numberUpDown.Enabled = true;
 				this.numberUpDown.Maximum = 16776415m;
 			}
-			this.nameTextBox.Text = this.entry.dtp;
+			this.nameTextBox.Text = this.entry.Name;
 			this.kindComboBox.Enabled = this.editable;
 			this.numberUpDown.Value = this.number;
 		}
@@ -125,7 +125,7 @@ public sealed class EntryEditor : UserControl
 	{
 		// On a clash, this undoes whichever field the user changed. If the number still equals the
 		// stored one, the kind caused the clash and is restored. Otherwise the number is restored.
-		if (this.host.__nf08e8e6838da81f8ce384003().__n383185710753bf800239dbd0().HasDuplicate(this.entry.dtm, (int)this.numberUpDown.Value, (ComponentIndex)(this.kindComboBox.SelectedIndex + 1), this.host))
+		if (this.host.GetComponents().GetEntries().HasDuplicate(this.entry.Id, (int)this.numberUpDown.Value, (ComponentIndex)(this.kindComboBox.SelectedIndex + 1), this.host))
 		{
 			if (this.numberUpDown.Value == this.number)
 			{
@@ -152,7 +152,7 @@ public sealed class EntryEditor : UserControl
 			}
 			else
 			{
-				if (this.host.__nf08e8e6838da81f8ce384003().__n383185710753bf800239dbd0().HasDuplicateName(this.nameTextBox.Text.Trim(), this.entry.dtm, this.host))
+				if (this.host.GetComponents().GetEntries().HasDuplicateName(this.nameTextBox.Text.Trim(), this.entry.Id, this.host))
 				{
 					JALBETIX_MessageBox.ErrorMessage(this.owner, ResourceStrings.cox(6147));
 					this.nameTextBox.Focus();
@@ -172,15 +172,15 @@ public sealed class EntryEditor : UserControl
 					{
 						// Packing happens only after every check has passed, so a rejected save
 						// leaves the entry unchanged.
-						this.entry.dto = PackingUtils.ReplaceTopByte(this.kindComboBox.SelectedIndex + 1, (int)this.numberUpDown.Value);
-						this.entry.dtp = this.nameTextBox.Text.Trim();
+						this.entry.Address = PackingUtils.ReplaceTopByte(this.kindComboBox.SelectedIndex + 1, (int)this.numberUpDown.Value);
+						this.entry.Name = this.nameTextBox.Text.Trim();
 						bool found = false;
-						List<ConfigBlock> list = this.host.__nf08e8e6838da81f8ce384003().__n383185710753bf800239dbd0().CopyEntries();
-						for (int i = 0; i < this.host.__nf08e8e6838da81f8ce384003().__n383185710753bf800239dbd0().Count; i++)
+						List<ConfigBlock> list = this.host.GetComponents().GetEntries().CopyEntries();
+						for (int i = 0; i < this.host.GetComponents().GetEntries().Count; i++)
 						{
-							// Entries are matched by dtm, not by name or number. If no match is
+							// Entries are matched by Id, not by name or number. If no match is
 							// found, the entry is added as new.
-							if (list[i].dtm == this.entry.dtm)
+							if (list[i].Id == this.entry.Id)
 							{
 								found = true;
 								list[i] = this.entry;
@@ -189,7 +189,7 @@ public sealed class EntryEditor : UserControl
 						}
 						if (!found)
 						{
-							this.host.__nf08e8e6838da81f8ce384003().__n383185710753bf800239dbd0().Add(this.entry);
+							this.host.GetComponents().GetEntries().Add(this.entry);
 						}
 						result = true;
 					}
@@ -236,8 +236,8 @@ public sealed class EntryEditor : UserControl
 			else
 			{
 				this.numberUpDown.Maximum = 16776415m;
-				PackingUtils.SplitBytes(this.entry.dto, ref this.kind, ref this.number);
-				this.nameTextBox.Text = this.entry.dtp;
+				PackingUtils.SplitBytes(this.entry.Address, ref this.kind, ref this.number);
+				this.nameTextBox.Text = this.entry.Name;
 				this.numberUpDown.Enabled = true;
 				this.numberUpDown.Value = this.number;
 			}

@@ -7,5 +7,5 @@ public class ExpandableBase
 {
     public virtual bool IsExpandable() { return false; }
 
-    public virtual bool __nab3b52a0deedd3be9160e756() { return false; }
+    public virtual bool IsEnabled1() { return false; }
 }

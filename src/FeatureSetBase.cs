@@ -50,11 +50,6 @@ public abstract class FeatureSetBase
         return 4;
     }
 
-    public int __n23da7712ef6d68f3161b564f()
-    {
-        return this.GetItemDisplayCount();
-    }
-
     public int GetItemCount()
     {
         return this.GetItemDisplayCount();

@@ -16,5 +16,5 @@ public class FeatureSwitches
     public virtual bool IsSecondEnabled { get { return false; } }
     public virtual bool IsThirdEnabled { get { return false; } }
 
-    public bool __nc6a74dc46a1677eae498efc7() { return this.IsPrintable() || this.IsEnabled1() || this.IsFirstEnabled; }
+    public bool HasZone() { return this.IsPrintable() || this.IsEnabled1() || this.IsFirstEnabled; }
 }

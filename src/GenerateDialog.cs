@@ -35,13 +35,13 @@ internal sealed class GenerateDialog : Form
     }
 
     /// <summary>The number of contacts to generate.</summary>
-    public int btc()
+    public int GetCount()
     {
         return (int)this.countUpDown.Value;
     }
 
     /// <summary>The kind of contact to generate.</summary>
-    public ComponentIndex etd()
+    public ComponentIndex GetKind()
     {
         return (ComponentIndex)(this.kindComboBox.SelectedIndex + 1);
     }

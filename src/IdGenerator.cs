@@ -6,7 +6,7 @@ using System.Threading;
 /// the second). The writer (PacketSerializer), the reader (SignalParser) and the channel editor
 /// (ChannelSettingsPanel) each name the fields in their own words; every name below reads or
 /// writes the one field it stands for, noted with its offsets (first layout / second layout).
-/// The static age() hands out new ids.
+/// The static NextId() hands out new ids.
 /// </summary>
 public sealed class IdGenerator
 {
@@ -97,7 +97,7 @@ public sealed class IdGenerator
     /// <summary>
     /// Each call returns a new id, one above the last.
     /// </summary>
-    public static int age() { return Interlocked.Increment(ref lastId); }
+    public static int NextId() { return Interlocked.Increment(ref lastId); }
 
     public int GetId() { return this.id; }
     public void SetId(int value) { this.id = value; }

@@ -72,7 +72,7 @@ public sealed class ItemCollection : CollectionBase
 		{
 			if (record != null && HasCapacity())
 			{
-				int id = record.tn();
+				int id = record.GetId();
 				// Tries the next ids upward; past the cap the loop stops and the clashing id is
 				// kept.
 				while (ContainsId(id))
@@ -85,7 +85,7 @@ public sealed class ItemCollection : CollectionBase
 				}
 				// The id is cut to a byte, so ids above 255 wrap; any exception leaves the record
 				// out and returns false.
-				record.tn((byte)id);
+				record.SetId((byte)id);
 				InnerList.Add(record);
 				return true;
 			}
@@ -100,7 +100,7 @@ public sealed class ItemCollection : CollectionBase
 	{
 		if (record != null && HasCapacity())
 		{
-			int id = record.tn();
+			int id = record.GetId();
 			if (ContainsId(id))
 			{
 				// Searches from 1 for the first free id below the cap; if all are taken the cap
@@ -113,7 +113,7 @@ public sealed class ItemCollection : CollectionBase
 					}
 				}
 			}
-			record.tn((byte)id);
+			record.SetId((byte)id);
 			InnerList.Add(record);
 			return true;
 		}
@@ -121,18 +121,18 @@ public sealed class ItemCollection : CollectionBase
 	}
 
 	/// <summary>
-	/// Only the first record with the same id is updated, and only the tj, tk and tl fields; with
+	/// Only the first record with the same id is updated, and only the Kind, Start and Stop fields; with
 	/// no match nothing changes.
 	/// </summary>
 	public void ReplaceItem(ChannelRecord record)
 	{
 		for (int i = 0; i < Count; i++)
 		{
-			if (this[i].tn().Equals(record.tn()))
+			if (this[i].GetId().Equals(record.GetId()))
 			{
-				this[i].tj = record.tj;
-				this[i].tk = record.tk;
-				this[i].tl = record.tl;
+				this[i].Kind = record.Kind;
+				this[i].Start = record.Start;
+				this[i].Stop = record.Stop;
 				return;
 			}
 		}
@@ -147,7 +147,7 @@ public sealed class ItemCollection : CollectionBase
 	{
 		foreach (ChannelRecord record in InnerList)
 		{
-			if (record.tn() == id)
+			if (record.GetId() == id)
 			{
 				return true;
 			}
@@ -177,8 +177,8 @@ public sealed class ItemCollection : CollectionBase
 		// Every stored item is cast to ConfigBlock, so other record types throw here.
 		foreach (ConfigBlock block in InnerList)
 		{
-			// dto is split into a kind and an index; kind 3 marks the flagged item.
-			PackingUtils.SplitBytes(block.dto, ref kind, ref index);
+			// Address is split into a kind and an index; kind 3 marks the flagged item.
+			PackingUtils.SplitBytes(block.Address, ref kind, ref index);
 			if (kind == 3)
 			{
 				found = true;
@@ -195,12 +195,12 @@ public sealed class ItemCollection : CollectionBase
 		int slot = 0;
 		foreach (ConfigBlock block in InnerList)
 		{
-			PackingUtils.SplitBytes(block.dto, ref kind, ref slot);
+			PackingUtils.SplitBytes(block.Address, ref kind, ref slot);
 			// Component 0 checks every kind: a conflict is any block at the same index holding a
 			// different value.
 			if ((int)component == 0)
 			{
-				if (slot != index || block.dtm == value)
+				if (slot != index || block.Id == value)
 				{
 					continue;
 				}
@@ -208,7 +208,7 @@ public sealed class ItemCollection : CollectionBase
 				break;
 			}
 			// Any other component only conflicts with blocks of that kind at the same index.
-			if (kind == (int)component && slot == index && block.dtm != value)
+			if (kind == (int)component && slot == index && block.Id != value)
 			{
 				conflict = true;
 				break;

@@ -14,12 +14,12 @@ public class ItemCollection2
         this.color = color;
     }
 
-    public int bsg()
+    public int GetColor()
     {
         return this.color;
     }
 
-    public void bsg(int value)
+    public void SetColor(int value)
     {
         this.color = value;
     }

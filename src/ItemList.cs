@@ -14,20 +14,16 @@ public class ItemList
 
     public int Capacity { get { return this.capacity; } set { this.capacity = value; } }
     public void SetLimit(int value) { this.Capacity = value; }
-    public void __n40dcd8e39394b684e2e5dc01(int value) { this.Capacity = value; }
     public int GetCount() { return this.Capacity; }
     public void SetCount(int value) { this.Capacity = value; }
 
     public ChannelSlot[] Slots { get { return this.slots; } set { this.slots = value; } }
     public void SetSlots(ChannelSlot[] value) { this.Slots = value; }
-    public void __n40dcd8e39394b684e2e5dc01(ChannelSlot[] value) { this.Slots = value; }
     public ChannelSlot[] GetSlots() { return this.Slots; }
-    public ChannelSlot[] __n40dcd8e39394b684e2e5dc01() { return this.Slots; }
     public ChannelSlot[] GetItems() { return this.Slots; }
     public ChannelSlot[] GetLevels() { return this.Slots; }
 
     public ChannelSlot DefaultSlot { get { return this.defaultSlot; } set { this.defaultSlot = value; } }
-    public void __n40dcd8e39394b684e2e5dc01(ChannelSlot value) { this.DefaultSlot = value; }
 }
 
 /// <summary>
@@ -42,11 +38,9 @@ public sealed class ChannelSlot
 
     public void SetSource(int value) { this.source = value; }
     public void SetMinimum(int value) { this.source = value; }
-    public void cyg(int value) { this.source = value; }
     public int GetCode() { return this.source; }
 
     public void SetTarget(int value) { this.target = value; }
     public void SetMaximum(int value) { this.target = value; }
-    public void cyh(int value) { this.target = value; }
     public int GetState() { return this.target; }
 }

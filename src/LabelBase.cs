@@ -16,8 +16,6 @@ public class LabelBase
         this.index = value;
     }
 
-    public void ejj(string value) { this.SetText(value); }
-    public void ejj(int value) { this.SetIndex(value); }
     public void Apply(string value) { this.SetText(value); }
     public void Apply(int value) { this.SetIndex(value); }
 }
@@ -33,8 +31,6 @@ public class ReservedBlock
     {
         this.reserved = value;
     }
-
-    public void avw(bool value) { this.SetReserved(value); }
 }
 
 /// <summary>

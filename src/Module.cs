@@ -23,8 +23,6 @@ public class Module3
     {
         this.enabled = value;
     }
-
-    public void daf(bool value) { this.SetEnabled(value); }
 }
 
 /// <summary>

@@ -13,7 +13,7 @@ public class OptionsBase
     }
 
     /// <summary>Status block (device status and placement).</summary>
-    public virtual byte __n8efd94d137b3c8eafa10ef7b()
+    public virtual byte GetLimit2()
     {
         return 5;
     }
@@ -31,7 +31,7 @@ public class OptionsBase
     }
 
     /// <summary>Entries (contacts).</summary>
-    public virtual byte __ncea72c23c934ec8f90d84ae8()
+    public virtual byte GetLimit5()
     {
         return 8;
     }
@@ -49,7 +49,7 @@ public class OptionsBase
     }
 
     /// <summary>Reset block.</summary>
-    public virtual byte __nf1bc38833b1d1fcac0d845bb()
+    public virtual byte GetLimit8()
     {
         return 11;
     }

@@ -54,7 +54,7 @@ public class ProductInfo
     /// <summary>
     /// Whether the product is offered (GetSortedActiveEntries).
     /// </summary>
-    public bool blr()
+    public bool IsActive()
     {
         return this.active;
     }
@@ -70,7 +70,6 @@ public class ProductInfo
     }
 
     public string ProductNameDisp { get { return this.ProductName; } }
-    public string blo() { return this.ProductName; }
     public string DeviceId() { return this.ProductName; }
     public string GetNumberText() { return this.ProductName; }
 }

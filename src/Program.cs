@@ -8,6 +8,6 @@ internal static class Program
 	[STAThread()]
 	private static void Main()
 	{
-		AppHost.agz();
+		AppHost.Run();
 	}
 }

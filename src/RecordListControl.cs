@@ -51,7 +51,7 @@ public sealed partial class RecordListControl : UserControl
             // the first grid refresh.
             buttonGroup.SelectedIndex = 0;
             // OnDataChanged is passed as a MethodInvoker, so invoking it refreshes the grid.
-            channelHost.__nf08e8e6838da81f8ce384003().cgy(new MethodInvoker(OnDataChanged));
+            channelHost.GetComponents().RegisterReload(new MethodInvoker(OnDataChanged));
         }
         catch
         {
@@ -85,8 +85,8 @@ public sealed partial class RecordListControl : UserControl
         }
         try
         {
-            var channel = channelHost.__nf08e8e6838da81f8ce384003();
-            var records = channel.__n383185710753bf800239dbd0();
+            var channel = channelHost.GetComponents();
+            var records = channel.GetEntries();
             if (records.Count > 0)
             {
                 // Clearing the source first forces a rebind even when the same list instance comes
@@ -102,7 +102,7 @@ public sealed partial class RecordListControl : UserControl
                 dataGridNodes.DataSource = records;
                 // At or above the device limit, both single add and batch generation are disabled.
                 // Below it, both are enabled again.
-                if (records.Count >= channel.__n948b955b61d6a9b9bf56af68())
+                if (records.Count >= channel.GetEntryCapacity())
                 {
                     buttonAdd.Enabled = false;
                     buttonMove.Enabled = false;
@@ -135,10 +135,10 @@ public sealed partial class RecordListControl : UserControl
         ConfigBlock block = (ConfigBlock)row.DataBoundItem;
         // The text columns have no data property, so their values are written from the bound
         // ConfigBlock each time the row is painted.
-        ShowValue(row.Cells[1], block.dtp);
-        // recordType and verifyState receive the split parts of dto. They only hold the values of
+        ShowValue(row.Cells[1], block.Name);
+        // recordType and verifyState receive the split parts of Address. They only hold the values of
         // the last painted row.
-        PackingUtils.SplitBytes(block.dto, ref recordType, ref verifyState);
+        PackingUtils.SplitBytes(block.Address, ref recordType, ref verifyState);
         ShowValue(row.Cells[2], GetTypeText(recordType));
         ShowValue(row.Cells[3], verifyState.ToString());
     }
@@ -231,7 +231,7 @@ public sealed partial class RecordListControl : UserControl
     {
         try
         {
-            ConfigBlock block = channelHost.__nf08e8e6838da81f8ce384003().__n383185710753bf800239dbd0().vn(ComponentIndex.Analog);
+            ConfigBlock block = channelHost.GetComponents().GetEntries().CreateEntry(ComponentIndex.Analog);
             // Passes true here, while the double-click edit passes false for an existing record.
             EntryEditDialog dialog = new EntryEditDialog(block, channelHost, true);
             dialog.ShowDialog();
@@ -265,7 +265,7 @@ public sealed partial class RecordListControl : UserControl
                     if (value != null && value.ToString() == "True")
                     {
                         ConfigBlock block = (ConfigBlock)dataGridNodes.Rows[i].DataBoundItem;
-                        ids.Add(block.dtm);
+                        ids.Add(block.Id);
                     }
                 }
                 if (ids.Count > 0)
@@ -278,7 +278,7 @@ public sealed partial class RecordListControl : UserControl
                     }
                     for (int i = 0; i < ids.Count; i++)
                     {
-                        channelHost.__nf08e8e6838da81f8ce384003().__n383185710753bf800239dbd0().eml(ids[i]);
+                        channelHost.GetComponents().GetEntries().RemoveById(ids[i]);
                     }
                 }
                 buttonGroup_SelectedIndexChanged(null, null);
@@ -334,21 +334,21 @@ public sealed partial class RecordListControl : UserControl
         GenerateDialog dialog = new GenerateDialog(1);
         if (dialog.ShowDialog() == DialogResult.OK)
         {
-            int count = dialog.btc();
-            var records = channelHost.__nf08e8e6838da81f8ce384003().__n383185710753bf800239dbd0();
+            int count = dialog.GetCount();
+            var records = channelHost.GetComponents().GetEntries();
             // Any kind other than Analog generates Digital records.
-            if (dialog.etd() == ComponentIndex.Analog)
+            if (dialog.GetKind() == ComponentIndex.Analog)
             {
                 for (int i = 0; i < count; i++)
                 {
-                    records.Add(records.vn(ComponentIndex.Analog));
+                    records.Add(records.CreateEntry(ComponentIndex.Analog));
                 }
             }
             else
             {
                 for (int i = 0; i < count; i++)
                 {
-                    records.Add(records.vn(ComponentIndex.Digital));
+                    records.Add(records.CreateEntry(ComponentIndex.Digital));
                 }
             }
             // RefreshGrid re-evaluates the device limit after the additions.

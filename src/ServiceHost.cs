@@ -52,7 +52,7 @@ internal sealed partial class ServiceHost : ChannelHost
 		// the caller has to start it later.
 		if (startSession)
 		{
-			this.session.__nc17ba2ad1e1095b455a6d4c3();
+			this.session.Initialize();
 		}
 	}
 
@@ -171,7 +171,7 @@ internal sealed partial class ServiceHost : ChannelHost
 		public sealed class EnabledRules : DiagnosticBase
 		{
 			[SpecialName]
-			public override bool __n6bafe63080df7ab76062dd93()
+			public override bool IsEnabled1()
 			{
 				return true;
 			}
@@ -189,7 +189,7 @@ internal sealed partial class ServiceHost : ChannelHost
 			}
 
 			[SpecialName]
-			public override bool __n296f885aca1fd2c85bbbe325()
+			public override bool IsEnabled4()
 			{
 				return true;
 			}
@@ -214,19 +214,19 @@ internal sealed partial class ServiceHost : ChannelHost
 			/// moves that entry's id.
 			/// </summary>
 			[SpecialName]
-			public override int __nc72f8bb5c736ce2ae2f8d164()
+			public override int GetFirstDefaultId()
 			{
 				return 0;
 			}
 
 			[SpecialName]
-			public override int __nd70dd8e800927987c7e714f1()
+			public override int GetSecondDefaultId()
 			{
 				return 12;
 			}
 
 			[SpecialName]
-			public override int __n507fa7b1b3dd1412d6b63be8()
+			public override int GetThirdDefaultId()
 			{
 				return 11;
 			}
@@ -267,7 +267,7 @@ internal sealed partial class ServiceHost : ChannelHost
 				fh item3 = new fh(39, ResourceStrings.cox(2130));
 				fh item4 = new fh(40, ResourceStrings.cox(2131));
 				List<fh> list = new List<fh>();
-				list.Add(new fh(this.__nc72f8bb5c736ce2ae2f8d164(), ResourceStrings.cox(2055)));
+				list.Add(new fh(this.GetFirstDefaultId(), ResourceStrings.cox(2055)));
 				list.Add(new fh(1, ResourceStrings.cox(2057)));
 				list.Add(new fh(2, ResourceStrings.cox(4387)));
 				list.Add(new fh(3, ResourceStrings.cox(8211)));
@@ -382,7 +382,7 @@ internal sealed partial class ServiceHost : ChannelHost
 			}
 
 			[SpecialName]
-			public override bool __n2633728382a3ec2af6edcea5()
+			public override bool IsCustomModeEnabled()
 			{
 				return true;
 			}
@@ -424,25 +424,25 @@ internal sealed partial class ServiceHost : ChannelHost
 			}
 
 			[SpecialName]
-			public override bool __n6a608912fecc771e76e81ab2()
+			public override bool IsRxFrequencyEnabled()
 			{
 				return true;
 			}
 
 			[SpecialName]
-			public override bool __nb89fc0edc3261ac9aadd8c2c()
+			public override bool IsTxFrequencyEnabled()
 			{
 				return true;
 			}
 
 			[SpecialName]
-			public override bool __n6bae84f38acec41ca33df2ae()
+			public override bool IsFrequencyOffsetEnabled()
 			{
 				return true;
 			}
 
 			[SpecialName]
-			public override bool __n4ba99e3e3159ffdbecde5c3b()
+			public override bool IsColorCodeEnabled()
 			{
 				return true;
 			}
@@ -484,7 +484,7 @@ internal sealed partial class ServiceHost : ChannelHost
 			}
 
 			[SpecialName]
-			public override bool __nc24b117de10180effd848606()
+			public override bool IsAnalogLevelEnabled()
 			{
 				return true;
 			}
@@ -612,7 +612,7 @@ internal sealed partial class ServiceHost : ChannelHost
 		internal sealed class EnabledAccess : ExpandableBase
 		{
 			[SpecialName]
-			public override bool __nab3b52a0deedd3be9160e756()
+			public override bool IsEnabled1()
 			{
 				return true;
 			}
@@ -627,7 +627,7 @@ internal sealed partial class ServiceHost : ChannelHost
 			}
 
 			[SpecialName]
-			public override bool __n2633728382a3ec2af6edcea5()
+			public override bool IsCustomModeEnabled()
 			{
 				return true;
 			}
@@ -663,19 +663,19 @@ internal sealed partial class ServiceHost : ChannelHost
 			}
 
 			[SpecialName]
-			public override bool __n6a608912fecc771e76e81ab2()
+			public override bool IsRxFrequencyEnabled()
 			{
 				return true;
 			}
 
 			[SpecialName]
-			public override bool __nb89fc0edc3261ac9aadd8c2c()
+			public override bool IsTxFrequencyEnabled()
 			{
 				return true;
 			}
 
 			[SpecialName]
-			public override bool __n6bae84f38acec41ca33df2ae()
+			public override bool IsFrequencyOffsetEnabled()
 			{
 				return true;
 			}
@@ -693,7 +693,7 @@ internal sealed partial class ServiceHost : ChannelHost
 			}
 
 			[SpecialName]
-			public override bool __nabd574df8e9d29181dbe9f40()
+			public override bool IsPrimaryLinkEnabled()
 			{
 				return true;
 			}
@@ -711,7 +711,7 @@ internal sealed partial class ServiceHost : ChannelHost
 		internal sealed class EnabledCapabilities : StyleBase
 		{
 			[SpecialName]
-			public override bool __nd12edde2e3b427d3f91c8d1a()
+			public override bool IsEnabled1()
 			{
 				return true;
 			}
@@ -807,7 +807,7 @@ internal sealed partial class ServiceHost : ChannelHost
 			}
 
 			[SpecialName]
-			public override bool __nade71aae38b2b9b5ac7a4bbc()
+			public override bool IsEnabled17()
 			{
 				return true;
 			}
@@ -831,7 +831,7 @@ internal sealed partial class ServiceHost : ChannelHost
 			}
 
 			[SpecialName]
-			public override bool __n562e5aad9ca8f4c91eecd708()
+			public override bool IsEnabled21()
 			{
 				return true;
 			}
@@ -954,7 +954,7 @@ internal sealed partial class ServiceHost : ChannelHost
 		internal sealed class EnabledPermissions : ConversionBase
 		{
 			[SpecialName]
-			public override bool __n876a9e4118119d71708babde()
+			public override bool IsEnabled1()
 			{
 				return true;
 			}
@@ -1077,7 +1077,7 @@ internal sealed partial class ServiceHost : ChannelHost
 		}
 
 		[SpecialName]
-		public override byte __n8efd94d137b3c8eafa10ef7b()
+		public override byte GetLimit2()
 		{
 			return 5;
 		}
@@ -1095,7 +1095,7 @@ internal sealed partial class ServiceHost : ChannelHost
 		}
 
 		[SpecialName]
-		public override byte __ncea72c23c934ec8f90d84ae8()
+		public override byte GetLimit5()
 		{
 			return 8;
 		}
@@ -1113,7 +1113,7 @@ internal sealed partial class ServiceHost : ChannelHost
 		}
 
 		[SpecialName]
-		public override byte __nf1bc38833b1d1fcac0d845bb()
+		public override byte GetLimit8()
 		{
 			return 11;
 		}
@@ -1179,7 +1179,7 @@ internal sealed partial class ServiceHost : ChannelHost
 		}
 
 		[SpecialName]
-		public override byte __n8efd94d137b3c8eafa10ef7b()
+		public override byte GetLimit2()
 		{
 			return 5;
 		}
@@ -1197,7 +1197,7 @@ internal sealed partial class ServiceHost : ChannelHost
 		}
 
 		[SpecialName]
-		public override byte __ncea72c23c934ec8f90d84ae8()
+		public override byte GetLimit5()
 		{
 			return 8;
 		}
@@ -1215,7 +1215,7 @@ internal sealed partial class ServiceHost : ChannelHost
 		}
 
 		[SpecialName]
-		public override byte __nf1bc38833b1d1fcac0d845bb()
+		public override byte GetLimit8()
 		{
 			return 11;
 		}
@@ -1319,13 +1319,13 @@ internal sealed partial class ServiceHost : ChannelHost
 		}
 
 		[SpecialName]
-		public override byte __n168d4afec4612ea311a2ba28()
+		public override byte GetRule3()
 		{
 			return 1;
 		}
 
 		[SpecialName]
-		public override byte __ned809ed0bd4d90adedec5b93()
+		public override byte GetRule4()
 		{
 			return 1;
 		}
@@ -1382,31 +1382,31 @@ internal sealed partial class ServiceHost : ChannelHost
 		/// </summary>
 		public SessionController(ChannelHost host, ProductInfo productInfo, BandLimits bandLimits, ChannelBase channel)
 		{
-			__n383185710753bf800239dbd0(host);
-			cgy(true);
-			__n383185710753bf800239dbd0(new DeviceHeader(productInfo));
-			GetHeader().bke(bandLimits);
-			GetHeader().bke(channel);
-			__n383185710753bf800239dbd0(new ServiceHost.SessionController.ProductNameBinding(productInfo.ProductNameDisp));
+			SetOwner(host);
+			SetRefreshPending(true);
+			SetHeader(new DeviceHeader(productInfo));
+			GetHeader().Attach(bandLimits);
+			GetHeader().Attach(channel);
+			SetDescriptor(new ServiceHost.SessionController.ProductNameBinding(productInfo.ProductNameDisp));
 			// The slot count comes from the feature set. RecordBuffer configures slots 0 to 3, so
 			// that count must be at least 4.
-			this.recordBuffer = new ServiceHost.SessionController.RecordBuffer(host.GetFeatureSet().__n23da7712ef6d68f3161b564f());
-			__n383185710753bf800239dbd0(new Placement());
-			__n383185710753bf800239dbd0(new List<IdGenerator>());
+			this.recordBuffer = new ServiceHost.SessionController.RecordBuffer(host.GetFeatureSet().GetItemDisplayCount());
+			SetPlacement(new Placement());
+			IdGenerators = new List<IdGenerator>();
 			// Three NodeCollection2 instances are built from the same two resource strings. Each
 			// gets its own instance, so a change to one does not reach the others.
-			__n383185710753bf800239dbd0(new NodeCollection2(GetHeader(), ResourceStrings.cox(2671), ResourceStrings.cox(2672)));
-			__nc17ba2ad1e1095b455a6d4c3(new NodeCollection2(GetHeader(), ResourceStrings.cox(2671), ResourceStrings.cox(2672)));
-			__n41d6eee42b6849c11535c40d(new NodeCollection2(GetHeader(), ResourceStrings.cox(2671), ResourceStrings.cox(2672)));
-			__n383185710753bf800239dbd0(new ChannelSink());
-			__n383185710753bf800239dbd0(new DeviceNames());
-			__n383185710753bf800239dbd0(new NameFields());
-			__n383185710753bf800239dbd0(new MeterSink());
+			BasicNodes = new NodeCollection2(GetHeader(), ResourceStrings.cox(2671), ResourceStrings.cox(2672));
+			EnhancedNodes = new NodeCollection2(GetHeader(), ResourceStrings.cox(2671), ResourceStrings.cox(2672));
+			AdvancedNodes = new NodeCollection2(GetHeader(), ResourceStrings.cox(2671), ResourceStrings.cox(2672));
+			SetSink(new ChannelSink());
+			SetDeviceNames(new DeviceNames());
+			NameFields = new NameFields();
+			MeterSink = new MeterSink();
 			// The entry collection and the buffered channel share the same two resource strings
 			// but receive different sizes, 500 and 1600.
-			__n383185710753bf800239dbd0(new EntryCollection(ResourceStrings.cox(1326), ResourceStrings.cox(1327), 500));
-			__n383185710753bf800239dbd0(new BufferedChannel(ResourceStrings.cox(1326), ResourceStrings.cox(1327), 1600));
-			__n383185710753bf800239dbd0(new ItemCollection(100));
+			SetEntries(new EntryCollection(ResourceStrings.cox(1326), ResourceStrings.cox(1327), 500));
+			SetBuffer(new BufferedChannel(ResourceStrings.cox(1326), ResourceStrings.cox(1327), 1600));
+			Items = new ItemCollection(100);
 		}
 
 		internal sealed class ValidatedArgument : LabelBase
@@ -1417,8 +1417,8 @@ internal sealed partial class ServiceHost : ChannelHost
 			/// </summary>
 			public ValidatedArgument(string text, int first, int second)
 			{
-				ejj(text);
-				ejj(second);
+				Apply(text);
+				Apply(second);
 			}
 		}
 
@@ -1426,30 +1426,30 @@ internal sealed partial class ServiceHost : ChannelHost
 		{
 			/// <summary>
 			/// The array is filled completely before any slot is configured, so no element is null
-			/// when cyg and cyh run. If count is below 4, the lines that follow throw
+			/// when SetSource and SetTarget run. If count is below 4, the lines that follow throw
 			/// IndexOutOfRangeException.
 			/// </summary>
 			public RecordBuffer(int count)
 			{
-				__n40dcd8e39394b684e2e5dc01(1000);
-				__n40dcd8e39394b684e2e5dc01(new ChannelSlot[count]);
+				SetLimit(1000);
+				SetSlots(new ChannelSlot[count]);
 				for (int i = 0; i < count; i++)
 				{
-					__n40dcd8e39394b684e2e5dc01()[i] = new ChannelSlot();
+					GetSlots()[i] = new ChannelSlot();
 				}
-				// Slots 0 to 3 each receive one fixed pair of values through cyg and cyh. For
+				// Slots 0 to 3 each receive one fixed pair of values through SetSource and SetTarget. For
 				// example, slot 0 gets 10 and 15, and slot 3 gets 19 and 17. Any slot from 4
 				// upward keeps its default state.
-				__n40dcd8e39394b684e2e5dc01()[0].cyg(10);
-				__n40dcd8e39394b684e2e5dc01()[0].cyh(15);
-				__n40dcd8e39394b684e2e5dc01()[1].cyg(11);
-				__n40dcd8e39394b684e2e5dc01()[1].cyh(14);
-				__n40dcd8e39394b684e2e5dc01()[2].cyg(18);
-				__n40dcd8e39394b684e2e5dc01()[2].cyh(16);
-				__n40dcd8e39394b684e2e5dc01()[3].cyg(19);
-				__n40dcd8e39394b684e2e5dc01()[3].cyh(17);
+				GetSlots()[0].SetSource(10);
+				GetSlots()[0].SetTarget(15);
+				GetSlots()[1].SetSource(11);
+				GetSlots()[1].SetTarget(14);
+				GetSlots()[2].SetSource(18);
+				GetSlots()[2].SetTarget(16);
+				GetSlots()[3].SetSource(19);
+				GetSlots()[3].SetTarget(17);
 				// This slot is separate from the array above and is not one of its elements.
-				__n40dcd8e39394b684e2e5dc01(new ChannelSlot());
+				DefaultSlot = new ChannelSlot();
 			}
 		}
 
@@ -1457,12 +1457,12 @@ internal sealed partial class ServiceHost : ChannelHost
 		{
 			public DefaultComponents()
 			{
-				// The Session module is created first and then switched off with daf(false), so it
+				// The Session module is created first and then switched off with SetEnabled(false), so it
 				// is never used in its default state.
 				Transport = new Module2();
 				Protocol = new Module5();
 				Session = new Module3();
-				Session.daf(false);
+				Session.SetEnabled(false);
 				Channel = new InkMonitor();
 				Monitor = new Module6();
 				Recorder = new MediaTray();
@@ -1476,7 +1476,7 @@ internal sealed partial class ServiceHost : ChannelHost
 		{
 			public ViewOptions()
 			{
-				avw(false);
+				SetReserved(false);
 			}
 		}
 	}

@@ -74,7 +74,7 @@ internal sealed class ShortValue : ValueBase
 	{
 		ShortValue copy = new ShortValue();
 		copy.SetShortValue(m_value);
-		copy.tg(tg());
+		copy.SetValueType(GetValueType());
 		return copy;
 	}
 
@@ -85,52 +85,52 @@ internal sealed class ShortValue : ValueBase
 
 	public override ValueBase Merge(ValueBase other)
 	{
-		// The tg value is taken from the other value even if the conversion after it throws.
-		tg(other.tg());
+		// The value type is taken from the other value even if the conversion after it throws.
+		SetValueType(other.GetValueType());
 		switch (other.GetKind())
 		{
 			case ValueKind.Flag:
-				SetShortValue((short)Convert.ToByte(((FlagHolder)other).bez()));
+				SetShortValue((short)Convert.ToByte(((FlagHolder)other).GetValue()));
 				break;
 			case ValueKind.Int:
-				SetShortValue((short)((IntValue)other).ti());
+				SetShortValue((short)((IntValue)other).GetValue());
 				break;
 			case ValueKind.UShort:
-				SetShortValue((short)((UshortValue)other).bps());
+				SetShortValue((short)((UshortValue)other).GetValue());
 				break;
 			case ValueKind.Short:
 				SetShortValue(((ShortValue)other).GetShortValue());
 				break;
 			case ValueKind.SByte:
-				SetShortValue((short)((SbyteValue)other).bfb());
+				SetShortValue((short)((SbyteValue)other).GetValue());
 				break;
 			case ValueKind.Char:
-				SetShortValue((short)((CharHolder)other).ckh());
+				SetShortValue((short)((CharHolder)other).GetValue());
 				break;
 			case ValueKind.Object:
-				SetShortValue(Convert.ToInt16(((ObjectValue)other).bpq()));
+				SetShortValue(Convert.ToInt16(((ObjectValue)other).GetValue()));
 				break;
 			case ValueKind.Long:
-				SetShortValue((short)((LongValue)other).cyd());
+				SetShortValue((short)((LongValue)other).GetValue());
 				break;
 			case ValueKind.UInt:
-				SetShortValue((short)((UintValue)other).drv());
+				SetShortValue((short)((UintValue)other).GetValue());
 				break;
 			case ValueKind.Float:
-				SetShortValue((short)((FloatValue)other).uo());
+				SetShortValue((short)((FloatValue)other).GetValue());
 				break;
 			case ValueKind.Double:
-				SetShortValue((short)((DoubleHolder)other).cyb());
+				SetShortValue((short)((DoubleHolder)other).GetValue());
 				break;
 			case ValueKind.Single:
-				SetShortValue((short)((FloatHolder)other).drt());
+				SetShortValue((short)((FloatHolder)other).GetValue());
 				break;
 			case ValueKind.Pointer:
 				// A pointer is first cut to 32 bits and then to 16.
-				SetShortValue((short)(int)(IntPtr)((PointerValue)other).bgo());
+				SetShortValue((short)(int)(IntPtr)((PointerValue)other).GetValue());
 				break;
 			case ValueKind.Decimal:
-				SetShortValue(Convert.ToInt16(((DecimalValue)other).dtl()));
+				SetShortValue(Convert.ToInt16(((DecimalValue)other).GetValue()));
 				break;
 			default:
 				// Kinds without a case, such as unsigned byte, are rejected.

@@ -46,7 +46,7 @@ public class StyleBase
     public virtual bool IsMarked() { return false; }
     public virtual bool IsFlagged() { return false; }
 
-    public virtual bool __nd12edde2e3b427d3f91c8d1a() { return false; }
+    public virtual bool IsEnabled1() { return false; }
     public virtual bool IsEnabled2() { return false; }
     public virtual bool IsEnabled3() { return false; }
     public virtual bool IsEnabled4() { return false; }
@@ -62,11 +62,11 @@ public class StyleBase
     public virtual bool IsEnabled14() { return false; }
     public virtual bool IsEnabled15() { return false; }
     public virtual bool IsEnabled16() { return false; }
-    public virtual bool __nade71aae38b2b9b5ac7a4bbc() { return false; }
+    public virtual bool IsEnabled17() { return false; }
     public virtual bool IsEnabled18() { return false; }
     public virtual bool IsEnabled19() { return false; }
     public virtual bool IsEnabled20() { return false; }
-    public virtual bool __n562e5aad9ca8f4c91eecd708() { return false; }
+    public virtual bool IsEnabled21() { return false; }
     public virtual bool IsEnabled22() { return false; }
     public virtual bool IsEnabled23() { return false; }
     public virtual bool IsEnabled24() { return false; }

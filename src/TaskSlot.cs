@@ -35,17 +35,17 @@ public sealed class TaskSlot : IComparable
 		Name = null;
 		SetActive(true);
 		SetLocked(true);
-		SetPriority(ControlSetting.bqq().ID);
-		SetTimeout(ControlSetting.bqq().ID);
+		SetPriority(ControlSetting.NoChannel().ID);
+		SetTimeout(ControlSetting.NoChannel().ID);
 		SetRetryCount(0);
-		SetBatchSize(ControlSetting.bqr().ID);
+		SetBatchSize(ControlSetting.SelectedChannel().ID);
 		SetDelay(7725);
 		// decimal(40, 0, 0, false, 1) has scale 1, so the weight starts at 4.0.
 		SetWeight(new decimal(40, 0, 0, false, 1));
 		SetGroup(3);
 		// The list always starts with one id from IdGenerator, so a new slot never has zero items.
 		m_assignDMFileSets = new List<int>();
-		m_assignDMFileSets.Add(IdGenerator.age());
+		m_assignDMFileSets.Add(IdGenerator.NextId());
 	}
 	#endregion Public Constructors
 
@@ -67,7 +67,7 @@ public sealed class TaskSlot : IComparable
 		{
 			if (m_assignDMFileSets != null)
 			{
-				if (m_assignDMFileSets.Count < GetPolicy().eqo())
+				if (m_assignDMFileSets.Count < GetPolicy().GetMaxCount())
 				{
 					return true;
 				}
@@ -236,14 +236,14 @@ public sealed class TaskSlot : IComparable
 		return false;
 	}
 	/// <summary>
-	/// Under a policy the name is stored only when bcb returns false; without a policy any name,
-	/// null included, is stored.
+	/// Under a policy the name is stored only when IsInvalidName returns false; without a policy any
+	/// name, null included, is stored.
 	/// </summary>
 	public bool TrySetName(string name)
 	{
 		if (GetPolicy() != null)
 		{
-			if (!GetPolicy().bcb(name))
+			if (!GetPolicy().IsInvalidName(name))
 			{
 				Name = name;
 				return true;

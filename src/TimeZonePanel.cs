@@ -27,7 +27,7 @@ public sealed class TimeZonePanel : UserControl
 	{
 		DoLocalize();
 		DoRefresh();
-		m_host.__nf08e8e6838da81f8ce384003().cgy(new MethodInvoker(DoRefresh));
+		m_host.GetComponents().RegisterReload(new MethodInvoker(DoRefresh));
 	}
 
 	/// <summary>
@@ -64,10 +64,10 @@ public sealed class TimeZonePanel : UserControl
 			cbxMode.DataSource = modes;
 			// The zone label and box stay hidden unless this switch is on, and every read or write
 			// of the zone checks the same switch.
-			bool zoneVisible = m_switches.__nc6a74dc46a1677eae498efc7();
+			bool zoneVisible = m_switches.HasZone();
 			cbxZone.Visible = zoneVisible;
 			lblZone.Visible = zoneVisible;
-			if (m_switches.__nc6a74dc46a1677eae498efc7())
+			if (m_switches.HasZone())
 			{
 				lblZone.Text = ResourceStrings.cox(2818);
 				List<KeyValuePair<int, string>> zones = new List<KeyValuePair<int, string>>();
@@ -88,7 +88,7 @@ public sealed class TimeZonePanel : UserControl
 	private void DoRefresh()
 	{
 		// The sink is fetched anew on every refresh; a null sink leaves the controls as they are.
-		m_sink = m_host.__nf08e8e6838da81f8ce384003().Channels();
+		m_sink = m_host.GetComponents().Channels();
 		if (m_sink != null)
 		{
 			if (InvokeRequired)
@@ -99,11 +99,11 @@ public sealed class TimeZonePanel : UserControl
 			}
 			if (IsHandleCreated)
 			{
-				chkEnable.Checked = m_sink.emz();
-				cbxMode.SelectedValue = m_sink.xq();
-				if (m_switches.__nc6a74dc46a1677eae498efc7())
+				chkEnable.Checked = m_sink.IsEnabled();
+				cbxMode.SelectedValue = m_sink.GetMode();
+				if (m_switches.HasZone())
 				{
-					cbxZone.SelectedValue = m_sink.xr();
+					cbxZone.SelectedValue = m_sink.GetZone();
 					// An unknown zone value leaves no selection, so the first zone is chosen
 					// instead.
 					if (cbxZone.SelectedValue == null && cbxZone.Items.Count > 0)
@@ -130,11 +130,11 @@ public sealed class TimeZonePanel : UserControl
 		// when they hold an int.
 		if (cbxMode.SelectedValue is int)
 		{
-			m_sink.xq((int)cbxMode.SelectedValue);
+			m_sink.SetMode((int)cbxMode.SelectedValue);
 		}
-		if (m_switches.__nc6a74dc46a1677eae498efc7() && cbxZone.SelectedValue is int)
+		if (m_switches.HasZone() && cbxZone.SelectedValue is int)
 		{
-			m_sink.xr((int)cbxZone.SelectedValue);
+			m_sink.SetZone((int)cbxZone.SelectedValue);
 		}
 	}
 
@@ -176,7 +176,7 @@ public sealed class TimeZonePanel : UserControl
 		// The list of system time zones is kept but not used by the panel's code.
 		m_timeZones = TimeZoneInfo.GetSystemTimeZones();
 		m_host = host;
-		m_switches = host.__nf08e8e6838da81f8ce384003().__nb088c270831a00ed96a84772();
+		m_switches = host.GetComponents().GetSwitches();
 		InitializeComponent();
 	}
 	#endregion Public Constructors

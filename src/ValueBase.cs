@@ -11,8 +11,8 @@ internal abstract class ValueBase {
     public abstract ValueBase Clone();
     public abstract object GetBoxedValue();
     public abstract ValueKind GetKind();
-    public Type tg() { return this.valueType; }
-    public void tg(Type value) { this.valueType = value; }
+    public Type GetValueType() { return this.valueType; }
+    public void SetValueType(Type value) { this.valueType = value; }
 }
 
 internal sealed partial class ArrayHolder : ValueBase {

@@ -10,12 +10,12 @@ using System;
 internal sealed class IntValue : ValueBase
 {
     private int value;
-    public int ti() { return this.value; }
+    public int GetValue() { return this.value; }
     public override void SetValue(object value) { this.value = Convert.ToInt32(value); }
     public override object GetBoxedValue() { return this.value; }
     public override ValueKind GetKind() { return ValueKind.Int; }
-    public override ValueBase Merge(ValueBase other) { tg(other.tg()); SetValue(other.GetBoxedValue()); return this; }
-    public override ValueBase Clone() { IntValue copy = new IntValue(); copy.value = this.value; copy.tg(tg()); return copy; }
+    public override ValueBase Merge(ValueBase other) { SetValueType(other.GetValueType()); SetValue(other.GetBoxedValue()); return this; }
+    public override ValueBase Clone() { IntValue copy = new IntValue(); copy.value = this.value; copy.SetValueType(GetValueType()); return copy; }
 }
 
 /// <summary>
@@ -24,12 +24,12 @@ internal sealed class IntValue : ValueBase
 internal sealed class UshortValue : ValueBase
 {
     private ushort value;
-    public ushort bps() { return this.value; }
+    public ushort GetValue() { return this.value; }
     public override void SetValue(object value) { this.value = Convert.ToUInt16(value); }
     public override object GetBoxedValue() { return this.value; }
     public override ValueKind GetKind() { return ValueKind.UShort; }
-    public override ValueBase Merge(ValueBase other) { tg(other.tg()); SetValue(other.GetBoxedValue()); return this; }
-    public override ValueBase Clone() { UshortValue copy = new UshortValue(); copy.value = this.value; copy.tg(tg()); return copy; }
+    public override ValueBase Merge(ValueBase other) { SetValueType(other.GetValueType()); SetValue(other.GetBoxedValue()); return this; }
+    public override ValueBase Clone() { UshortValue copy = new UshortValue(); copy.value = this.value; copy.SetValueType(GetValueType()); return copy; }
 }
 
 /// <summary>
@@ -38,12 +38,12 @@ internal sealed class UshortValue : ValueBase
 internal sealed class SbyteValue : ValueBase
 {
     private sbyte value;
-    public sbyte bfb() { return this.value; }
+    public sbyte GetValue() { return this.value; }
     public override void SetValue(object value) { this.value = Convert.ToSByte(value); }
     public override object GetBoxedValue() { return this.value; }
     public override ValueKind GetKind() { return ValueKind.SByte; }
-    public override ValueBase Merge(ValueBase other) { tg(other.tg()); SetValue(other.GetBoxedValue()); return this; }
-    public override ValueBase Clone() { SbyteValue copy = new SbyteValue(); copy.value = this.value; copy.tg(tg()); return copy; }
+    public override ValueBase Merge(ValueBase other) { SetValueType(other.GetValueType()); SetValue(other.GetBoxedValue()); return this; }
+    public override ValueBase Clone() { SbyteValue copy = new SbyteValue(); copy.value = this.value; copy.SetValueType(GetValueType()); return copy; }
 }
 
 /// <summary>
@@ -52,12 +52,12 @@ internal sealed class SbyteValue : ValueBase
 internal sealed class ObjectValue : ValueBase
 {
     private object value;
-    public object bpq() { return this.value; }
+    public object GetValue() { return this.value; }
     public override void SetValue(object value) { this.value = value; }
     public override object GetBoxedValue() { return this.value; }
     public override ValueKind GetKind() { return ValueKind.Object; }
-    public override ValueBase Merge(ValueBase other) { tg(other.tg()); SetValue(other.GetBoxedValue()); return this; }
-    public override ValueBase Clone() { ObjectValue copy = new ObjectValue(); copy.value = this.value; copy.tg(tg()); return copy; }
+    public override ValueBase Merge(ValueBase other) { SetValueType(other.GetValueType()); SetValue(other.GetBoxedValue()); return this; }
+    public override ValueBase Clone() { ObjectValue copy = new ObjectValue(); copy.value = this.value; copy.SetValueType(GetValueType()); return copy; }
 }
 
 /// <summary>
@@ -66,12 +66,12 @@ internal sealed class ObjectValue : ValueBase
 internal sealed class LongValue : ValueBase
 {
     private long value;
-    public long cyd() { return this.value; }
+    public long GetValue() { return this.value; }
     public override void SetValue(object value) { this.value = Convert.ToInt64(value); }
     public override object GetBoxedValue() { return this.value; }
     public override ValueKind GetKind() { return ValueKind.Long; }
-    public override ValueBase Merge(ValueBase other) { tg(other.tg()); SetValue(other.GetBoxedValue()); return this; }
-    public override ValueBase Clone() { LongValue copy = new LongValue(); copy.value = this.value; copy.tg(tg()); return copy; }
+    public override ValueBase Merge(ValueBase other) { SetValueType(other.GetValueType()); SetValue(other.GetBoxedValue()); return this; }
+    public override ValueBase Clone() { LongValue copy = new LongValue(); copy.value = this.value; copy.SetValueType(GetValueType()); return copy; }
 }
 
 /// <summary>
@@ -80,12 +80,12 @@ internal sealed class LongValue : ValueBase
 internal sealed class UintValue : ValueBase
 {
     private uint value;
-    public uint drv() { return this.value; }
+    public uint GetValue() { return this.value; }
     public override void SetValue(object value) { this.value = Convert.ToUInt32(value); }
     public override object GetBoxedValue() { return this.value; }
     public override ValueKind GetKind() { return ValueKind.UInt; }
-    public override ValueBase Merge(ValueBase other) { tg(other.tg()); SetValue(other.GetBoxedValue()); return this; }
-    public override ValueBase Clone() { UintValue copy = new UintValue(); copy.value = this.value; copy.tg(tg()); return copy; }
+    public override ValueBase Merge(ValueBase other) { SetValueType(other.GetValueType()); SetValue(other.GetBoxedValue()); return this; }
+    public override ValueBase Clone() { UintValue copy = new UintValue(); copy.value = this.value; copy.SetValueType(GetValueType()); return copy; }
 }
 
 /// <summary>
@@ -94,12 +94,12 @@ internal sealed class UintValue : ValueBase
 internal sealed class FloatValue : ValueBase
 {
     private float value;
-    public float uo() { return this.value; }
+    public float GetValue() { return this.value; }
     public override void SetValue(object value) { this.value = Convert.ToSingle(value); }
     public override object GetBoxedValue() { return this.value; }
     public override ValueKind GetKind() { return ValueKind.Float; }
-    public override ValueBase Merge(ValueBase other) { tg(other.tg()); SetValue(other.GetBoxedValue()); return this; }
-    public override ValueBase Clone() { FloatValue copy = new FloatValue(); copy.value = this.value; copy.tg(tg()); return copy; }
+    public override ValueBase Merge(ValueBase other) { SetValueType(other.GetValueType()); SetValue(other.GetBoxedValue()); return this; }
+    public override ValueBase Clone() { FloatValue copy = new FloatValue(); copy.value = this.value; copy.SetValueType(GetValueType()); return copy; }
 }
 
 /// <summary>
@@ -108,12 +108,12 @@ internal sealed class FloatValue : ValueBase
 internal sealed class PointerValue : ValueBase
 {
     private IntPtr value;
-    public IntPtr bgo() { return this.value; }
+    public IntPtr GetValue() { return this.value; }
     public override void SetValue(object value) { this.value = value is IntPtr ? (IntPtr)value : new IntPtr(Convert.ToInt64(value)); }
     public override object GetBoxedValue() { return this.value; }
     public override ValueKind GetKind() { return ValueKind.Pointer; }
-    public override ValueBase Merge(ValueBase other) { tg(other.tg()); SetValue(other.GetBoxedValue()); return this; }
-    public override ValueBase Clone() { PointerValue copy = new PointerValue(); copy.value = this.value; copy.tg(tg()); return copy; }
+    public override ValueBase Merge(ValueBase other) { SetValueType(other.GetValueType()); SetValue(other.GetBoxedValue()); return this; }
+    public override ValueBase Clone() { PointerValue copy = new PointerValue(); copy.value = this.value; copy.SetValueType(GetValueType()); return copy; }
 }
 
 /// <summary>
@@ -122,15 +122,15 @@ internal sealed class PointerValue : ValueBase
 internal sealed class DecimalValue : ValueBase
 {
     private decimal value;
-    public decimal dtl() { return this.value; }
+    public decimal GetValue() { return this.value; }
     public override void SetValue(object value) { this.value = Convert.ToDecimal(value); }
     public override object GetBoxedValue() { return this.value; }
     public override ValueKind GetKind() { return ValueKind.Decimal; }
-    public override ValueBase Merge(ValueBase other) { tg(other.tg()); SetValue(other.GetBoxedValue()); return this; }
-    public override ValueBase Clone() { DecimalValue copy = new DecimalValue(); copy.value = this.value; copy.tg(tg()); return copy; }
+    public override ValueBase Merge(ValueBase other) { SetValueType(other.GetValueType()); SetValue(other.GetBoxedValue()); return this; }
+    public override ValueBase Clone() { DecimalValue copy = new DecimalValue(); copy.value = this.value; copy.SetValueType(GetValueType()); return copy; }
 }
 
 internal sealed partial class CharHolder
 {
-    public char ckh() { return this.value; }
+    public char GetValue() { return this.value; }
 }

@@ -62,7 +62,7 @@ public sealed class WriteProgressForm : Form
         backgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(UpgradeCompleted);
         // Registers for connection-state callbacks. The FormClosing handler unregisters, so the
         // two calls must stay paired.
-        AppSession.ehs(new AppSession.StartCallback(SetExecutionMode));
+        AppSession.Subscribe(new AppSession.StartCallback(SetExecutionMode));
     }
     #endregion
 
@@ -132,7 +132,7 @@ public sealed class WriteProgressForm : Form
         }
         if (!_是否登录)
         {
-            Dialogs.aqi(this, ResourceStrings.cox(6179));
+            Dialogs.ShowMessage(this, ResourceStrings.cox(6179));
             button_Upgrade.Enabled = true;
             button_cancel.Enabled = true;
             return;
@@ -148,14 +148,14 @@ public sealed class WriteProgressForm : Form
             {
                 // The pipe is reset only for USB, and before the worker starts, so the worker
                 // begins on a fresh pipe.
-                AppSession.fdu().ResetPipe();
+                AppSession.GetUsbDevice().ResetPipe();
             }
             this.progressBar.Style = ProgressBarStyle.Marquee;
             // The worker gets the typed texts, read here on the window's thread.
             this.backgroundWorker.RunWorkerAsync(new string[] { textBox_Password.Text.Trim(), NewPassword.Text.Trim(), ConfirmPassword.Text.Trim() });
             return;
         }
-        Dialogs.aqi(this, ResourceStrings.cox(6178));
+        Dialogs.ShowMessage(this, ResourceStrings.cox(6178));
         button_Upgrade.Enabled = true;
         button_cancel.Enabled = true;
     }
@@ -177,7 +177,7 @@ public sealed class WriteProgressForm : Form
             // The key is cleared before the login check and set to the typed password only after
             // it passes. Swapping these two steps changes which key each exchange uses.
             DeviceProtocol.SetAesKey(string.Empty);
-            if (!DeviceCheck.bnb(this, true))
+            if (!DeviceCheck.EnsureConnected(this, true))
             {
                 return;
             }
@@ -191,13 +191,13 @@ public sealed class WriteProgressForm : Form
                 // before command 10 is sent.
                 if (!DeviceProtocol.SendStringCommand(texts[1], ProtocolMode.ReadContinuous, (byte)3))
                 {
-                    Dialogs.aqi(this, ResourceStrings.cox(6175));
+                    Dialogs.ShowMessage(this, ResourceStrings.cox(6175));
                     return;
                 }
 
                 if (!DeviceProtocol.SendStringCommand(texts[2], ProtocolMode.ReadContinuous, (byte)4))
                 {
-                    Dialogs.aqi(this, ResourceStrings.cox(6175));
+                    Dialogs.ShowMessage(this, ResourceStrings.cox(6175));
                     return;
                 }
                 // If the final command fails, progress still reaches 100, but no message is shown.
@@ -206,7 +206,7 @@ public sealed class WriteProgressForm : Form
                     bgWorker.ReportProgress(100);
                     return;
                 }
-                Dialogs.aqi(this, ResourceStrings.cox(6166));
+                Dialogs.ShowMessage(this, ResourceStrings.cox(6166));
                 bgWorker.ReportProgress(100);
                 return;
             }
@@ -216,7 +216,7 @@ public sealed class WriteProgressForm : Form
             {
                 errorCode = 6165;
             }
-            Dialogs.aqi(this, ResourceStrings.cox(errorCode));
+            Dialogs.ShowMessage(this, ResourceStrings.cox(errorCode));
         }
     }
     /// <summary>
@@ -255,7 +255,7 @@ public sealed class WriteProgressForm : Form
     private void Upgrade_Window_FormClosing(object eventSender, FormClosingEventArgs eventArgs)
     {
         // Pairs with the registration in Load, so no callback reaches a closed form.
-        AppSession.ehr();
+        AppSession.Unsubscribe();
     }
     /// <summary>
     /// 

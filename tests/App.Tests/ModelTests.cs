@@ -12,7 +12,7 @@ public class EntryCollectionTests
     {
         int kind = 0;
         int number = 0;
-        PackingUtils.SplitBytes(entry.dto, ref kind, ref number);
+        PackingUtils.SplitBytes(entry.Address, ref kind, ref number);
         return number;
     }
 
@@ -29,8 +29,8 @@ public class EntryCollectionTests
         Assert.Equal(1, NumberOf(first));
         Assert.Equal(2, NumberOf(second));
         Assert.Equal(1, NumberOf(otherKind));
-        Assert.NotEqual(first.dtm, second.dtm);
-        Assert.Equal("2", second.dtp);
+        Assert.NotEqual(first.Id, second.Id);
+        Assert.Equal("2", second.Name);
     }
 
     [Fact]
@@ -40,9 +40,9 @@ public class EntryCollectionTests
         ConfigBlock entry = contacts.CreateEntry(ComponentIndex.First);
         contacts.Add(entry);
 
-        Assert.True(contacts.HasDuplicateName(entry.dtp, (ushort)(entry.dtm + 1), null));
-        Assert.False(contacts.HasDuplicateName(entry.dtp, entry.dtm, null));
-        Assert.False(contacts.HasDuplicateName("other", (ushort)(entry.dtm + 1), null));
+        Assert.True(contacts.HasDuplicateName(entry.Name, (ushort)(entry.Id + 1), null));
+        Assert.False(contacts.HasDuplicateName(entry.Name, entry.Id, null));
+        Assert.False(contacts.HasDuplicateName("other", (ushort)(entry.Id + 1), null));
     }
 
     [Fact]
@@ -51,11 +51,11 @@ public class EntryCollectionTests
         EntryCollection contacts = NewContacts(10);
         ConfigBlock entry = contacts.CreateEntry(ComponentIndex.First);
         contacts.Add(entry);
-        ushort otherId = (ushort)(entry.dtm + 1);
+        ushort otherId = (ushort)(entry.Id + 1);
 
         Assert.True(contacts.HasDuplicate(otherId, 1, ComponentIndex.First, null));
         Assert.False(contacts.HasDuplicate(otherId, 1, ComponentIndex.Second, null));
-        Assert.False(contacts.HasDuplicate(entry.dtm, 1, ComponentIndex.First, null));
+        Assert.False(contacts.HasDuplicate(entry.Id, 1, ComponentIndex.First, null));
         Assert.False(contacts.HasDuplicate(otherId, 2, ComponentIndex.First, null));
     }
 
@@ -80,11 +80,11 @@ public class EntryCollectionTests
         ConfigBlock second = contacts.CreateEntry(ComponentIndex.First);
         contacts.Add(second);
 
-        contacts.RemoveById(first.dtm);
+        contacts.RemoveById(first.Id);
 
         Assert.Single(contacts);
-        Assert.False(contacts.ContainsId(first.dtm));
-        Assert.True(contacts.ContainsId(second.dtm));
+        Assert.False(contacts.ContainsId(first.Id));
+        Assert.True(contacts.ContainsId(second.Id));
     }
 }
 
@@ -99,8 +99,8 @@ public class ItemCollectionTests
         ranges.Add(first);
         ranges.Add(second);
 
-        Assert.Equal(first.tn() + 1, second.tn());
-        Assert.True(ranges.ContainsId(second.tn()));
+        Assert.Equal(first.GetId() + 1, second.GetId());
+        Assert.True(ranges.ContainsId(second.GetId()));
     }
 
     [Fact]
@@ -137,25 +137,25 @@ public class DeviceRegistryTests
     [Fact]
     public void FindEntryPicksFamilyMemberByCode()
     {
-        string name = DeviceRegistry.GetFirstEntry().blo();
+        string name = DeviceRegistry.GetFirstEntry().ProductName;
 
-        Assert.Same(DeviceRegistry.GetFirstEntry(), DeviceRegistry.FindEntry(name, StatusCodes.dlj.CodeNumber));
-        Assert.Same(DeviceRegistry.GetSecondEntry(), DeviceRegistry.FindEntry(name, StatusCodes.dlf.CodeNumber));
+        Assert.Same(DeviceRegistry.GetFirstEntry(), DeviceRegistry.FindEntry(name, StatusCodes.Primary.CodeNumber));
+        Assert.Same(DeviceRegistry.GetSecondEntry(), DeviceRegistry.FindEntry(name, StatusCodes.Secondary.CodeNumber));
         Assert.Same(DeviceRegistry.GetThirdEntry(), DeviceRegistry.FindEntry(name, 0));
     }
 
     [Fact]
     public void FindEntryOutsideTheFamiliesMatchesByName()
     {
-        string name = DeviceRegistry.GetSeventhEntry().blo();
+        string name = DeviceRegistry.GetSeventhEntry().ProductName;
 
-        Assert.Equal(name, DeviceRegistry.FindEntry(name, StatusCodes.dlf.CodeNumber).blo());
+        Assert.Equal(name, DeviceRegistry.FindEntry(name, StatusCodes.Secondary.CodeNumber).ProductName);
     }
 
     [Fact]
     public void FindEntryWithoutMatchIsNull()
     {
-        Assert.Null(DeviceRegistry.FindEntry("??????", StatusCodes.dlj.CodeNumber));
+        Assert.Null(DeviceRegistry.FindEntry("??????", StatusCodes.Primary.CodeNumber));
         Assert.False(DeviceRegistry.HasEntry("??????"));
     }
 

@@ -36,7 +36,7 @@ public class PanelTests : IDisposable
             parts.ChannelRecords().Add(channel);
         }
         ConfigBlock contact = parts.GetEntries().CreateEntry(ComponentIndex.First);
-        contact.dtp = "Team";
+        contact.Name = "Team";
         parts.GetEntries().Add(contact);
         string path = Path.GetTempFileName();
         ProfileFile.Save(path, host, null);
@@ -160,7 +160,7 @@ public class PanelTests : IDisposable
         rx.Text = "431.5";
         panel = Show("Analog");
         IdGenerator digital = this.Parts.ChannelRecords()[1];
-        Assert.Equal(new object[] { 7, this.Parts.GetEntries().FindEntryByName("Team").dtm, 431.5M, 431.50005M }, new object[] { digital.GetColorCode(), (ushort)digital.GetContact(), digital.GetRxFrequency(), digital.GetTxFrequency() });
+        Assert.Equal(new object[] { 7, this.Parts.GetEntries().FindEntryByName("Team").Id, 431.5M, 431.50005M }, new object[] { digital.GetColorCode(), (ushort)digital.GetContact(), digital.GetRxFrequency(), digital.GetTxFrequency() });
 
         Assert.Equal("437.50000", Get<TextBox>(panel, "txFrequencyTextBox").Text);
         Assert.Equal(tone, Get<ComboBox>(panel, "txSubtoneComboBox").Text);
@@ -191,10 +191,10 @@ public class PanelTests : IDisposable
         Assert.Equal(++count, entries.Count);
         this.dialogs.Enqueue(Entry("Base", 900));
         Get<Button>(panel, "buttonAdd").PerformClick();
-        Assert.Equal(900u, entries.FindEntryByName("Base").dto & 0xFFFFFF);
+        Assert.Equal(900u, entries.FindEntryByName("Base").Address & 0xFFFFFF);
 
         DataGridView grid = Get<DataGridView>(panel, "dataGridNodes");
-        int row = grid.Rows.Cast<DataGridViewRow>().First(r => ((ConfigBlock)r.DataBoundItem).dtp == "Base").Index;
+        int row = grid.Rows.Cast<DataGridViewRow>().First(r => ((ConfigBlock)r.DataBoundItem).Name == "Base").Index;
         this.dialogs.Enqueue(Entry("Depot", 900));
         Call(panel, "dataGridNodes_CellDoubleClick", new DataGridViewCellEventArgs(1, row));
         Assert.NotNull(entries.FindEntryByName("Depot"));
@@ -206,7 +206,7 @@ public class PanelTests : IDisposable
         Assert.Null(entries.FindEntryByName("Depot"));
         Assert.Equal(new[] { ResourceStrings.Get(6149) }, this.messages);
         grid.Refresh();
-        Assert.Equal(entries.Cast<ConfigBlock>().Select(e => (object)e.dtp), grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value));
+        Assert.Equal(entries.Cast<ConfigBlock>().Select(e => (object)e.Name), grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value));
 
         this.dialogs.Enqueue(form =>
         {
@@ -217,7 +217,7 @@ public class PanelTests : IDisposable
         Get<Button>(panel, "buttonMove").PerformClick();
         Assert.Equal(count + 3, entries.Count);
         Assert.Equal(count + 3, grid.Rows.Count);
-        Assert.Equal(3, entries.Cast<ConfigBlock>().Skip(count).Select(e => e.dtp).Distinct().Count());
+        Assert.Equal(3, entries.Cast<ConfigBlock>().Skip(count).Select(e => e.Name).Distinct().Count());
     }
 
     [Fact]
@@ -227,7 +227,7 @@ public class PanelTests : IDisposable
         ConfigBlock team = this.Parts.GetEntries().FindEntryByName("Team");
         this.dialogs.Enqueue(Entry(" ", 900));
         this.dialogs.Enqueue(Entry("Team", 900));
-        this.dialogs.Enqueue(Entry("Other", team.dto & 0xFFFFFF));
+        this.dialogs.Enqueue(Entry("Other", team.Address & 0xFFFFFF));
         this.dialogs.Enqueue(form => form.CancelButton.PerformClick());
         int count = this.Parts.GetEntries().Count;
         Get<Button>(panel, "buttonAdd").PerformClick();
@@ -257,7 +257,7 @@ public class PanelTests : IDisposable
         {
             add.PerformClick();
         }
-        Assert.Equal(this.Parts.__nf75620e5d6f01d81d0d29792(), ranges.Count);
+        Assert.Equal(this.Parts.GetRecordCapacity(), ranges.Count);
         grid.CurrentCell = grid.Rows[ranges.Count - 1].Cells["TransCodeColumn"];
         while (delete.Enabled)
         {
@@ -270,7 +270,7 @@ public class PanelTests : IDisposable
         EditCell(grid, 0, "TransCodeColumn", "0");
         EditCell(grid, 0, "RecvCodeColumn", "16776416");
         EditCell(grid, 0, "TransCodeColumn", "300");
-        Assert.Equal(new uint[] { 100, 200 }, new[] { range.tk, range.tl });
+        Assert.Equal(new uint[] { 100, 200 }, new[] { range.Start, range.Stop });
     }
 
     [Fact]
@@ -283,7 +283,7 @@ public class PanelTests : IDisposable
         zone.SelectedIndex = zone.Items.Count - 1;
         Show("Contacts");
         ChannelSink sink = this.Parts.Channels();
-        Assert.Equal(new object[] { true, 2 }, new object[] { sink.emz(), sink.xq() });
+        Assert.Equal(new object[] { true, 2 }, new object[] { sink.IsEnabled(), sink.GetMode() });
         panel = Show("Options");
         Assert.True(Get<CheckBox>(panel, "chkEnable").Checked);
         Assert.Equal(2, Get<ComboBox>(panel, "cbxMode").SelectedIndex);

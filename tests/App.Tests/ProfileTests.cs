@@ -32,9 +32,9 @@ public class ProfileTests
             parts.ChannelRecords().Add(channel);
         }
         ConfigBlock contact = parts.GetEntries().CreateEntry(ComponentIndex.First);
-        contact.dtp = "Team";
+        contact.Name = "Team";
         parts.GetEntries().Add(contact);
-        parts.Records().Add(new ChannelRecord { tj = 1, tk = 1000, tl = 2000 });
+        parts.Records().Add(new ChannelRecord { Kind = 1, Start = 1000, Stop = 2000 });
         ComponentItem zone = new ComponentItem();
         zone.SetId(1);
         zone.SetName("Zone");
@@ -54,11 +54,11 @@ public class ProfileTests
         }
         foreach (ConfigBlock contact in parts.GetEntries())
         {
-            text.AppendFormat("contact {0} {1} {2};", contact.dtm, contact.dto, contact.dtp);
+            text.AppendFormat("contact {0} {1} {2};", contact.Id, contact.Address, contact.Name);
         }
         foreach (ChannelRecord range in parts.Records())
         {
-            text.AppendFormat("range {0} {1} {2} {3};", range.tn(), range.tj, range.tk & 0xFFFFFF, range.tl);
+            text.AppendFormat("range {0} {1} {2} {3};", range.GetId(), range.Kind, range.Start & 0xFFFFFF, range.Stop);
         }
         foreach (ComponentItem zone in parts.ConfigNodes())
         {
@@ -116,7 +116,7 @@ public class ProfileTests
             Assert.Equal(Describe(filled), Describe(window.Host));
 
             window.Host.GetDocument().ChannelRecords()[1].SetRxFrequency(433.25M);
-            window.Host.GetDocument().GetEntries().FindEntryByName("Team").dtp = "Base";
+            window.Host.GetDocument().GetEntries().FindEntryByName("Team").Name = "Base";
             before = window.Host;
             window.WriteRadio();
             Assert.True(PumpUntil(() =>

@@ -17,7 +17,7 @@ public class StartTests
             main.Close();
         };
         timer.Start();
-        AppHost.agz();
+        AppHost.Run();
         Assert.True(shown);
     }
 }
