@@ -5,7 +5,7 @@ public sealed class AsciiCode : ChannelBase
 {
   public AsciiCode()
   {
-    Name                =  ResourceStrings.cox( 3864 );
+    Name                =  ResourceStrings.GetString( 3864 );
     // Code and the SetCodeNumber call are both derived from CodeNumber, so set CodeNumber first if
     // it ever changes.
     CodeNumber          =  256;

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 
 /// <summary>
-/// The list of device entries (DeviceInfo2) of a codeplug, up to a capacity. The families build it
+/// The list of device entries (DeviceEntry) of a codeplug, up to a capacity. The families build it
 /// with the same two captions as the contact list, which nothing reads back here.
 /// </summary>
 public sealed class BufferedChannel : CollectionBase
@@ -14,15 +14,15 @@ public sealed class BufferedChannel : CollectionBase
         this.capacity = capacity;
     }
 
-    public DeviceInfo2 this[int index]
+    public DeviceEntry this[int index]
     {
-        get { return (DeviceInfo2)this.InnerList[index]; }
+        get { return (DeviceEntry)this.InnerList[index]; }
     }
 
     /// <summary>
     /// False, and nothing added, for a null item or a full list.
     /// </summary>
-    public bool Add(DeviceInfo2 item)
+    public bool Add(DeviceEntry item)
     {
         if (item == null || this.Count >= this.capacity)
         {

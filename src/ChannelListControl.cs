@@ -61,18 +61,18 @@ public sealed class ChannelListControl : UserControl
 
     private void ApplyTexts()
     {
-        this.gbBasicSetting.Text                     =  ResourceStrings.cox( 4892 );
-        this.TransGroupColumn.HeaderText      =  ResourceStrings.cox( 3846 );
-        this.TransTypeColumn.HeaderText       =  ResourceStrings.cox( 4893 );
-        this.TransCodeColumn.HeaderText       =  ResourceStrings.cox( 3338 );
-        this.RecvCodeColumn.HeaderText        =  ResourceStrings.cox( 3339 );
-        this.btnAdd.Text                             =  ResourceStrings.cox( 1280 );
-        this.btnDel.Text                             =  ResourceStrings.cox( 1281 );
+        this.gbBasicSetting.Text                     =  ResourceStrings.GetString( 4892 );
+        this.TransGroupColumn.HeaderText      =  ResourceStrings.GetString( 3846 );
+        this.TransTypeColumn.HeaderText       =  ResourceStrings.GetString( 4893 );
+        this.TransCodeColumn.HeaderText       =  ResourceStrings.GetString( 3338 );
+        this.RecvCodeColumn.HeaderText        =  ResourceStrings.GetString( 3339 );
+        this.btnAdd.Text                             =  ResourceStrings.GetString( 1280 );
+        this.btnDel.Text                             =  ResourceStrings.GetString( 1281 );
 
         // 发射类型
         List<KeyValuePair<Byte, String>>  lstType  =  new List<KeyValuePair<Byte, String>>();
-        lstType.Add( new KeyValuePair<Byte, String>( (Byte)0, ResourceStrings.cox( 1927 ) ) );
-        lstType.Add( new KeyValuePair<Byte, String>( (Byte)1, ResourceStrings.cox( 6665 ) ) );
+        lstType.Add( new KeyValuePair<Byte, String>( (Byte)0, ResourceStrings.GetString( 1927 ) ) );
+        lstType.Add( new KeyValuePair<Byte, String>( (Byte)1, ResourceStrings.GetString( 6665 ) ) );
         this.TransTypeColumn.DisplayMember           =  "Value";
         this.TransTypeColumn.ValueMember             =  "Key";
         this.TransTypeColumn.DataSource              =  lstType;
@@ -422,7 +422,7 @@ public sealed class ChannelListControl : UserControl
         this.tlpLayout.Controls.Add(this.btnAdd, 3, 4);
         this.tlpLayout.Dock = DockStyle.Fill;
         this.tlpLayout.Location = new Point(0, 0);
-        this.tlpLayout.Name = ResourceStrings2.dkt(-231503353);
+        this.tlpLayout.Name = ResourceStrings2.GetString(-231503353);
         this.tlpLayout.RowCount = 8;
         this.tlpLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30F));
         this.tlpLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 20F));
@@ -442,13 +442,13 @@ public sealed class ChannelListControl : UserControl
         this.gbBasicSetting.BackColor = SystemColors.ActiveBorder;
         this.tlpLayout.SetColumnSpan(this.gbBasicSetting, 4);
         this.gbBasicSetting.Dock = DockStyle.Fill;
-        this.gbBasicSetting.Font = new Font(ResourceStrings2.dkt(-231503244), 15.75F, FontStyle.Bold);
+        this.gbBasicSetting.Font = new Font(ResourceStrings2.GetString(-231503244), 15.75F, FontStyle.Bold);
         this.gbBasicSetting.Location = new Point(20, 0);
         this.gbBasicSetting.Margin = new Padding(0);
-        this.gbBasicSetting.Name = ResourceStrings2.dkt(-231503249);
+        this.gbBasicSetting.Name = ResourceStrings2.GetString(-231503249);
         this.gbBasicSetting.Size = new Size(511, 30);
         this.gbBasicSetting.TabIndex = 59;
-        this.gbBasicSetting.Text = ResourceStrings2.dkt(-231503265);
+        this.gbBasicSetting.Text = ResourceStrings2.GetString(-231503265);
         this.gbBasicSetting.TextAlign = ContentAlignment.MiddleCenter;
         //
         // dgvDecoderList
@@ -464,7 +464,7 @@ public sealed class ChannelListControl : UserControl
         this.dgvDecoderList.Dock = DockStyle.Fill;
         this.dgvDecoderList.Location = new Point(39, 53);
         this.dgvDecoderList.MultiSelect = false;
-        this.dgvDecoderList.Name = ResourceStrings2.dkt(-231503284);
+        this.dgvDecoderList.Name = ResourceStrings2.GetString(-231503284);
         this.tlpLayout.SetRowSpan(this.dgvDecoderList, 6);
         this.dgvDecoderList.RowTemplate.Height = 25;
         this.dgvDecoderList.SelectionMode = DataGridViewSelectionMode.CellSelect;
@@ -480,10 +480,10 @@ public sealed class ChannelListControl : UserControl
         //
         this.btnDel.Anchor = AnchorStyles.Top;
         this.btnDel.Location = new Point(445, 129);
-        this.btnDel.Name = ResourceStrings2.dkt(-231503290);
+        this.btnDel.Name = ResourceStrings2.GetString(-231503290);
         this.btnDel.Size = new Size(75, 30);
         this.btnDel.TabIndex = 121;
-        this.btnDel.Text = ResourceStrings2.dkt(-231503177);
+        this.btnDel.Text = ResourceStrings2.GetString(-231503177);
         this.btnDel.UseVisualStyleBackColor = true;
         this.btnDel.Click += new EventHandler(this.btnDel_Click);
         //
@@ -491,16 +491,16 @@ public sealed class ChannelListControl : UserControl
         //
         this.btnAdd.Anchor = AnchorStyles.Top | AnchorStyles.Bottom;
         this.btnAdd.Location = new Point(445, 93);
-        this.btnAdd.Name = ResourceStrings2.dkt(-231503198);
+        this.btnAdd.Name = ResourceStrings2.GetString(-231503198);
         this.btnAdd.Size = new Size(75, 30);
         this.btnAdd.TabIndex = 119;
-        this.btnAdd.Text = ResourceStrings2.dkt(-231503216);
+        this.btnAdd.Text = ResourceStrings2.GetString(-231503216);
         this.btnAdd.UseVisualStyleBackColor = true;
         this.btnAdd.Click += new EventHandler(this.btnAdd_Click);
         //
         // TransGroupColumn
         //
-        this.TransGroupColumn.HeaderText = ResourceStrings2.dkt(-231503221);
+        this.TransGroupColumn.HeaderText = ResourceStrings2.GetString(-231503221);
         this.TransGroupColumn.Name = "DESIndexColumn";
         this.TransGroupColumn.ReadOnly = true;
         this.TransGroupColumn.Visible = false;
@@ -508,7 +508,7 @@ public sealed class ChannelListControl : UserControl
         //
         // TransTypeColumn
         //
-        this.TransTypeColumn.HeaderText = ResourceStrings2.dkt(-231503228);
+        this.TransTypeColumn.HeaderText = ResourceStrings2.GetString(-231503228);
         this.TransTypeColumn.Name = "TransTypeColumn";
         this.TransTypeColumn.Resizable = DataGridViewTriState.True;
         this.TransTypeColumn.SortMode = DataGridViewColumnSortMode.Automatic;
@@ -516,14 +516,14 @@ public sealed class ChannelListControl : UserControl
         //
         // TransCodeColumn
         //
-        this.TransCodeColumn.HeaderText = ResourceStrings2.dkt(-231503120);
+        this.TransCodeColumn.HeaderText = ResourceStrings2.GetString(-231503120);
         this.TransCodeColumn.MaxInputLength = 10;
         this.TransCodeColumn.Name = "TransCodeColumn";
         this.TransCodeColumn.Width = 80;
         //
         // RecvCodeColumn
         //
-        this.RecvCodeColumn.HeaderText = ResourceStrings2.dkt(-231503121);
+        this.RecvCodeColumn.HeaderText = ResourceStrings2.GetString(-231503121);
         this.RecvCodeColumn.MaxInputLength = 16;
         this.RecvCodeColumn.Name = "RecvCodeColumn";
         this.RecvCodeColumn.Resizable = DataGridViewTriState.True;
@@ -534,7 +534,7 @@ public sealed class ChannelListControl : UserControl
         this.AutoScaleDimensions = new SizeF(6F, 12F);
         this.AutoScaleMode = AutoScaleMode.Font;
         this.Controls.Add(this.tlpLayout);
-        this.Name = ResourceStrings2.dkt(-231503138);
+        this.Name = ResourceStrings2.GetString(-231503138);
         this.Size = new Size(567, 418);
         this.Load += new EventHandler(this.T9Decoder_Load);
         this.Validating += new CancelEventHandler(this.DataGridView1_Validating);

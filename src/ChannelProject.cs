@@ -83,7 +83,7 @@ public sealed class LinkTarget
     /// <summary>
     /// The zones of a node list; a model without that list has no targets.
     /// </summary>
-    public static List<LinkTarget> FromNodes(NodeCollection2 nodes)
+    public static List<LinkTarget> FromNodes(NodeList nodes)
     {
         List<LinkTarget> targets = new List<LinkTarget>();
         if (nodes != null)

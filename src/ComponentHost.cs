@@ -23,11 +23,11 @@ public abstract class ComponentHost
 
     public List<IdGenerator> IdGenerators { get; set; } = new List<IdGenerator>();
 
-    public NodeCollection2 BasicNodes { get; set; }
+    public NodeList BasicNodes { get; set; }
 
-    public NodeCollection2 EnhancedNodes { get; set; }
+    public NodeList EnhancedNodes { get; set; }
 
-    public NodeCollection2 AdvancedNodes { get; set; }
+    public NodeList AdvancedNodes { get; set; }
 
     public ChannelSink ChannelSink { get; set; }
 
@@ -147,9 +147,9 @@ public abstract class ComponentHost
     public void SetDevice(DeviceHeader value) { this.Header = value; }
     public List<IdGenerator> ChannelRecords() { return this.IdGenerators; }
     public List<IdGenerator> ConfigNodeList() { return this.IdGenerators; }
-    public NodeCollection2 NodeIndex() { return this.BasicNodes; }
-    public NodeCollection2 NodeIndexV2() { return this.EnhancedNodes; }
-    public NodeCollection2 ConfigNodes() { return this.AdvancedNodes; }
+    public NodeList NodeIndex() { return this.BasicNodes; }
+    public NodeList NodeIndexV2() { return this.EnhancedNodes; }
+    public NodeList ConfigNodes() { return this.AdvancedNodes; }
     public ChannelSink Channels() { return this.ChannelSink; }
     public void SetSink(ChannelSink value) { this.ChannelSink = value; }
     public DeviceNames Names() { return this.DeviceNames; }

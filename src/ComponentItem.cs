@@ -37,7 +37,7 @@ public class ComponentItem
 /// into a system id and a number. It is a ComponentItem, so the reference scan can walk the
 /// buffered list like the other lists.
 /// </summary>
-public sealed class DeviceInfo2 : ComponentItem
+public sealed class DeviceEntry : ComponentItem
 {
     private int type;
     private int equId;

@@ -417,17 +417,17 @@ public class ContextHolder
         return this.owner.GetComponents().Records();
     }
 
-    public NodeCollection2 NodeIndex()
+    public NodeList NodeIndex()
     {
         return this.owner.GetComponents().NodeIndex();
     }
 
-    public NodeCollection2 NodeIndexV2()
+    public NodeList NodeIndexV2()
     {
         return this.owner.GetComponents().NodeIndexV2();
     }
 
-    public NodeCollection2 ConfigNodes()
+    public NodeList ConfigNodes()
     {
         return this.owner.GetComponents().ConfigNodes();
     }

@@ -7,7 +7,7 @@ using System;
 public sealed class ItemGroup : ICloneable, IComparable
 {
     #region 字段
-    private ItemCollection2 items;
+    private ItemColor items;
     static ItemGroup folderRoot;
     public static int DefaultColor = 0xFFFCDF;
     public static int WhiteColor = 0xFFFFFF;
@@ -15,7 +15,7 @@ public sealed class ItemGroup : ICloneable, IComparable
     /// A single collection shared by every TR_8500 group. Changing it through one group changes it
     /// for all of them.
     /// </summary>
-    private static ItemCollection2 rootTime = new ItemCollection2(0xFFFFFF);
+    private static ItemColor rootTime = new ItemColor(0xFFFFFF);
     private bool bIsRootPack;
     private bool bIsPath;
     private LabelBase nodeLine;
@@ -47,7 +47,7 @@ public sealed class ItemGroup : ICloneable, IComparable
         // Created once per AppDomain. GetDefaultGroup hands out this same instance, not a copy.
         folderRoot = new ItemGroup();
         folderRoot.SetKind(ComponentIndex.Unknow);
-        folderRoot.Name = ResourceStrings.cox(6405);
+        folderRoot.Name = ResourceStrings.GetString(6405);
         folderRoot.ID = ItemGroup.DefaultId(); 
     }
     /// <summary>
@@ -55,7 +55,7 @@ public sealed class ItemGroup : ICloneable, IComparable
     /// </summary>
     public ItemGroup()
     {
-        this.SetItems(new ItemCollection2());
+        this.SetItems(new ItemColor());
         this.GroupID = ItemGroup.DefaultGroupId();
     }
 
@@ -69,7 +69,7 @@ public sealed class ItemGroup : ICloneable, IComparable
         }
         else
         {
-            this.SetItems(new ItemCollection2());
+            this.SetItems(new ItemColor());
         }
         this.GroupID = ItemGroup.DefaultGroupId();
     }
@@ -85,7 +85,7 @@ public sealed class ItemGroup : ICloneable, IComparable
         }
         else
         {
-            this.SetItems(new ItemCollection2());
+            this.SetItems(new ItemColor());
         }
         this.GroupID = ItemGroup.DefaultGroupId();
     }
@@ -110,7 +110,7 @@ public sealed class ItemGroup : ICloneable, IComparable
         return 0xffff;
     }
 
-    internal static ItemCollection2 GetEmptyItems()
+    internal static ItemColor GetEmptyItems()
     {
         return ItemGroup.rootTime;
     }
@@ -124,7 +124,7 @@ public sealed class ItemGroup : ICloneable, IComparable
     {
         ItemGroup f = (ItemGroup)ItemGroup.folderRoot.Clone();
         f.ID = ItemGroup.folderRoot.ID;
-        f.Name = ResourceStrings.cox(3630);
+        f.Name = ResourceStrings.GetString(3630);
         return f;
     }
 
@@ -133,7 +133,7 @@ public sealed class ItemGroup : ICloneable, IComparable
         ItemGroup fold = new ItemGroup();
         fold.ID = ItemGroup.DefaultId();
         fold.SetKind(ComponentIndex.Unknow);
-        fold.Name = ResourceStrings.cox(3630);
+        fold.Name = ResourceStrings.GetString(3630);
         return fold;
     }
 
@@ -184,7 +184,7 @@ public sealed class ItemGroup : ICloneable, IComparable
         set { this.groupID = value; }
     }
 
-    internal ItemCollection2 GetItems()
+    internal ItemColor GetItems()
     {
         // For TR_8500 the shared collection is returned, whatever the field holds.
         if (this.GetKind() == ComponentIndex.TR_8500)
@@ -194,7 +194,7 @@ public sealed class ItemGroup : ICloneable, IComparable
         return this.items;
     }
 
-    internal void SetItems(ItemCollection2 value)
+    internal void SetItems(ItemColor value)
     {
         // For TR_8500 the argument is ignored and the shared collection is stored.
         if (this.GetKind() == ComponentIndex.TR_8500)

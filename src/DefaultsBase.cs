@@ -14,5 +14,5 @@ public class DefaultsBase
     public virtual DefaultFlags GetSecondaryFilter() { return null; }
     public virtual DefaultFlags GetDefaultFilter() { return null; }
     public virtual DefaultFlags GetFallbackFilter() { return null; }
-    public virtual List<fh> BuildEntries(bw a) { return new List<fh>(); }
+    public virtual List<SelectionEntry> BuildEntries(SelectionRequest request) { return new List<SelectionEntry>(); }
 }

@@ -504,9 +504,9 @@ internal static class DeviceProtocol
     /// </summary>
     /// <param name="usb"></param>
     /// <param name="timeOut"></param>
-    /// <param name="bw"></param>
+    /// <param name="SelectionRequest"></param>
     /// <returns></returns>
-    private static bool blockCheckDevice(ProUSB usb, int timeOut, BackgroundWorker bw)
+    private static bool blockCheckDevice(ProUSB usb, int timeOut, BackgroundWorker SelectionRequest)
     {
         byte[] result = null;
         try
@@ -520,7 +520,7 @@ internal static class DeviceProtocol
                     {
                         return true;
                     }
-                    bw.ReportProgress(timeOut, ResourceStrings2.Get(-231482938));
+                    SelectionRequest.ReportProgress(timeOut, ResourceStrings2.Get(-231482938));
                 }
                 Thread.Sleep(500);
             }
@@ -1332,7 +1332,7 @@ internal static class DeviceProtocol
         return false;
     }
 
-    public static bool DownloadProfile(Form form, BackgroundWorker bw, string password, string path, ProductInfo product)
+    public static bool DownloadProfile(Form form, BackgroundWorker SelectionRequest, string password, string path, ProductInfo product)
     {
         ProtocolMode mode = ProtocolMode.Read;
         byte stype = 10;
@@ -1368,7 +1368,7 @@ internal static class DeviceProtocol
         return false;
     }
 
-    public static bool UploadProfile(Form form, BackgroundWorker bw, string password, string path, ProductInfo product)
+    public static bool UploadProfile(Form form, BackgroundWorker SelectionRequest, string password, string path, ProductInfo product)
     {
         byte stype = 10;
         int errId;
@@ -1796,7 +1796,7 @@ internal static class DeviceProtocol
         return SendBlock(packet, false);
     }
 
-    private static bool WriteNodes(ChannelHost host, NodeCollection2 nodes)
+    private static bool WriteNodes(ChannelHost host, NodeList nodes)
     {
         bool ok = EraseBlock(host.Context().NodesId());
         foreach (ComponentItem item in nodes)
@@ -1808,7 +1808,7 @@ internal static class DeviceProtocol
         return ok;
     }
 
-    private static bool WriteNodesV2(ChannelHost host, NodeCollection2 nodes)
+    private static bool WriteNodesV2(ChannelHost host, NodeList nodes)
     {
         bool ok = EraseBlock(host.Context().NodesV2Id());
         foreach (ComponentItem item in nodes)
@@ -1820,7 +1820,7 @@ internal static class DeviceProtocol
         return ok;
     }
 
-    private static bool WriteConfig(ChannelHost host, NodeCollection2 nodes)
+    private static bool WriteConfig(ChannelHost host, NodeList nodes)
     {
         try
         {
@@ -2122,7 +2122,7 @@ internal static class DeviceProtocol
         return false;
     }
 
-    internal static bool SendBlocks(Form form, byte[] data, ProUSB usb, BackgroundWorker bw)
+    internal static bool SendBlocks(Form form, byte[] data, ProUSB usb, BackgroundWorker SelectionRequest)
     {
         byte[] cmd = new byte[4];
         byte[] bytes = ByteConverter.GetBytes(data.Length);
@@ -2148,7 +2148,7 @@ internal static class DeviceProtocol
                 if (PrepareData(cmd, true) && ReceiveAck())
                 {
                     offset += length;
-                    bw.ReportProgress(offset * 100 / data.Length);
+                    SelectionRequest.ReportProgress(offset * 100 / data.Length);
                 }
                 else
                 {
@@ -2162,7 +2162,7 @@ internal static class DeviceProtocol
         return false;
     }
 
-    internal static bool SendChunks(byte[] data, int timeOut, ProUSB usb, BackgroundWorker bw, long done, long total, bool longWait)
+    internal static bool SendChunks(byte[] data, int timeOut, ProUSB usb, BackgroundWorker SelectionRequest, long done, long total, bool longWait)
     {
         bool first = true;
         int estimate = data.Length / 4096 * 30;
@@ -2212,15 +2212,15 @@ internal static class DeviceProtocol
                     if (first)
                     {
                         first = false;
-                        bw.ReportProgress(255, ResourceStrings2.Get(-231482938));
-                        ok = blockCheckDevice(usb, waitTime, bw);
+                        SelectionRequest.ReportProgress(255, ResourceStrings2.Get(-231482938));
+                        ok = blockCheckDevice(usb, waitTime, SelectionRequest);
                     }
                     else
                     {
                         ok = ReceiveAck();
                     }
                 }
-                bw.ReportProgress(255, ResourceStrings2.Get(-231484635));
+                SelectionRequest.ReportProgress(255, ResourceStrings2.Get(-231484635));
                 if (ok)
                 {
                     offset += length;
@@ -2233,7 +2233,7 @@ internal static class DeviceProtocol
                     {
                         percent = (int)(100 * offset / total + 100L * done / total);
                     }
-                    bw.ReportProgress(percent, ResourceStrings2.Get(-231484635));
+                    SelectionRequest.ReportProgress(percent, ResourceStrings2.Get(-231484635));
                 }
                 else
                 {
@@ -2250,7 +2250,7 @@ internal static class DeviceProtocol
             {
                 finalPercent = (int)(100L * (data.Length + done) / total);
             }
-            bw.ReportProgress(finalPercent, ResourceStrings2.Get(-231484635));
+            SelectionRequest.ReportProgress(finalPercent, ResourceStrings2.Get(-231484635));
             return true;
         }
         if (prepared && ReceiveReady(usb))
@@ -2261,10 +2261,10 @@ internal static class DeviceProtocol
         return false;
     }
 
-    internal static bool UploadFiles(Form form, BackgroundWorker bw, FileInfo[] files, string password, byte stype)
+    internal static bool UploadFiles(Form form, BackgroundWorker SelectionRequest, FileInfo[] files, string password, byte stype)
     {
         byte currentType = stype;
-        bw.ReportProgress(1);
+        SelectionRequest.ReportProgress(1);
         SetAesKey(password);
         int errId;
         if (EnterMode(OperationMode.WriteFile, ProtocolMode.Write, out errId, 10))
@@ -2310,7 +2310,7 @@ internal static class DeviceProtocol
                         } while (offset < size);
                     }
                 }
-                bw.ReportProgress((int)((double)i / (double)files.Length * 100d));
+                SelectionRequest.ReportProgress((int)((double)i / (double)files.Length * 100d));
             }
             if (TryIdle(stype))
             {

@@ -51,19 +51,19 @@ public static class DeviceRegistry
 		firstEntry = CreateEntry(-231501330, -231501346, StatusCodes.Primary, true, false, false, string.Empty);
 		secondEntry = CreateEntry(-231501370, -231501346, StatusCodes.Secondary, true, false, false, string.Empty);
 		thirdEntry = CreateEntry(-231501784, -231501346, StatusCodes.Tertiary, true, false, false, string.Empty);
-		fourthEntry = CreateEntry(-231501330, -231501797, StatusCodes.Primary, false, false, false, ResourceStrings2.dkt(-231501330));
-		fifthEntry = CreateEntry(-231501370, -231501797, StatusCodes.Secondary, false, false, false, ResourceStrings2.dkt(-231501370));
-		sixthEntry = CreateEntry(-231501784, -231501797, StatusCodes.Tertiary, false, false, false, ResourceStrings2.dkt(-231501784));
+		fourthEntry = CreateEntry(-231501330, -231501797, StatusCodes.Primary, false, false, false, ResourceStrings2.GetString(-231501330));
+		fifthEntry = CreateEntry(-231501370, -231501797, StatusCodes.Secondary, false, false, false, ResourceStrings2.GetString(-231501370));
+		sixthEntry = CreateEntry(-231501784, -231501797, StatusCodes.Tertiary, false, false, false, ResourceStrings2.GetString(-231501784));
 		seventhEntry = CreateEntry(-231501816, -231501702, StatusCodes.Quaternary, true, false, false, string.Empty);
-		eighthEntry = CreateEntry(-231501816, -231501705, StatusCodes.Quaternary, false, false, false, ResourceStrings2.dkt(-231501816));
+		eighthEntry = CreateEntry(-231501816, -231501705, StatusCodes.Quaternary, false, false, false, ResourceStrings2.GetString(-231501816));
 		ninthEntry = CreateEntry(-231501724, -231501737, StatusCodes.Primary, true, true, false, string.Empty);
 		tenthEntry = CreateEntry(-231501756, -231501737, StatusCodes.Secondary, true, true, false, string.Empty);
 		eleventhEntry = CreateEntry(-231501656, -231501737, StatusCodes.Tertiary, true, true, false, string.Empty);
-		twelfthEntry = CreateEntry(-231501724, -231501667, StatusCodes.Primary, false, true, false, ResourceStrings2.dkt(-231501724));
-		thirteenthEntry = CreateEntry(-231501756, -231501667, StatusCodes.Secondary, false, true, false, ResourceStrings2.dkt(-231501756));
-		fourteenthEntry = CreateEntry(-231501656, -231501667, StatusCodes.Tertiary, false, true, false, ResourceStrings2.dkt(-231501656));
+		twelfthEntry = CreateEntry(-231501724, -231501667, StatusCodes.Primary, false, true, false, ResourceStrings2.GetString(-231501724));
+		thirteenthEntry = CreateEntry(-231501756, -231501667, StatusCodes.Secondary, false, true, false, ResourceStrings2.GetString(-231501756));
+		fourteenthEntry = CreateEntry(-231501656, -231501667, StatusCodes.Tertiary, false, true, false, ResourceStrings2.GetString(-231501656));
 		fifteenthEntry = CreateEntry(-231501686, -231501569, StatusCodes.Quinary, true, false, true, string.Empty);
-		sixteenthEntry = CreateEntry(-231501686, -231501588, StatusCodes.Quinary, false, false, true, ResourceStrings2.dkt(-231501686));
+		sixteenthEntry = CreateEntry(-231501686, -231501588, StatusCodes.Quinary, false, false, true, ResourceStrings2.GetString(-231501686));
 		// The array order here is only the initial order: GetSortedEntries sorts this same array
 		// in place.
 		entries = new ProductInfo[]
@@ -95,9 +95,9 @@ public static class DeviceRegistry
 	private static ProductInfo CreateEntry(int nameKey, int modelKey, ChannelBase primaryCode, bool firstFlag, bool secondFlag, bool thirdFlag, string group)
 	{
 		JALBETIX.IO.USB.DeviceInfo deviceInfo = CreateDeviceInfo();
-		string name = ResourceStrings2.dkt(nameKey);
-		string model = ResourceStrings2.dkt(modelKey);
-		string description = ResourceStrings2.dkt(-231501365);
+		string name = ResourceStrings2.GetString(nameKey);
+		string model = ResourceStrings2.GetString(modelKey);
+		string description = ResourceStrings2.GetString(-231501365);
 		BandLimits[] bands = new BandLimits[4];
 		bands[0] = PropertyKeys.DefaultBand();
 		bands[1] = PropertyKeys.Band136To174();
@@ -219,12 +219,12 @@ public static class DeviceRegistry
 	
 	public static JALBETIX.IO.USB.DeviceInfo CreateDeviceInfo()
 	{
-		Guid classGuid = new Guid(ResourceStrings2.dkt(-231501607));
-		Guid interfaceClassGuid = new Guid(ResourceStrings2.dkt(-231502026));
+		Guid classGuid = new Guid(ResourceStrings2.GetString(-231501607));
+		Guid interfaceClassGuid = new Guid(ResourceStrings2.GetString(-231502026));
 		JALBETIX.IO.USB.DeviceInfo deviceInfo = new JALBETIX.IO.USB.DeviceInfo();
 		deviceInfo.ClassGuid = classGuid;
 		deviceInfo.InterfaceClassGuid = interfaceClassGuid;
-		deviceInfo.DeviceID = ResourceStrings2.dkt(-231502077);
+		deviceInfo.DeviceID = ResourceStrings2.GetString(-231502077);
 		return deviceInfo;
 	}
 	

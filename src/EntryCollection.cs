@@ -175,9 +175,9 @@ public sealed class EntryCollection : CollectionBase
     /// 
     /// </summary>
     /// <returns></returns>
-    public DeviceInfo2 CreateNewDevice()
+    public DeviceEntry CreateNewDevice()
     {
-        DeviceInfo2 item = new DeviceInfo2();
+        DeviceEntry item = new DeviceEntry();
         item.Type = 3;
         int _ID = item.ID;
         // If every ID from 1 to capacity-1 is taken, _ID ends at capacity. For example, capacity 4
@@ -193,7 +193,7 @@ public sealed class EntryCollection : CollectionBase
             }
         }
         item.ID = _ID;
-        item.Name = ResourceStrings.cox(3587);
+        item.Name = ResourceStrings.GetString(3587);
         // SysID and NumberID are derived from EquID, so they must be set after it and from the
         // same value.
         item.EquID = 16777215;
@@ -427,7 +427,7 @@ public sealed class EntryCollection : CollectionBase
         // A fixed entry with key 65535 is always first, so even an empty collection returns one
         // pair.
         all.Id = 65535;
-        all.Name = ResourceStrings.cox(3864);
+        all.Name = ResourceStrings.GetString(3864);
         pairs.Add(new KeyValuePair<int, string>((int)all.Id, all.Name));
         foreach (ConfigBlock item in InnerList)
         {

@@ -59,12 +59,12 @@ public sealed class EntryEditor : UserControl
 	}
 	private void ApplyTexts()
 	{
-		this.titleLabel.Text = ResourceStrings.cox(7680);
-		this.nameLabel.Text = ResourceStrings.cox(7683);
-		this.kindLabel.Text = ResourceStrings.cox(3584);
-		this.numberLabel.Text = ResourceStrings.cox(7682);
-		this.okButton.Text = ResourceStrings.cox(6400);
-		this.cancelButton.Text = ResourceStrings.cox(6401);
+		this.titleLabel.Text = ResourceStrings.GetString(7680);
+		this.nameLabel.Text = ResourceStrings.GetString(7683);
+		this.kindLabel.Text = ResourceStrings.GetString(3584);
+		this.numberLabel.Text = ResourceStrings.GetString(7682);
+		this.okButton.Text = ResourceStrings.GetString(6400);
+		this.cancelButton.Text = ResourceStrings.GetString(6401);
 	}
 	private void FillKinds()
 	{
@@ -73,16 +73,16 @@ public sealed class EntryEditor : UserControl
 		{
 			this.kindComboBox.Items.AddRange(new object[]
 			{
-				ResourceStrings.cox(3585),
-				ResourceStrings.cox(3586)
+				ResourceStrings.GetString(3585),
+				ResourceStrings.GetString(3586)
 			});
 			return;
 		}
 		this.kindComboBox.Items.AddRange(new object[]
 		{
-			ResourceStrings.cox(3585),
-			ResourceStrings.cox(3586),
-			ResourceStrings.cox(3587)
+			ResourceStrings.GetString(3585),
+			ResourceStrings.GetString(3586),
+			ResourceStrings.GetString(3587)
 		});
 	}
 	public void LoadEntry(ConfigBlock value)
@@ -146,7 +146,7 @@ public sealed class EntryEditor : UserControl
 		{
 			if (this.nameTextBox.Text.Trim() == string.Empty)
 			{
-				JALBETIX_MessageBox.ErrorMessage(this.owner, ResourceStrings.cox(6146));
+				JALBETIX_MessageBox.ErrorMessage(this.owner, ResourceStrings.GetString(6146));
 				this.nameTextBox.Focus();
 				result = false;
 			}
@@ -154,7 +154,7 @@ public sealed class EntryEditor : UserControl
 			{
 				if (this.host.GetComponents().GetEntries().HasDuplicateName(this.nameTextBox.Text.Trim(), this.entry.Id, this.host))
 				{
-					JALBETIX_MessageBox.ErrorMessage(this.owner, ResourceStrings.cox(6147));
+					JALBETIX_MessageBox.ErrorMessage(this.owner, ResourceStrings.GetString(6147));
 					this.nameTextBox.Focus();
 					result = false;
 				}
@@ -164,7 +164,7 @@ public sealed class EntryEditor : UserControl
 					// checked for clashes.
 					if (this.kindComboBox.SelectedIndex + 1 != 3 && !this.ValidateNumber())
 					{
-						JALBETIX_MessageBox.ErrorMessage(this.owner, ResourceStrings.cox(6148));
+						JALBETIX_MessageBox.ErrorMessage(this.owner, ResourceStrings.GetString(6148));
 						this.numberUpDown.Focus();
 						result = false;
 					}
@@ -228,7 +228,7 @@ public sealed class EntryEditor : UserControl
 			{
 				// The third kind takes a fixed name and the maximum number. Any other kind reloads
 				// the entry's stored name and number.
-				this.nameTextBox.Text = ResourceStrings.cox(3587);
+				this.nameTextBox.Text = ResourceStrings.GetString(3587);
 				this.numberUpDown.Enabled = false;
 				this.numberUpDown.Maximum = 16777215m;
 				this.numberUpDown.Value = 16777215m;
@@ -353,7 +353,7 @@ public sealed class EntryEditor : UserControl
 		this.tableLayoutPanel.Controls.Add(this.cancelButton, 1, 7);
 		this.tableLayoutPanel.Dock = DockStyle.Fill;
 		this.tableLayoutPanel.Location = new Point(0, 0);
-		this.tableLayoutPanel.Name = ResourceStrings2.dkt(-231489591);
+		this.tableLayoutPanel.Name = ResourceStrings2.GetString(-231489591);
 		this.tableLayoutPanel.RowCount = 9;
 		this.tableLayoutPanel.RowStyles.Add(new RowStyle(SizeType.Absolute, 25f));
 		this.tableLayoutPanel.RowStyles.Add(new RowStyle(SizeType.Absolute, 20f));
@@ -370,37 +370,37 @@ public sealed class EntryEditor : UserControl
 		this.kindLabel.Anchor = AnchorStyles.Right;
 		this.kindLabel.AutoSize = true;
 		this.kindLabel.Location = new Point(87, 79);
-		this.kindLabel.Name = ResourceStrings2.dkt(-231489989);
+		this.kindLabel.Name = ResourceStrings2.GetString(-231489989);
 		this.kindLabel.Size = new Size(65, 12);
 		this.kindLabel.TabIndex = 0;
-		this.kindLabel.Text = ResourceStrings2.dkt(-231490002);
+		this.kindLabel.Text = ResourceStrings2.GetString(-231490002);
 		this.numberLabel.Anchor = AnchorStyles.Right;
 		this.numberLabel.AutoSize = true;
 		this.numberLabel.Location = new Point(87, 105);
-		this.numberLabel.Name = ResourceStrings2.dkt(-231490017);
+		this.numberLabel.Name = ResourceStrings2.GetString(-231490017);
 		this.numberLabel.Size = new Size(65, 12);
 		this.numberLabel.TabIndex = 2;
-		this.numberLabel.Text = ResourceStrings2.dkt(-231490048);
+		this.numberLabel.Text = ResourceStrings2.GetString(-231490048);
 		this.kindComboBox.Anchor = AnchorStyles.Left;
 		this.kindComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
 		this.kindComboBox.FormattingEnabled = true;
 		this.kindComboBox.Location = new Point(160, 75);
 		this.kindComboBox.Margin = new Padding(5, 3, 3, 3);
-		this.kindComboBox.Name = ResourceStrings2.dkt(-231489935);
+		this.kindComboBox.Name = ResourceStrings2.GetString(-231489935);
 		this.kindComboBox.Size = new Size(120, 20);
 		this.kindComboBox.TabIndex = 38;
 		this.kindComboBox.SelectedIndexChanged += new EventHandler(this.KindComboBox_SelectedIndexChanged);
 		this.nameLabel.Anchor = AnchorStyles.Right;
 		this.nameLabel.AutoSize = true;
 		this.nameLabel.Location = new Point(75, 52);
-		this.nameLabel.Name = ResourceStrings2.dkt(-231489948);
+		this.nameLabel.Name = ResourceStrings2.GetString(-231489948);
 		this.nameLabel.Size = new Size(77, 12);
 		this.nameLabel.TabIndex = 4;
-		this.nameLabel.Text = ResourceStrings2.dkt(-231489962);
+		this.nameLabel.Text = ResourceStrings2.GetString(-231489962);
 		this.nameTextBox.Location = new Point(160, 48);
 		this.nameTextBox.Margin = new Padding(5, 3, 3, 3);
 		this.nameTextBox.MaxLength = 16;
-		this.nameTextBox.Name = ResourceStrings2.dkt(-231489863);
+		this.nameTextBox.Name = ResourceStrings2.GetString(-231489863);
 		this.nameTextBox.Size = new Size(120, 21);
 		this.nameTextBox.TabIndex = 39;
 		this.nameTextBox.Leave += new EventHandler(this.NameTextBox_Leave);
@@ -423,7 +423,7 @@ public sealed class EntryEditor : UserControl
 			0
 		});
 		this.numberUpDown.MinimumText = null;
-		this.numberUpDown.Name = ResourceStrings2.dkt(-231489877);
+		this.numberUpDown.Name = ResourceStrings2.GetString(-231489877);
 		this.numberUpDown.Size = new Size(120, 21);
 		this.numberUpDown.TabIndex = 40;
 		this.numberUpDown.Value = new decimal(new int[]
@@ -438,34 +438,34 @@ public sealed class EntryEditor : UserControl
 		this.titleLabel.BackColor = SystemColors.ActiveBorder;
 		this.tableLayoutPanel.SetColumnSpan(this.titleLabel, 2);
 		this.titleLabel.Dock = DockStyle.Fill;
-		this.titleLabel.Font = new Font(ResourceStrings2.dkt(-231503244), 15.75f, FontStyle.Bold);
+		this.titleLabel.Font = new Font(ResourceStrings2.GetString(-231503244), 15.75f, FontStyle.Bold);
 		this.titleLabel.Location = new Point(0, 0);
 		this.titleLabel.Margin = new Padding(0);
-		this.titleLabel.Name = ResourceStrings2.dkt(-231489892);
+		this.titleLabel.Name = ResourceStrings2.GetString(-231489892);
 		this.titleLabel.Size = new Size(415, 25);
 		this.titleLabel.TabIndex = 41;
-		this.titleLabel.Text = ResourceStrings2.dkt(-231489905);
+		this.titleLabel.Text = ResourceStrings2.GetString(-231489905);
 		this.titleLabel.TextAlign = ContentAlignment.MiddleCenter;
 		this.okButton.Anchor = AnchorStyles.Right;
 		this.okButton.Location = new Point(95, 148);
-		this.okButton.Name = ResourceStrings2.dkt(-231489806);
+		this.okButton.Name = ResourceStrings2.GetString(-231489806);
 		this.okButton.Size = new Size(57, 24);
 		this.okButton.TabIndex = 42;
-		this.okButton.Text = ResourceStrings2.dkt(-231489823);
+		this.okButton.Text = ResourceStrings2.GetString(-231489823);
 		this.okButton.UseVisualStyleBackColor = true;
 		this.okButton.Click += new EventHandler(this.OkButton_Click);
 		this.cancelButton.Anchor = AnchorStyles.Left;
 		this.cancelButton.Location = new Point(158, 148);
-		this.cancelButton.Name = ResourceStrings2.dkt(-231489828);
+		this.cancelButton.Name = ResourceStrings2.GetString(-231489828);
 		this.cancelButton.Size = new Size(57, 24);
 		this.cancelButton.TabIndex = 43;
-		this.cancelButton.Text = ResourceStrings2.dkt(-231489843);
+		this.cancelButton.Text = ResourceStrings2.GetString(-231489843);
 		this.cancelButton.UseVisualStyleBackColor = true;
 		this.cancelButton.Click += new EventHandler(this.CancelButton_Click);
 		base.AutoScaleDimensions = new SizeF(6f, 12f);
 		base.AutoScaleMode = AutoScaleMode.Font;
 		base.Controls.Add(this.tableLayoutPanel);
-		base.Name = ResourceStrings2.dkt(-231490248);
+		base.Name = ResourceStrings2.GetString(-231490248);
 		base.Size = new Size(415, 424);
 		base.Load += new EventHandler(this.EntryEditor_Load);
 		base.Click += new EventHandler(this.EntryEditor_Click);

@@ -92,7 +92,7 @@ internal sealed partial class PrinterDevice : ChannelHost
    // The buffer and the entry collection use the same two resource strings and the same size,
    // 1600. Keep them in step if either one changes.
    this.SetBuffer(new BufferedChannel(ResourceStrings.GetString(1326), ResourceStrings.GetString(1327), 1600));
-   this.GetItems().Add(new DeviceInfo2());
+   this.GetItems().Add(new DeviceEntry());
    this.SetEntries(new EntryCollection(ResourceStrings.GetString(1326), ResourceStrings.GetString(1327), 1600));
    // CreateEntry is called on the collection set just above, so SetEntries must come before this
    // line.
@@ -138,14 +138,14 @@ internal sealed partial class PrinterDevice : ChannelHost
   {
    public ServiceContainer()
    {
-    this.Transport = new Module2();
-    this.Protocol = new Module5();
-    this.Session = new Module3();
+    this.Transport = new TransportModule();
+    this.Protocol = new ProtocolModule();
+    this.Session = new SessionModule();
     this.Channel = new InkMonitor();
-    this.Monitor = new Module6();
+    this.Monitor = new MonitorModule();
     this.Recorder = new MediaTray();
-    this.Parser = new Module4();
-    this.Sampler = new Module();
+    this.Parser = new ParserModule();
+    this.Sampler = new SamplerModule();
     this.Updater = new RuntimeOptions();
    }
   }

@@ -26,7 +26,7 @@ public sealed partial class RecordListControl : UserControl
         {
             InitializeComponent();
             channelHost = host;
-            buttonGroup.Items.AddRange(new object[] { ResourceStrings.cox(3599), ResourceStrings.cox(3600) });
+            buttonGroup.Items.AddRange(new object[] { ResourceStrings.GetString(3599), ResourceStrings.GetString(3600) });
             // Delete stays disabled until at least one row is checked.
             buttonDel.Enabled = false;
         }
@@ -63,9 +63,9 @@ public sealed partial class RecordListControl : UserControl
     /// </summary>
     private void ApplyTexts()
     {
-        this.name.HeaderText = ResourceStrings.cox(7683);
-        this.type.HeaderText = ResourceStrings.cox(3584);
-        this.verify.HeaderText = ResourceStrings.cox(7682);
+        this.name.HeaderText = ResourceStrings.GetString(7683);
+        this.type.HeaderText = ResourceStrings.GetString(3584);
+        this.verify.HeaderText = ResourceStrings.GetString(7682);
     }
 
     private void OnDataChanged()
@@ -164,13 +164,13 @@ public sealed partial class RecordListControl : UserControl
         switch (kind)
         {
             case 1:
-                text = ResourceStrings.cox(3585);
+                text = ResourceStrings.GetString(3585);
                 break;
             case 2:
-                text = ResourceStrings.cox(3586);
+                text = ResourceStrings.GetString(3586);
                 break;
             case 3:
-                text = ResourceStrings.cox(3587);
+                text = ResourceStrings.GetString(3587);
                 break;
         }
         return text;
@@ -248,11 +248,11 @@ public sealed partial class RecordListControl : UserControl
     {
         try
         {
-            string message = ResourceStrings.cox(6149);
+            string message = ResourceStrings.GetString(6149);
             // Checking every row selects a different confirmation text.
             if (CountChecked() == dataGridNodes.Rows.Count)
             {
-                message = ResourceStrings.cox(6237);
+                message = ResourceStrings.GetString(6237);
             }
             if (JALBETIX_Common.JALBETIX_MessageBox.OKCancelMessage(this.ParentForm, message) == DialogResult.OK)
             {

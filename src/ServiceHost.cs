@@ -115,9 +115,9 @@ internal sealed partial class ServiceHost : ChannelHost
 
 		private static SettingBase setting = new SettingBase();
 
-		private static fm auxiliarySetting = new fm();
+		private static AuxiliarySetting auxiliarySetting = new AuxiliarySetting();
 
-		private static nx extensionSetting = new nx();
+		private static ExtensionSetting extensionSetting = new ExtensionSetting();
 
 		private static ServiceHost.DefaultConfiguration.EnabledRules enabledRules = new ServiceHost.DefaultConfiguration.EnabledRules();
 
@@ -260,39 +260,39 @@ internal sealed partial class ServiceHost : ChannelHost
 			/// used, and callers that store an id expect these exact numbers. The argument is not
 			/// read.
 			/// </summary>
-			public override List<fh> BuildEntries(bw a)
+			public override List<SelectionEntry> BuildEntries(SelectionRequest request)
 			{
-				fh item = new fh(37, ResourceStrings.cox(2119));
-				fh item2 = new fh(38, ResourceStrings.cox(2132));
-				fh item3 = new fh(39, ResourceStrings.cox(2130));
-				fh item4 = new fh(40, ResourceStrings.cox(2131));
-				List<fh> list = new List<fh>();
-				list.Add(new fh(this.GetFirstDefaultId(), ResourceStrings.cox(2055)));
-				list.Add(new fh(1, ResourceStrings.cox(2057)));
-				list.Add(new fh(2, ResourceStrings.cox(4387)));
-				list.Add(new fh(3, ResourceStrings.cox(8211)));
-				list.Add(new fh(4, ResourceStrings.cox(4388)));
-				list.Add(new fh(5, ResourceStrings.cox(4371)));
-				list.Add(new fh(6, ResourceStrings.cox(1796)));
-				list.Add(new fh(8, ResourceStrings.cox(2153)));
-				list.Add(new fh(9, ResourceStrings.cox(2074)));
-				list.Add(new fh(10, ResourceStrings.cox(2060)));
-				list.Add(new fh(11, ResourceStrings.cox(2059)));
-				list.Add(new fh(12, ResourceStrings.cox(7945)));
-				list.Add(new fh(13, ResourceStrings.cox(2822)));
-				list.Add(new fh(14, ResourceStrings.cox(2851)));
-				list.Add(new fh(15, ResourceStrings.cox(2852)));
-				list.Add(new fh(16, ResourceStrings.cox(2853)));
-				list.Add(new fh(17, ResourceStrings.cox(2854)));
-				list.Add(new fh(18, ResourceStrings.cox(2855)));
-				list.Add(new fh(19, ResourceStrings.cox(2856)));
-				list.Add(new fh(20, ResourceStrings.cox(2857)));
+				SelectionEntry item = new SelectionEntry(37, ResourceStrings.GetString(2119));
+				SelectionEntry item2 = new SelectionEntry(38, ResourceStrings.GetString(2132));
+				SelectionEntry item3 = new SelectionEntry(39, ResourceStrings.GetString(2130));
+				SelectionEntry item4 = new SelectionEntry(40, ResourceStrings.GetString(2131));
+				List<SelectionEntry> list = new List<SelectionEntry>();
+				list.Add(new SelectionEntry(this.GetFirstDefaultId(), ResourceStrings.GetString(2055)));
+				list.Add(new SelectionEntry(1, ResourceStrings.GetString(2057)));
+				list.Add(new SelectionEntry(2, ResourceStrings.GetString(4387)));
+				list.Add(new SelectionEntry(3, ResourceStrings.GetString(8211)));
+				list.Add(new SelectionEntry(4, ResourceStrings.GetString(4388)));
+				list.Add(new SelectionEntry(5, ResourceStrings.GetString(4371)));
+				list.Add(new SelectionEntry(6, ResourceStrings.GetString(1796)));
+				list.Add(new SelectionEntry(8, ResourceStrings.GetString(2153)));
+				list.Add(new SelectionEntry(9, ResourceStrings.GetString(2074)));
+				list.Add(new SelectionEntry(10, ResourceStrings.GetString(2060)));
+				list.Add(new SelectionEntry(11, ResourceStrings.GetString(2059)));
+				list.Add(new SelectionEntry(12, ResourceStrings.GetString(7945)));
+				list.Add(new SelectionEntry(13, ResourceStrings.GetString(2822)));
+				list.Add(new SelectionEntry(14, ResourceStrings.GetString(2851)));
+				list.Add(new SelectionEntry(15, ResourceStrings.GetString(2852)));
+				list.Add(new SelectionEntry(16, ResourceStrings.GetString(2853)));
+				list.Add(new SelectionEntry(17, ResourceStrings.GetString(2854)));
+				list.Add(new SelectionEntry(18, ResourceStrings.GetString(2855)));
+				list.Add(new SelectionEntry(19, ResourceStrings.GetString(2856)));
+				list.Add(new SelectionEntry(20, ResourceStrings.GetString(2857)));
 				// Entries 21 and 22 share the same base text and differ only in the suffix that is
 				// appended to it.
-				list.Add(new fh(21, ResourceStrings.cox(2151) + ResourceStrings2.dkt(-231501417)));
-				list.Add(new fh(22, ResourceStrings.cox(2151) + ResourceStrings2.dkt(-231502864)));
-				list.Add(new fh(23, ResourceStrings.cox(2152)));
-				list.Add(new fh(24, ResourceStrings.cox(2154)));
+				list.Add(new SelectionEntry(21, ResourceStrings.GetString(2151) + ResourceStrings2.GetString(-231501417)));
+				list.Add(new SelectionEntry(22, ResourceStrings.GetString(2151) + ResourceStrings2.GetString(-231502864)));
+				list.Add(new SelectionEntry(23, ResourceStrings.GetString(2152)));
+				list.Add(new SelectionEntry(24, ResourceStrings.GetString(2154)));
 				return list;
 			}
 		}
@@ -1393,19 +1393,19 @@ internal sealed partial class ServiceHost : ChannelHost
 			this.recordBuffer = new ServiceHost.SessionController.RecordBuffer(host.GetFeatureSet().GetItemDisplayCount());
 			SetPlacement(new Placement());
 			IdGenerators = new List<IdGenerator>();
-			// Three NodeCollection2 instances are built from the same two resource strings. Each
+			// Three NodeList instances are built from the same two resource strings. Each
 			// gets its own instance, so a change to one does not reach the others.
-			BasicNodes = new NodeCollection2(GetHeader(), ResourceStrings.cox(2671), ResourceStrings.cox(2672));
-			EnhancedNodes = new NodeCollection2(GetHeader(), ResourceStrings.cox(2671), ResourceStrings.cox(2672));
-			AdvancedNodes = new NodeCollection2(GetHeader(), ResourceStrings.cox(2671), ResourceStrings.cox(2672));
+			BasicNodes = new NodeList(GetHeader(), ResourceStrings.GetString(2671), ResourceStrings.GetString(2672));
+			EnhancedNodes = new NodeList(GetHeader(), ResourceStrings.GetString(2671), ResourceStrings.GetString(2672));
+			AdvancedNodes = new NodeList(GetHeader(), ResourceStrings.GetString(2671), ResourceStrings.GetString(2672));
 			SetSink(new ChannelSink());
 			SetDeviceNames(new DeviceNames());
 			NameFields = new NameFields();
 			MeterSink = new MeterSink();
 			// The entry collection and the buffered channel share the same two resource strings
 			// but receive different sizes, 500 and 1600.
-			SetEntries(new EntryCollection(ResourceStrings.cox(1326), ResourceStrings.cox(1327), 500));
-			SetBuffer(new BufferedChannel(ResourceStrings.cox(1326), ResourceStrings.cox(1327), 1600));
+			SetEntries(new EntryCollection(ResourceStrings.GetString(1326), ResourceStrings.GetString(1327), 500));
+			SetBuffer(new BufferedChannel(ResourceStrings.GetString(1326), ResourceStrings.GetString(1327), 1600));
 			Items = new ItemCollection(100);
 		}
 
@@ -1459,15 +1459,15 @@ internal sealed partial class ServiceHost : ChannelHost
 			{
 				// The Session module is created first and then switched off with SetEnabled(false), so it
 				// is never used in its default state.
-				Transport = new Module2();
-				Protocol = new Module5();
-				Session = new Module3();
+				Transport = new TransportModule();
+				Protocol = new ProtocolModule();
+				Session = new SessionModule();
 				Session.SetEnabled(false);
 				Channel = new InkMonitor();
-				Monitor = new Module6();
+				Monitor = new MonitorModule();
 				Recorder = new MediaTray();
-				Parser = new Module4();
-				Sampler = new Module();
+				Parser = new ParserModule();
+				Sampler = new SamplerModule();
 				Updater = new RuntimeOptions();
 			}
 		}

@@ -596,9 +596,9 @@ internal sealed partial class SessionHost : ChannelHost
 			buffer = new SessionBuffer(owner.GetFeatureSet().GetItemDisplayCount());
 			SetPlacement(new Placement());
 			IdGenerators = new System.Collections.Generic.List<IdGenerator>();
-			BasicNodes = new NodeCollection2(Header, ResourceStrings.Get(2671), ResourceStrings.Get(2672));
-			EnhancedNodes = new NodeCollection2(Header, ResourceStrings.Get(2671), ResourceStrings.Get(2672));
-			AdvancedNodes = new NodeCollection2(Header, ResourceStrings.Get(2671), ResourceStrings.Get(2672));
+			BasicNodes = new NodeList(Header, ResourceStrings.Get(2671), ResourceStrings.Get(2672));
+			EnhancedNodes = new NodeList(Header, ResourceStrings.Get(2671), ResourceStrings.Get(2672));
+			AdvancedNodes = new NodeList(Header, ResourceStrings.Get(2671), ResourceStrings.Get(2672));
 			ChannelSink = new ChannelSink();
 			DeviceNames = new DeviceNames();
 			NameFields = new NameFields();
@@ -623,7 +623,7 @@ internal sealed partial class SessionHost : ChannelHost
 			// The buffered channel list and the entry list share the same captions and a limit of
 			// 1600. Each starts with one seed element.
 			BufferedChannel = new BufferedChannel(ResourceStrings.Get(1326), ResourceStrings.Get(1327), 1600);
-			BufferedChannel.Add(new DeviceInfo2());
+			BufferedChannel.Add(new DeviceEntry());
 			SetEntries(new EntryCollection(ResourceStrings.Get(1326), ResourceStrings.Get(1327), 1600));
 			// The first entry is created through the collection itself as the primary component
 			// rather than constructed directly.
@@ -680,17 +680,17 @@ internal sealed partial class SessionHost : ChannelHost
 		{
 			public SessionDefaults()
 			{
-				Transport = new Module2();
-				Protocol = new Module5();
-				Session = new Module3();
+				Transport = new TransportModule();
+				Protocol = new ProtocolModule();
+				Session = new SessionModule();
 				// The session module starts disabled, while every other module keeps its own
 				// default state.
 				Session.SetEnabled(false);
 				Channel = new InkMonitor();
-				Monitor = new Module6();
+				Monitor = new MonitorModule();
 				Recorder = new MediaTray();
-				Parser = new Module4();
-				Sampler = new Module();
+				Parser = new ParserModule();
+				Sampler = new SamplerModule();
 				Updater = new RuntimeOptions();
 			}
 		}

@@ -523,7 +523,7 @@ internal static class SignalParser
 
     #region 节点
 
-    public static bool DispatchNodes(byte type, byte[] data, NodeCollection2 nodes, List<IdGenerator> sensors)
+    public static bool DispatchNodes(byte type, byte[] data, NodeList nodes, List<IdGenerator> sensors)
     {
         Logger.Write(string.Format(ResourceStrings2.Get(-231500755), type));
         if (type == 0)
@@ -534,7 +534,7 @@ internal static class SignalParser
     /// <summary>
     /// The node id and the sensor count are single bytes here. V2 uses 16-bit values for both.
     /// </summary>
-    public static bool ReadNodesV1(byte[] data, NodeCollection2 nodes, List<IdGenerator> sensors)
+    public static bool ReadNodesV1(byte[] data, NodeList nodes, List<IdGenerator> sensors)
     {
         try
         {
@@ -589,7 +589,7 @@ internal static class SignalParser
         return true;
     }
 
-    public static bool ReadNodesV2(byte[] data, NodeCollection2 nodes, List<IdGenerator> sensors)
+    public static bool ReadNodesV2(byte[] data, NodeList nodes, List<IdGenerator> sensors)
     {
         try
         {
@@ -641,7 +641,7 @@ internal static class SignalParser
     /// <summary>
     /// There is no try/catch here, so a short buffer throws to the caller instead of being logged.
     /// </summary>
-    public static bool ReadNodeIndex(byte[] data, NodeCollection2 nodes)
+    public static bool ReadNodeIndex(byte[] data, NodeList nodes)
     {
         int id = ByteConverter.ToUInt16(data, 0);
         ComponentItem item = nodes.Find(id);
@@ -655,7 +655,7 @@ internal static class SignalParser
         return true;
     }
 
-    public static bool ReadNodeIndexV2(byte[] data, NodeCollection2 nodes)
+    public static bool ReadNodeIndexV2(byte[] data, NodeList nodes)
     {
         int id = ByteConverter.ToUInt16(data, 0);
         ComponentItem item = nodes.Find(id);

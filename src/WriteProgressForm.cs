@@ -72,12 +72,12 @@ public sealed class WriteProgressForm : Form
     /// </summary>
     public void ApplyTexts()
     {
-        this.Text = ResourceStrings.cox(6670);
-        this.ConnectionState.Text = ResourceStrings.cox(6661);
-        this.label_IDNo.Text = ResourceStrings.cox(1816);
-        this.label_password.Text = ResourceStrings.cox(1817);
-        this.button_Upgrade.Text = ResourceStrings.cox(6408);
-        this.button_cancel.Text = ResourceStrings.cox(6401);
+        this.Text = ResourceStrings.GetString(6670);
+        this.ConnectionState.Text = ResourceStrings.GetString(6661);
+        this.label_IDNo.Text = ResourceStrings.GetString(1816);
+        this.label_password.Text = ResourceStrings.GetString(1817);
+        this.button_Upgrade.Text = ResourceStrings.GetString(6408);
+        this.button_cancel.Text = ResourceStrings.GetString(6401);
     }
     #endregion
 
@@ -105,12 +105,12 @@ public sealed class WriteProgressForm : Form
         // form's own back colour.
         if (是否登录)
         {
-            label_ConnectionState.Text = ResourceStrings.cox(6181);
+            label_ConnectionState.Text = ResourceStrings.GetString(6181);
             label_ConnectionState.BackColor = Color.LimeGreen;
             button_Upgrade.Enabled = true;
             return;
         }
-        label_ConnectionState.Text = ResourceStrings.cox(6182);
+        label_ConnectionState.Text = ResourceStrings.GetString(6182);
         this.label_ConnectionState.BackColor = this.BackColor;
         button_Upgrade.Enabled = false;
     }
@@ -132,7 +132,7 @@ public sealed class WriteProgressForm : Form
         }
         if (!_是否登录)
         {
-            Dialogs.ShowMessage(this, ResourceStrings.cox(6179));
+            Dialogs.ShowMessage(this, ResourceStrings.GetString(6179));
             button_Upgrade.Enabled = true;
             button_cancel.Enabled = true;
             return;
@@ -155,7 +155,7 @@ public sealed class WriteProgressForm : Form
             this.backgroundWorker.RunWorkerAsync(new string[] { textBox_Password.Text.Trim(), NewPassword.Text.Trim(), ConfirmPassword.Text.Trim() });
             return;
         }
-        Dialogs.ShowMessage(this, ResourceStrings.cox(6178));
+        Dialogs.ShowMessage(this, ResourceStrings.GetString(6178));
         button_Upgrade.Enabled = true;
         button_cancel.Enabled = true;
     }
@@ -191,13 +191,13 @@ public sealed class WriteProgressForm : Form
                 // before command 10 is sent.
                 if (!DeviceProtocol.SendStringCommand(texts[1], ProtocolMode.ReadContinuous, (byte)3))
                 {
-                    Dialogs.ShowMessage(this, ResourceStrings.cox(6175));
+                    Dialogs.ShowMessage(this, ResourceStrings.GetString(6175));
                     return;
                 }
 
                 if (!DeviceProtocol.SendStringCommand(texts[2], ProtocolMode.ReadContinuous, (byte)4))
                 {
-                    Dialogs.ShowMessage(this, ResourceStrings.cox(6175));
+                    Dialogs.ShowMessage(this, ResourceStrings.GetString(6175));
                     return;
                 }
                 // If the final command fails, progress still reaches 100, but no message is shown.
@@ -206,7 +206,7 @@ public sealed class WriteProgressForm : Form
                     bgWorker.ReportProgress(100);
                     return;
                 }
-                Dialogs.ShowMessage(this, ResourceStrings.cox(6166));
+                Dialogs.ShowMessage(this, ResourceStrings.GetString(6166));
                 bgWorker.ReportProgress(100);
                 return;
             }
@@ -216,7 +216,7 @@ public sealed class WriteProgressForm : Form
             {
                 errorCode = 6165;
             }
-            Dialogs.ShowMessage(this, ResourceStrings.cox(errorCode));
+            Dialogs.ShowMessage(this, ResourceStrings.GetString(errorCode));
         }
     }
     /// <summary>
@@ -321,7 +321,7 @@ public sealed class WriteProgressForm : Form
         this.tableLayoutPanel.Controls.Add(this.textBox_Password, 4, 1);
         this.tableLayoutPanel.Controls.Add(this.label_IDNo, 0, 3);
         this.tableLayoutPanel.Location = new Point(-3, 4);
-        this.tableLayoutPanel.Name = ResourceStrings2.dkt(-231503596);
+        this.tableLayoutPanel.Name = ResourceStrings2.GetString(-231503596);
         this.tableLayoutPanel.RowCount = 8;
         this.tableLayoutPanel.RowStyles.Add(new RowStyle(SizeType.Absolute, 20F));
         this.tableLayoutPanel.RowStyles.Add(new RowStyle(SizeType.Absolute, 29F));
@@ -337,10 +337,10 @@ public sealed class WriteProgressForm : Form
         // textBox_Password
         // 
         this.textBox_Password.Anchor = AnchorStyles.Left;
-        this.textBox_Password.Font = new Font(ResourceStrings2.dkt(-231503244), 10F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+        this.textBox_Password.Font = new Font(ResourceStrings2.GetString(-231503244), 10F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
         this.textBox_Password.Location = new Point(403, 23);
         this.textBox_Password.MaxLength = 8;
-        this.textBox_Password.Name = ResourceStrings2.dkt(-231496787);
+        this.textBox_Password.Name = ResourceStrings2.GetString(-231496787);
         this.textBox_Password.PasswordChar = '*';
         this.textBox_Password.Size = new Size(80, 23);
         this.textBox_Password.TabIndex = 87;
@@ -350,7 +350,7 @@ public sealed class WriteProgressForm : Form
         this.tableLayoutPanel.SetColumnSpan(this.progressBar, 6);
         this.progressBar.Dock = DockStyle.Bottom;
         this.progressBar.Location = new Point(3, 150);
-        this.progressBar.Name = ResourceStrings2.dkt(-231496805);
+        this.progressBar.Name = ResourceStrings2.GetString(-231496805);
         this.progressBar.Size = new Size(500, 23);
         this.progressBar.TabIndex = 1;
         // 
@@ -359,31 +359,31 @@ public sealed class WriteProgressForm : Form
         this.ConnectionState.Anchor = AnchorStyles.Right;
         this.ConnectionState.AutoSize = true;
         this.ConnectionState.Location = new Point(338, 28);
-        this.ConnectionState.Name = ResourceStrings2.dkt(-231496818);
+        this.ConnectionState.Name = ResourceStrings2.GetString(-231496818);
         this.ConnectionState.Size = new Size(59, 12);
         this.ConnectionState.TabIndex = 0;
-        this.ConnectionState.Text = ResourceStrings2.dkt(-231496708);
+        this.ConnectionState.Text = ResourceStrings2.GetString(-231496708);
         // 
         // label_ConnectionState
         // 
         this.label_ConnectionState.Anchor = AnchorStyles.None;
         this.label_ConnectionState.AutoSize = true;
         this.label_ConnectionState.BackColor = SystemColors.Control;
-        this.label_ConnectionState.Font = new Font(ResourceStrings2.dkt(-231503244), 15.75F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(134)));
+        this.label_ConnectionState.Font = new Font(ResourceStrings2.GetString(-231503244), 15.75F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(134)));
         this.label_ConnectionState.Location = new Point(201, 24);
-        this.label_ConnectionState.Name = ResourceStrings2.dkt(-231496723);
+        this.label_ConnectionState.Name = ResourceStrings2.GetString(-231496723);
         this.label_ConnectionState.Size = new Size(76, 21);
         this.label_ConnectionState.TabIndex = 5;
-        this.label_ConnectionState.Text = ResourceStrings2.dkt(-231496739);
+        this.label_ConnectionState.Text = ResourceStrings2.GetString(-231496739);
         // 
         // button_Upgrade
         // 
         this.button_Upgrade.Anchor = AnchorStyles.Left;
         this.button_Upgrade.Location = new Point(322, 101);
-        this.button_Upgrade.Name = ResourceStrings2.dkt(-231496758);
+        this.button_Upgrade.Name = ResourceStrings2.GetString(-231496758);
         this.button_Upgrade.Size = new Size(75, 23);
         this.button_Upgrade.TabIndex = 1;
-        this.button_Upgrade.Text = ResourceStrings2.dkt(-231496761);
+        this.button_Upgrade.Text = ResourceStrings2.GetString(-231496761);
         this.button_Upgrade.UseVisualStyleBackColor = true;
         this.button_Upgrade.Click += new EventHandler(this.button_Upgrade_Click);
         // 
@@ -392,10 +392,10 @@ public sealed class WriteProgressForm : Form
         this.button_cancel.Anchor = AnchorStyles.Right;
         this.button_cancel.DialogResult = DialogResult.Cancel;
         this.button_cancel.Location = new Point(408, 101);
-        this.button_cancel.Name = ResourceStrings2.dkt(-231497166);
+        this.button_cancel.Name = ResourceStrings2.GetString(-231497166);
         this.button_cancel.Size = new Size(75, 23);
         this.button_cancel.TabIndex = 2;
-        this.button_cancel.Text = ResourceStrings2.dkt(-231489843);
+        this.button_cancel.Text = ResourceStrings2.GetString(-231489843);
         this.button_cancel.UseVisualStyleBackColor = true;
         this.button_cancel.Click += new EventHandler(this.button_cancel_Click);
         // 
@@ -405,10 +405,10 @@ public sealed class WriteProgressForm : Form
         this.label_IDNo.AutoSize = true;
         this.tableLayoutPanel.SetColumnSpan(this.label_IDNo, 2);
         this.label_IDNo.Location = new Point(80, 77);
-        this.label_IDNo.Name = ResourceStrings2.dkt(-231497087);
+        this.label_IDNo.Name = ResourceStrings2.GetString(-231497087);
         this.label_IDNo.Size = new Size(77, 12);
         this.label_IDNo.TabIndex = 88;
-        this.label_IDNo.Text = ResourceStrings2.dkt(-231496980);
+        this.label_IDNo.Text = ResourceStrings2.GetString(-231496980);
         // 
         // NewPassword
         // 
@@ -416,7 +416,7 @@ public sealed class WriteProgressForm : Form
         this.NewPassword.Location = new Point(165, 73);
         this.NewPassword.Margin = new Padding(5, 3, 3, 3);
         this.NewPassword.MaxLength = 8;
-        this.NewPassword.Name = ResourceStrings2.dkt(-231496993);
+        this.NewPassword.Name = ResourceStrings2.GetString(-231496993);
         this.NewPassword.PasswordChar = '*';
         this.NewPassword.Size = new Size(120, 21);
         this.NewPassword.TabIndex = 89;
@@ -427,10 +427,10 @@ public sealed class WriteProgressForm : Form
         this.label_password.AutoSize = true;
         this.tableLayoutPanel.SetColumnSpan(this.label_password, 2);
         this.label_password.Location = new Point(80, 106);
-        this.label_password.Name = ResourceStrings2.dkt(-231497414);
+        this.label_password.Name = ResourceStrings2.GetString(-231497414);
         this.label_password.Size = new Size(77, 12);
         this.label_password.TabIndex = 104;
-        this.label_password.Text = ResourceStrings2.dkt(-231497434);
+        this.label_password.Text = ResourceStrings2.GetString(-231497434);
         // 
         // ConfirmPassword
         // 
@@ -438,7 +438,7 @@ public sealed class WriteProgressForm : Form
         this.ConfirmPassword.Location = new Point(165, 102);
         this.ConfirmPassword.Margin = new Padding(5, 3, 3, 3);
         this.ConfirmPassword.MaxLength = 8;
-        this.ConfirmPassword.Name = ResourceStrings2.dkt(-231497463);
+        this.ConfirmPassword.Name = ResourceStrings2.GetString(-231497463);
         this.ConfirmPassword.PasswordChar = '*';
         this.ConfirmPassword.Size = new Size(120, 21);
         this.ConfirmPassword.TabIndex = 105;
@@ -455,10 +455,10 @@ public sealed class WriteProgressForm : Form
         this.MaximumSize = new Size(519, 217);
         this.MinimizeBox = false;
         this.MinimumSize = new Size(519, 217);
-        this.Name = ResourceStrings2.dkt(-231497355);
+        this.Name = ResourceStrings2.GetString(-231497355);
         this.ShowInTaskbar = false;
         this.StartPosition = FormStartPosition.CenterScreen;
-        this.Text = ResourceStrings2.dkt(-231497066);
+        this.Text = ResourceStrings2.GetString(-231497066);
         this.FormClosing += new FormClosingEventHandler(this.Upgrade_Window_FormClosing);
         this.Load += new EventHandler(this.Upgrade_Window_Load);
         this.tableLayoutPanel.ResumeLayout(false);

@@ -3,13 +3,12 @@
 // shows its key; the few keys that a line of code uses as a machine value get that value.
 public static class ResourceStrings
 {
-    public static string cox(int key)
+    public static string GetString(int key)
     {
         // 1326 and 1327: the number format that names a new entry (EntryCollection.CreateEntry),
         // a machine value; "0" names each entry by its own number.
         return key == 1326 || key == 1327 ? "0" : key.ToString();
     }
-    public static string Get(int key) { return cox(key); }
-    public static string GetString(int key) { return cox(key); }
-    public static string GetText(int key) { return cox(key); }
+    public static string Get(int key) { return GetString(key); }
+    public static string GetText(int key) { return GetString(key); }
 }

@@ -37,13 +37,11 @@ public static class ResourceStrings2
         { -231474719, "*.bin" }, { -231496859, "{0}/{1}" }, { -231482936, "{0:X2}-" }, { -231482916, "2.0.0" },
     };
 
-    public static string dkt(int key)
+    public static string GetString(int key)
     {
         string value;
         return machineValues.TryGetValue(key, out value) ? value : key.ToString();
     }
 
-    public static string Get(int key) { return dkt(key); }
-
-    public static string GetString(int key) { return dkt(key); }
+    public static string Get(int key) { return GetString(key); }
 }

@@ -17,10 +17,10 @@ namespace JALBETIX.TR8500.Properties {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public decimal FrequencyOffset {
             get {
-                return ((decimal)(this[ResourceStrings2.dkt(-231482518)]));
+                return ((decimal)(this[ResourceStrings2.GetString(-231482518)]));
             }
             set {
-                this[ResourceStrings2.dkt(-231482518)] = value;
+                this[ResourceStrings2.GetString(-231482518)] = value;
             }
         }
         
@@ -29,10 +29,10 @@ namespace JALBETIX.TR8500.Properties {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public string Language {
             get {
-                return ((string)(this[ResourceStrings2.dkt(-231482544)]));
+                return ((string)(this[ResourceStrings2.GetString(-231482544)]));
             }
             set {
-                this[ResourceStrings2.dkt(-231482544)] = value;
+                this[ResourceStrings2.GetString(-231482544)] = value;
             }
         }
         
@@ -41,10 +41,10 @@ namespace JALBETIX.TR8500.Properties {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public int LastModel {
             get {
-                return ((int)(this[ResourceStrings2.dkt(-231482545)]));
+                return ((int)(this[ResourceStrings2.GetString(-231482545)]));
             }
             set {
-                this[ResourceStrings2.dkt(-231482545)] = value;
+                this[ResourceStrings2.GetString(-231482545)] = value;
             }
         }
         
@@ -53,10 +53,10 @@ namespace JALBETIX.TR8500.Properties {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public int LastRange {
             get {
-                return ((int)(this[ResourceStrings2.dkt(-231482433)]));
+                return ((int)(this[ResourceStrings2.GetString(-231482433)]));
             }
             set {
-                this[ResourceStrings2.dkt(-231482433)] = value;
+                this[ResourceStrings2.GetString(-231482433)] = value;
             }
         }
         
@@ -65,10 +65,10 @@ namespace JALBETIX.TR8500.Properties {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public string DataPath {
             get {
-                return ((string)(this[ResourceStrings2.dkt(-231482449)]));
+                return ((string)(this[ResourceStrings2.GetString(-231482449)]));
             }
             set {
-                this[ResourceStrings2.dkt(-231482449)] = value;
+                this[ResourceStrings2.GetString(-231482449)] = value;
             }
         }
         
@@ -77,10 +77,10 @@ namespace JALBETIX.TR8500.Properties {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public int LocaleEncoding {
             get {
-                return ((int)(this[ResourceStrings2.dkt(-231482466)]));
+                return ((int)(this[ResourceStrings2.GetString(-231482466)]));
             }
             set {
-                this[ResourceStrings2.dkt(-231482466)] = value;
+                this[ResourceStrings2.GetString(-231482466)] = value;
             }
         }
         
@@ -89,10 +89,10 @@ namespace JALBETIX.TR8500.Properties {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public bool IDIncrement {
             get {
-                return ((bool)(this[ResourceStrings2.dkt(-231482493)]));
+                return ((bool)(this[ResourceStrings2.GetString(-231482493)]));
             }
             set {
-                this[ResourceStrings2.dkt(-231482493)] = value;
+                this[ResourceStrings2.GetString(-231482493)] = value;
             }
         }
         
@@ -100,10 +100,10 @@ namespace JALBETIX.TR8500.Properties {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public global::System.Collections.ArrayList CTCS {
             get {
-                return ((global::System.Collections.ArrayList)(this[ResourceStrings2.dkt(-231482379)]));
+                return ((global::System.Collections.ArrayList)(this[ResourceStrings2.GetString(-231482379)]));
             }
             set {
-                this[ResourceStrings2.dkt(-231482379)] = value;
+                this[ResourceStrings2.GetString(-231482379)] = value;
             }
         }
         
@@ -111,10 +111,10 @@ namespace JALBETIX.TR8500.Properties {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public global::System.Collections.ArrayList DCS {
             get {
-                return ((global::System.Collections.ArrayList)(this[ResourceStrings2.dkt(-231482400)]));
+                return ((global::System.Collections.ArrayList)(this[ResourceStrings2.GetString(-231482400)]));
             }
             set {
-                this[ResourceStrings2.dkt(-231482400)] = value;
+                this[ResourceStrings2.GetString(-231482400)] = value;
             }
         }
         
@@ -122,10 +122,10 @@ namespace JALBETIX.TR8500.Properties {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public global::System.Collections.ArrayList IDCS {
             get {
-                return ((global::System.Collections.ArrayList)(this[ResourceStrings2.dkt(-231482406)]));
+                return ((global::System.Collections.ArrayList)(this[ResourceStrings2.GetString(-231482406)]));
             }
             set {
-                this[ResourceStrings2.dkt(-231482406)] = value;
+                this[ResourceStrings2.GetString(-231482406)] = value;
             }
         }
         
@@ -134,10 +134,10 @@ namespace JALBETIX.TR8500.Properties {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public string FontLibFile {
             get {
-                return ((string)(this[ResourceStrings2.dkt(-231482411)]));
+                return ((string)(this[ResourceStrings2.GetString(-231482411)]));
             }
             set {
-                this[ResourceStrings2.dkt(-231482411)] = value;
+                this[ResourceStrings2.GetString(-231482411)] = value;
             }
         }
         
@@ -146,10 +146,10 @@ namespace JALBETIX.TR8500.Properties {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public string FrequencyFile {
             get {
-                return ((string)(this[ResourceStrings2.dkt(-231482425)]));
+                return ((string)(this[ResourceStrings2.GetString(-231482425)]));
             }
             set {
-                this[ResourceStrings2.dkt(-231482425)] = value;
+                this[ResourceStrings2.GetString(-231482425)] = value;
             }
         }
         
@@ -158,10 +158,10 @@ namespace JALBETIX.TR8500.Properties {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public int BatchLastModel {
             get {
-                return ((int)(this[ResourceStrings2.dkt(-231482837)]));
+                return ((int)(this[ResourceStrings2.GetString(-231482837)]));
             }
             set {
-                this[ResourceStrings2.dkt(-231482837)] = value;
+                this[ResourceStrings2.GetString(-231482837)] = value;
             }
         }
         
@@ -170,10 +170,10 @@ namespace JALBETIX.TR8500.Properties {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public string UseFont {
             get {
-                return ((string)(this[ResourceStrings2.dkt(-231482864)]));
+                return ((string)(this[ResourceStrings2.GetString(-231482864)]));
             }
             set {
-                this[ResourceStrings2.dkt(-231482864)] = value;
+                this[ResourceStrings2.GetString(-231482864)] = value;
             }
         }
         
@@ -182,10 +182,10 @@ namespace JALBETIX.TR8500.Properties {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public string UpdateIP {
             get {
-                return ((string)(this[ResourceStrings2.dkt(-231482866)]));
+                return ((string)(this[ResourceStrings2.GetString(-231482866)]));
             }
             set {
-                this[ResourceStrings2.dkt(-231482866)] = value;
+                this[ResourceStrings2.GetString(-231482866)] = value;
             }
         }
         
@@ -194,10 +194,10 @@ namespace JALBETIX.TR8500.Properties {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public bool IfUSB {
             get {
-                return ((bool)(this[ResourceStrings2.dkt(-231482755)]));
+                return ((bool)(this[ResourceStrings2.GetString(-231482755)]));
             }
             set {
-                this[ResourceStrings2.dkt(-231482755)] = value;
+                this[ResourceStrings2.GetString(-231482755)] = value;
             }
         }
         
@@ -206,10 +206,10 @@ namespace JALBETIX.TR8500.Properties {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public string UDPIP {
             get {
-                return ((string)(this[ResourceStrings2.dkt(-231482775)]));
+                return ((string)(this[ResourceStrings2.GetString(-231482775)]));
             }
             set {
-                this[ResourceStrings2.dkt(-231482775)] = value;
+                this[ResourceStrings2.GetString(-231482775)] = value;
             }
         }
         
@@ -218,10 +218,10 @@ namespace JALBETIX.TR8500.Properties {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public ushort UDPPort {
             get {
-                return ((ushort)(this[ResourceStrings2.dkt(-231482779)]));
+                return ((ushort)(this[ResourceStrings2.GetString(-231482779)]));
             }
             set {
-                this[ResourceStrings2.dkt(-231482779)] = value;
+                this[ResourceStrings2.GetString(-231482779)] = value;
             }
         }
         
@@ -230,10 +230,10 @@ namespace JALBETIX.TR8500.Properties {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public string UpdatePath {
             get {
-                return ((string)(this[ResourceStrings2.dkt(-231482797)]));
+                return ((string)(this[ResourceStrings2.GetString(-231482797)]));
             }
             set {
-                this[ResourceStrings2.dkt(-231482797)] = value;
+                this[ResourceStrings2.GetString(-231482797)] = value;
             }
         }
         
@@ -242,10 +242,10 @@ namespace JALBETIX.TR8500.Properties {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public string LocalIP {
             get {
-                return ((string)(this[ResourceStrings2.dkt(-231482812)]));
+                return ((string)(this[ResourceStrings2.GetString(-231482812)]));
             }
             set {
-                this[ResourceStrings2.dkt(-231482812)] = value;
+                this[ResourceStrings2.GetString(-231482812)] = value;
             }
         }
     }

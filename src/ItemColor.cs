@@ -1,15 +1,15 @@
 /// <summary>
 /// The colour value an ItemGroup's items are shown in; a new one has ItemGroup's default colour.
 /// </summary>
-public class ItemCollection2
+public class ItemColor
 {
     private int color;
 
-    public ItemCollection2() : this(ItemGroup.DefaultColor)
+    public ItemColor() : this(ItemGroup.DefaultColor)
     {
     }
 
-    public ItemCollection2(int color)
+    public ItemColor(int color)
     {
         this.color = color;
     }

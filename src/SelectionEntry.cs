@@ -1,12 +1,12 @@
 /// <summary>
 /// One entry of a selection list: its stored id and its text.
 /// </summary>
-public sealed class fh
+public sealed class SelectionEntry
 {
     private readonly int id;
     private readonly string text;
 
-    public fh(int id, string text)
+    public SelectionEntry(int id, string text)
     {
         this.id = id;
         this.text = text;
@@ -16,20 +16,20 @@ public sealed class fh
 /// <summary>
 /// The argument of DefaultsBase.BuildEntries; the lists are built without reading it.
 /// </summary>
-public sealed class bw
+public sealed class SelectionRequest
 {
 }
 
 /// <summary>
 /// A rule set of ServiceHost.DefaultConfiguration that answers nothing of its own.
 /// </summary>
-public sealed class fm
+public sealed class AuxiliarySetting
 {
 }
 
 /// <summary>
 /// A rule set of ServiceHost.DefaultConfiguration that answers nothing of its own.
 /// </summary>
-public sealed class nx
+public sealed class ExtensionSetting
 {
 }

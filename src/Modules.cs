@@ -1,21 +1,21 @@
 /// <summary>
 /// The sampler module of a ModuleSet.
 /// </summary>
-public class Module
+public class SamplerModule
 {
 }
 
 /// <summary>
 /// The transport module of a ModuleSet.
 /// </summary>
-public class Module2
+public class TransportModule
 {
 }
 
 /// <summary>
 /// The session module of a ModuleSet; the families switch it off.
 /// </summary>
-public class Module3
+public class SessionModule
 {
     private bool enabled = true;
 
@@ -28,21 +28,21 @@ public class Module3
 /// <summary>
 /// The parser module of a ModuleSet.
 /// </summary>
-public class Module4
+public class ParserModule
 {
 }
 
 /// <summary>
 /// The protocol module of a ModuleSet.
 /// </summary>
-public class Module5
+public class ProtocolModule
 {
 }
 
 /// <summary>
 /// The monitor module of a ModuleSet.
 /// </summary>
-public class Module6
+public class MonitorModule
 {
 }
 

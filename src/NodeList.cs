@@ -5,9 +5,9 @@ using System.Collections;
 /// A list of zone or name entries (ComponentItem), found by id or by position. The families build
 /// it with the device header and two captions, which nothing reads back.
 /// </summary>
-public sealed class NodeCollection2 : CollectionBase
+public sealed class NodeList : CollectionBase
 {
-    public NodeCollection2(DeviceHeader header, string caption, string column)
+    public NodeList(DeviceHeader header, string caption, string column)
     {
     }
 
