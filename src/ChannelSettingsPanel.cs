@@ -441,9 +441,9 @@ public sealed class ChannelSettingsPanel : UserControl
             return;
 
         this.rxSubtoneComboBox.Items.Clear();
-        this.rxSubtoneComboBox.Items.AddRange((Object[])this.analogFeatures.GetSubtoneTable().GetCodes());
+        this.rxSubtoneComboBox.Items.AddRange(this.analogFeatures.GetSubtoneTable().GetCodes());
         this.txSubtoneComboBox.Items.Clear();
-        this.txSubtoneComboBox.Items.AddRange((Object[])this.analogFeatures.GetSubtoneTable().GetCodes());
+        this.txSubtoneComboBox.Items.AddRange(this.analogFeatures.GetSubtoneTable().GetCodes());
 
         // Customizable subtone tables allow free text entry. Otherwise the user must pick one of
         // the listed codes.
@@ -490,9 +490,9 @@ public sealed class ChannelSettingsPanel : UserControl
             return;
 
         this.rxSubtoneComboBox.Items.Clear();
-        this.rxSubtoneComboBox.Items.AddRange((Object[])this.compChFeatures.GetSubtoneTable().GetCodes());
+        this.rxSubtoneComboBox.Items.AddRange(this.compChFeatures.GetSubtoneTable().GetCodes());
         this.txSubtoneComboBox.Items.Clear();
-        this.txSubtoneComboBox.Items.AddRange((Object[])this.compChFeatures.GetSubtoneTable().GetCodes());
+        this.txSubtoneComboBox.Items.AddRange(this.compChFeatures.GetSubtoneTable().GetCodes());
 
         if (this.compChFeatures.GetSubtoneTable().CustomizeEnable)
         {
@@ -1085,10 +1085,10 @@ public sealed class ChannelSettingsPanel : UserControl
             // A parsed offset is clamped so that the receive frequency plus the offset stays
             // inside the band limits. For example, with a receive frequency of 410, a lower limit
             // of 400 and an entered offset of -20, the offset becomes 400 - 410 = -10.
-            if (this.rxFrequency + offset < (Decimal)this.GetBandLimits().MinFrequency())
-                offset = (Decimal)this.GetBandLimits().MinFrequency() - this.rxFrequency;
-            else if (this.rxFrequency + offset > (Decimal)this.GetBandLimits().MaxFrequency())
-                offset = (Decimal)this.GetBandLimits().MaxFrequency() - this.rxFrequency;
+            if (this.rxFrequency + offset < this.GetBandLimits().MinFrequency())
+                offset = this.GetBandLimits().MinFrequency() - this.rxFrequency;
+            else if (this.rxFrequency + offset > this.GetBandLimits().MaxFrequency())
+                offset = this.GetBandLimits().MaxFrequency() - this.rxFrequency;
         }
 
         // An offset of zero becomes 1.0. Text that does not parse also ends up here, because the
@@ -1137,7 +1137,7 @@ public sealed class ChannelSettingsPanel : UserControl
         // going past the top of the band.
         if (this.txFrequency == this.rxFrequency)
         {
-            if (this.txFrequency == (Decimal)this.GetBandLimits().MaxFrequency())
+            if (this.txFrequency == this.GetBandLimits().MaxFrequency())
                 this.rxFrequency = this.txFrequency - 1.0M;
             else
                 this.rxFrequency = this.txFrequency + 1.0M;
