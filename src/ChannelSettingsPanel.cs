@@ -1462,7 +1462,7 @@ public sealed class ChannelSettingsPanel : UserControl
         this.linkOptionACheckBox.Enabled = this.linkOptionBCheckBox.Enabled = enableOptions;
     }
 
-    public void SetStatusText(String text)
+    public void SetTitleText(String text)
     {
         this.titleLabel.Text = text.Replace(ResourceStrings2.GetString(-231498056), ResourceStrings2.GetString(-231503961));
     }
