@@ -88,17 +88,17 @@ internal static class DeviceProtocol
         return null;
     }
 
-    internal static bool TryReadStatus(ProUSB usb, ProtocolMode mode, out int errid)
+    internal static bool TryEnterIdle(ProUSB usb, ProtocolMode mode, out int errid)
     {
         return EnterMode(OperationMode.Idle, mode, out errid, 10);
     }
 
-    internal static bool TryReadStatus(ProtocolMode mode, out int errid)
+    internal static bool TryEnterBackup(ProtocolMode mode, out int errid)
     {
         return EnterMode(OperationMode.Backup, mode, out errid, 10);
     }
 
-    internal static bool TryReadVersion(ProtocolMode mode, out int errid)
+    internal static bool TryEnterUpdate(ProtocolMode mode, out int errid)
     {
         return EnterMode(OperationMode.Update, mode, out errid, 10);
     }
@@ -116,7 +116,7 @@ internal static class DeviceProtocol
     internal static bool SendCommand(ProtocolMode mode, byte stype)
     {
         byte[] cmd = Response.Create(CommandType.Heartbeat, ProtocolMode.None, new byte[4], stype, 14);
-        Response response = DecodeResponse(cmd);
+        Response response = SendAndReceive(cmd);
         if (response != null)
         {
             return true;
@@ -127,7 +127,7 @@ internal static class DeviceProtocol
     internal static bool SendCommandWith(CommandType type, ProtocolMode mode, byte stype)
     {
         byte[] cmd = Response.Create(type, ProtocolMode.None, new byte[4], stype, 14);
-        Response response = DecodeResponse(cmd);
+        Response response = SendAndReceive(cmd);
         if (response != null)
         {
             return true;
@@ -135,7 +135,7 @@ internal static class DeviceProtocol
         return false;
     }
 
-    internal static bool TryReadCount(ProUSB usb, ProtocolMode mode, out int errid)
+    internal static bool TryEnterWriteFile(ProUSB usb, ProtocolMode mode, out int errid)
     {
         return EnterMode(OperationMode.WriteFile, mode, out errid, 10);
     }
@@ -145,7 +145,7 @@ internal static class DeviceProtocol
         name = ResourceStrings.Get(6239);
         byte[] data = new byte[4];
         byte[] cmd = Response.Create(CommandType.Name, mode, data, 10, 14);
-        Response response = DecodeResponse(cmd);
+        Response response = SendAndReceive(cmd);
         if (response != null)
         {
             if (response.Data()[1] == 0)
@@ -176,7 +176,7 @@ internal static class DeviceProtocol
             byte[] data = new byte[4];
             data[0] = (byte)operation;
             byte[] cmd = Response.Create(CommandType.Connect, mode, data, stype, 14);
-            Response response = DecodeResponse(cmd);
+            Response response = SendAndReceive(cmd);
             if (response != null)
             {
                 if (response.Data()[1] == 0)
@@ -198,12 +198,12 @@ internal static class DeviceProtocol
     /// <summary>
     /// 获取错误码
     /// </summary>
-    /// <param name="stype"></param>
+    /// <param name="code"></param>
     /// <returns></returns>
-    internal static int getErrCode(byte stype)
+    internal static int getErrCode(byte code)
     {
         int errIndex = 0;
-        switch (stype)
+        switch (code)
         {
             case 1:
                 errIndex = 6199;
@@ -266,7 +266,7 @@ internal static class DeviceProtocol
         return false;
     }
 
-    internal static string FormatCode(bool known, string version)
+    internal static string ReadCode(bool known, string version)
     {
         try
         {
@@ -303,13 +303,13 @@ internal static class DeviceProtocol
         return true;
     }
 
-    internal static int ReadSlot(int index, ProtocolMode mode)
+    internal static int ReadRecordCount(int id, ProtocolMode mode)
     {
         byte[] data = new byte[12];
-        data[0] = (byte)index;
+        data[0] = (byte)id;
         data[1] = 6;
         byte[] cmd = Response.Create(CommandType.Data, mode, data, 10, 14);
-        Response response = DecodeResponse(cmd);
+        Response response = SendAndReceive(cmd);
         if (response != null && response.CommandCode() == 131 && response.Data()[1] == 3)
         {
             return response.Data()[2];
@@ -324,7 +324,7 @@ internal static class DeviceProtocol
     [ThreadStatic]
     internal static Func<byte[], byte[]> LocalRadio;
 
-    internal static Response DecodeResponse(byte[] cmd)
+    internal static Response SendAndReceive(byte[] cmd)
     {
         if (LocalRadio != null)
         {
@@ -504,9 +504,9 @@ internal static class DeviceProtocol
     /// </summary>
     /// <param name="usb"></param>
     /// <param name="timeOut"></param>
-    /// <param name="SelectionRequest"></param>
+    /// <param name="worker"></param>
     /// <returns></returns>
-    private static bool blockCheckDevice(ProUSB usb, int timeOut, BackgroundWorker SelectionRequest)
+    private static bool blockCheckDevice(ProUSB usb, int timeOut, BackgroundWorker worker)
     {
         byte[] result = null;
         try
@@ -520,7 +520,7 @@ internal static class DeviceProtocol
                     {
                         return true;
                     }
-                    SelectionRequest.ReportProgress(timeOut, ResourceStrings2.Get(-231482938));
+                    worker.ReportProgress(timeOut, ResourceStrings2.Get(-231482938));
                 }
                 Thread.Sleep(500);
             }
@@ -547,7 +547,7 @@ internal static class DeviceProtocol
         return false;
     }
 
-    public static bool ValidateHandshake()
+    public static bool SendReady()
     {
         try
         {
@@ -599,28 +599,28 @@ internal static class DeviceProtocol
     {
         if (string.IsNullOrEmpty(password))
             password = "";
-        byte[] rt = System.Text.Encoding.ASCII.GetBytes(password);
-        rt = aesMd5Prd.ComputeHash(rt);
-        return rt;
+        byte[] key = System.Text.Encoding.ASCII.GetBytes(password);
+        key = aesMd5Prd.ComputeHash(key);
+        return key;
     }
 
     /// <summary>
     /// AES生产加密的字符
     /// </summary>
-    /// <param name="str"></param>
+    /// <param name="data"></param>
     /// <returns></returns>
-    internal static byte[] EncryptData(byte[] str)
+    internal static byte[] EncryptData(byte[] data)
     {
-        return aes.Encrypt(str);
+        return aes.Encrypt(data);
     }
     /// <summary>
     /// AES解密
     /// </summary>
-    /// <param name="str"></param>
+    /// <param name="data"></param>
     /// <returns></returns>
-    internal static byte[] DecryptData(byte[] str)
+    internal static byte[] DecryptData(byte[] data)
     {
-        return aes.Decrypt(str);
+        return aes.Decrypt(data);
     }
 
     private static bool SendRequest(CommandType type, ProtocolMode mode, byte[] data)
@@ -709,7 +709,7 @@ internal static class DeviceProtocol
         data[0] = 2;
         data[1] = 4;
         byte[] cmd = Response.Create(CommandType.Data, ProtocolMode.None, data, 10, 14);
-        Response response = DecodeResponse(cmd);
+        Response response = SendAndReceive(cmd);
         if (response != null)
         {
             byte[] raw = new byte[16];
@@ -719,7 +719,7 @@ internal static class DeviceProtocol
             return true;
         }
         serial = string.Empty;
-        ValidateHandshake();
+        SendReady();
         return false;
     }
 
@@ -986,7 +986,7 @@ internal static class DeviceProtocol
     {
         Logger.Write(ResourceStrings2.Get(-231483240));
         int errId = 0;
-        if (TryReadStatus(ProtocolMode.Read, out errId))
+        if (TryEnterBackup(ProtocolMode.Read, out errId))
         {
             for (int id = 1; id <= host.Context().LastBlockId(); id++)
             {
@@ -1008,7 +1008,7 @@ internal static class DeviceProtocol
                         || id == context.NodesV2Id()
                         || id == context.RecordsId())
                     {
-                        count = ReadSlot(id, ProtocolMode.Read);
+                        count = ReadRecordCount(id, ProtocolMode.Read);
                     }
                     for (int index = 0; index < count; index++)
                     {
@@ -1018,7 +1018,7 @@ internal static class DeviceProtocol
                         data[1] = 4;
                         indexBytes.CopyTo(data, 6);
                         byte[] cmd = Response.Create(CommandType.Data, ProtocolMode.Read, data, 10, 14);
-                        Response response = DecodeResponse(cmd);
+                        Response response = SendAndReceive(cmd);
                         if (response != null)
                         {
                             if (response.Data()[1] == 1)
@@ -1039,7 +1039,7 @@ internal static class DeviceProtocol
                 }
             }
             bool known = DeviceRegistry.ContainsDeviceId(componentHost.Device().Product().DeviceId());
-            string code = FormatCode(known, componentHost.Device().FirmwareVersion().ToString());
+            string code = ReadCode(known, componentHost.Device().FirmwareVersion().ToString());
             componentHost.Device().SetCode(code);
             host.Context().SetHost(componentHost);
         }
@@ -1270,7 +1270,7 @@ internal static class DeviceProtocol
     {
         for (int attempt = 0; attempt < 5; attempt++)
         {
-            Response response = DecodeResponse(cmd);
+            Response response = SendAndReceive(cmd);
             if (response != null)
             {
                 if (response.Status() == 0)
@@ -1289,7 +1289,7 @@ internal static class DeviceProtocol
 
     private static bool SendChecked(Form form, byte[] cmd)
     {
-        Response response = DecodeResponse(cmd);
+        Response response = SendAndReceive(cmd);
         if (response != null)
         {
             if (response.Data()[2] == 0)
@@ -1332,7 +1332,7 @@ internal static class DeviceProtocol
         return false;
     }
 
-    public static bool DownloadProfile(Form form, BackgroundWorker SelectionRequest, string password, string path, ProductInfo product)
+    public static bool DownloadProfile(Form form, BackgroundWorker worker, string password, string path, ProductInfo product)
     {
         ProtocolMode mode = ProtocolMode.Read;
         byte stype = 10;
@@ -1368,7 +1368,7 @@ internal static class DeviceProtocol
         return false;
     }
 
-    public static bool UploadProfile(Form form, BackgroundWorker SelectionRequest, string password, string path, ProductInfo product)
+    public static bool UploadProfile(Form form, BackgroundWorker worker, string password, string path, ProductInfo product)
     {
         byte stype = 10;
         int errId;
@@ -1499,7 +1499,7 @@ internal static class DeviceProtocol
     {
         byte[] data = PacketSerializer.BuildFrame(item);
         byte[] cmd = Response.Create(CommandType.Entry, ProtocolMode.None, data, 10, 14);
-        Response response = DecodeResponse(cmd);
+        Response response = SendAndReceive(cmd);
         if (response != null)
         {
             return SignalParser.ReadEntryTable(response.Data());
@@ -1874,7 +1874,7 @@ internal static class DeviceProtocol
             byte[] payload = PacketSerializer.ComputeMd5(text);
             payload = BuildPacket(id, Opcode.Write, payload, 1, 0);
             byte[] cmd = Response.Create(CommandType.Data, mode, payload, 10, 14);
-            Response response = DecodeResponse(cmd);
+            Response response = SendAndReceive(cmd);
             if (response != null && response.Status() == 0)
             {
                 return true;
@@ -1900,7 +1900,7 @@ internal static class DeviceProtocol
                 }
                 while (attempts-- > 0)
                 {
-                    Response response = DecodeResponse(cmd);
+                    Response response = SendAndReceive(cmd);
                     if (response != null && response.Status() == 0)
                     {
                         Logger.Write(string.Format(ResourceStrings2.Get(-231483667), response.Data().Length));
@@ -1918,7 +1918,7 @@ internal static class DeviceProtocol
 
     public static bool ApplyDeviceState(Form form, ChannelHost host, DeviceHeader header, out int errId, bool finish)
     {
-        if (TryReadVersion(ProtocolMode.Write, out errId))
+        if (TryEnterUpdate(ProtocolMode.Write, out errId))
         {
             ContextHolder context = host.Context();
             for (int id = context.StatusId(); id <= context.LastBlockId(); id++)
@@ -2122,7 +2122,7 @@ internal static class DeviceProtocol
         return false;
     }
 
-    internal static bool SendBlocks(Form form, byte[] data, ProUSB usb, BackgroundWorker SelectionRequest)
+    internal static bool SendBlocks(Form form, byte[] data, ProUSB usb, BackgroundWorker worker)
     {
         byte[] cmd = new byte[4];
         byte[] bytes = ByteConverter.GetBytes(data.Length);
@@ -2148,7 +2148,7 @@ internal static class DeviceProtocol
                 if (PrepareData(cmd, true) && ReceiveAck())
                 {
                     offset += length;
-                    SelectionRequest.ReportProgress(offset * 100 / data.Length);
+                    worker.ReportProgress(offset * 100 / data.Length);
                 }
                 else
                 {
@@ -2162,7 +2162,7 @@ internal static class DeviceProtocol
         return false;
     }
 
-    internal static bool SendChunks(byte[] data, int timeOut, ProUSB usb, BackgroundWorker SelectionRequest, long done, long total, bool longWait)
+    internal static bool SendChunks(byte[] data, int timeOut, ProUSB usb, BackgroundWorker worker, long done, long total, bool longWait)
     {
         bool first = true;
         int estimate = data.Length / 4096 * 30;
@@ -2212,15 +2212,15 @@ internal static class DeviceProtocol
                     if (first)
                     {
                         first = false;
-                        SelectionRequest.ReportProgress(255, ResourceStrings2.Get(-231482938));
-                        ok = blockCheckDevice(usb, waitTime, SelectionRequest);
+                        worker.ReportProgress(255, ResourceStrings2.Get(-231482938));
+                        ok = blockCheckDevice(usb, waitTime, worker);
                     }
                     else
                     {
                         ok = ReceiveAck();
                     }
                 }
-                SelectionRequest.ReportProgress(255, ResourceStrings2.Get(-231484635));
+                worker.ReportProgress(255, ResourceStrings2.Get(-231484635));
                 if (ok)
                 {
                     offset += length;
@@ -2233,7 +2233,7 @@ internal static class DeviceProtocol
                     {
                         percent = (int)(100 * offset / total + 100L * done / total);
                     }
-                    SelectionRequest.ReportProgress(percent, ResourceStrings2.Get(-231484635));
+                    worker.ReportProgress(percent, ResourceStrings2.Get(-231484635));
                 }
                 else
                 {
@@ -2250,7 +2250,7 @@ internal static class DeviceProtocol
             {
                 finalPercent = (int)(100L * (data.Length + done) / total);
             }
-            SelectionRequest.ReportProgress(finalPercent, ResourceStrings2.Get(-231484635));
+            worker.ReportProgress(finalPercent, ResourceStrings2.Get(-231484635));
             return true;
         }
         if (prepared && ReceiveReady(usb))
@@ -2261,10 +2261,10 @@ internal static class DeviceProtocol
         return false;
     }
 
-    internal static bool UploadFiles(Form form, BackgroundWorker SelectionRequest, FileInfo[] files, string password, byte stype)
+    internal static bool UploadFiles(Form form, BackgroundWorker worker, FileInfo[] files, string password, byte stype)
     {
         byte currentType = stype;
-        SelectionRequest.ReportProgress(1);
+        worker.ReportProgress(1);
         SetAesKey(password);
         int errId;
         if (EnterMode(OperationMode.WriteFile, ProtocolMode.Write, out errId, 10))
@@ -2310,7 +2310,7 @@ internal static class DeviceProtocol
                         } while (offset < size);
                     }
                 }
-                SelectionRequest.ReportProgress((int)((double)i / (double)files.Length * 100d));
+                worker.ReportProgress((int)((double)i / (double)files.Length * 100d));
             }
             if (TryIdle(stype))
             {
