@@ -1415,10 +1415,10 @@ internal sealed partial class ServiceHost : ChannelHost
 			/// Only the text and the second number are passed on to the base. The first number is
 			/// not read.
 			/// </summary>
-			public ValidatedArgument(string text, int first, int second)
+			public ValidatedArgument(string text, int first, int index)
 			{
 				Apply(text);
-				Apply(second);
+				Apply(index);
 			}
 		}
 
