@@ -8,22 +8,22 @@ using JALBETIX.TR8500.BaseClass.Datas;
 static class PacketSerializer
 {
     /// <summary>
-    /// Header block layout: ASCII account number from offset 0, the account type code big-endian at
-    /// 6-7, the uuid from 8, then major, minor and build version at 12-14. The account text has to
-    /// fit in 6 bytes, or it overwrites the type code.
+    /// Header block layout: ASCII model name from offset 0, the hardware variant code big-endian at
+    /// 6-7, the band limits from 8, then major, minor and build version at 12-14. The model text
+    /// has to fit in 6 bytes, or it overwrites the variant code.
     /// </summary>
     public static byte[] BuildHeader(DeviceHeader header)
     {
         byte[] data = new byte[DeviceProtocol.blockLength];
         byte[] buffer;
-        string account = header.GetAccount().GetNumberText();
-        buffer = Encoding.ASCII.GetBytes(account);
+        string model = header.Product().ProductName;
+        buffer = Encoding.ASCII.GetBytes(model);
         buffer.CopyTo(data, 0);
         // High byte first: a code of 0x0102 is written as 01 then 02.
-        data[6] = (byte)(header.GetAccountType().CodeNumber >> 8);
-        data[7] = (byte)(header.GetAccountType().CodeNumber & 0xFF);
+        data[6] = (byte)(header.HardwareVersion().CodeNumber >> 8);
+        data[7] = (byte)(header.HardwareVersion().CodeNumber & 0xFF);
 
-        buffer = header.GetUuid().GetBytes();
+        buffer = header.Band().GetBytes();
         buffer.CopyTo(data, 8);
 
         // Each version part is cast to one byte, so values above 255 wrap.
@@ -187,7 +187,7 @@ static class PacketSerializer
         // The encrypt key is recomputed from the time zone and program action on every call. It is
         // stored on the descriptor even when includeKey is false, so the caller's object changes
         // either way.
-        descriptor.SetEncryptKey(PackingUtils.ToUnixSeconds(descriptor.GetTimeZone(), (byte)descriptor.GetProgramAction()));
+        descriptor.SetEncryptKey(PackingUtils.ToUnixSeconds(descriptor.GetTimeZone(), descriptor.GetProgramAction()));
         // Without includeKey, bytes 72-75 stay zero.
         if (includeKey)
         {
@@ -239,7 +239,7 @@ static class PacketSerializer
         buffer.CopyTo(data, 70);
         // As in V0, the key is refreshed on the descriptor whether or not it is written to bytes
         // 72 onward.
-        descriptor.SetEncryptKey(PackingUtils.ToUnixSeconds(descriptor.GetTimeZone(), (byte)descriptor.GetProgramAction()));
+        descriptor.SetEncryptKey(PackingUtils.ToUnixSeconds(descriptor.GetTimeZone(), descriptor.GetProgramAction()));
         if (includeKey)
         {
             buffer = ByteConverter.GetBytes(descriptor.GetEncryptKey());
@@ -362,16 +362,16 @@ static class PacketSerializer
         Logger.Write(String.Format(ResourceStrings2.Get(-231500901), role));
         if (role == 0)
         {
-            return BuildChannelV0(placement);
+            return BuildPlacementV0(placement);
         }
         if (role == 1)
         {
-            return BuildChannelV1(placement);
+            return BuildPlacementV1(placement);
         }
         return null;
     }
 
-    public static byte[] BuildChannelV0(Placement placement)
+    public static byte[] BuildPlacementV0(Placement placement)
     {
         byte[] data = new byte[4];
         data[0] = (byte)placement.GetLeft();
@@ -383,7 +383,7 @@ static class PacketSerializer
     /// <summary>
     /// Role 1 has no channel placement block, so null is returned.
     /// </summary>
-    public static byte[] BuildChannelV1(Placement placement)
+    public static byte[] BuildPlacementV1(Placement placement)
     {
         return null;
     }
@@ -408,8 +408,8 @@ static class PacketSerializer
         buffer.CopyTo(data, 0);
         buffer = ByteConverter.GetBytes((short)config.Number);
         buffer.CopyTo(data, 2);
-        // The serial is cast to long, but only the first 4 bytes fit before the name at offset 8.
-        buffer = ByteConverter.GetBytes((long)config.Serial);
+        // The address is cast to long, but only the first 4 bytes fit before the name at offset 8.
+        buffer = ByteConverter.GetBytes((long)config.Address);
         buffer.CopyTo(data, 4);
         buffer = ByteConverter.GetTextBytes(config.Name);
         buffer.CopyTo(data, 8);
@@ -429,21 +429,21 @@ static class PacketSerializer
 
     public static byte[] BuildRangeV0(ChannelRecord range)
     {
-        Logger.Write(String.Format(ResourceStrings2.Get(-231500856), range.GetChannel(), range.Start, range.End));
+        Logger.Write(String.Format(ResourceStrings2.Get(-231500856), range.GetId(), range.Start, range.Stop));
         byte[] data = new byte[12];
         int index = 0;
-        data[index] = range.GetChannel();
+        data[index] = range.GetId();
         index++;
-        data[index] = range.Mode;
+        data[index] = range.Kind;
         index++;
         index += 2;
         // Both range bounds have their top byte replaced by 2 before packing, so only the lower
-        // bytes of Start and End reach the block.
+        // bytes of Start and Stop reach the block.
         uint start = PackingUtils.ReplaceTopByte(2, (int)range.Start);
         byte[] buffer = ByteConverter.GetBytes((int)start);
         buffer.CopyTo(data, index);
         index += 4;
-        uint end = PackingUtils.ReplaceTopByte(2, (int)range.End);
+        uint end = PackingUtils.ReplaceTopByte(2, (int)range.Stop);
         buffer = ByteConverter.GetBytes((int)end);
         buffer.CopyTo(data, index);
         index += 4;
@@ -628,7 +628,7 @@ static class PacketSerializer
     /// Base key entry: id and number as single bytes, the ASCII key in bytes 2-15, and the name
     /// from 16. A null or empty key or name leaves its field zero.
     /// </summary>
-    public static byte[] EncodeBase(byte role, EncryptData encryptData, int idPort)
+    public static byte[] EncodeBase(byte role, EncryptData encryptData, int index)
     {
         Logger.Write(String.Format(ResourceStrings2.Get(-231501242), encryptData.ID, encryptData.Number));
         byte[] data;
@@ -653,7 +653,7 @@ static class PacketSerializer
     /// ARC entry: the key is converted to bytes at offset 2 and the name starts at 8. A key that
     /// cannot be converted leaves bytes 2-7 zero.
     /// </summary>
-    public static byte[] EncodeARC(byte role, EncryptData encryptData, int idPort)
+    public static byte[] EncodeARC(byte role, EncryptData encryptData, int index)
     {
         Logger.Write(String.Format(ResourceStrings2.Get(-231501158), encryptData.ID, encryptData.Number));
         byte[] data;
@@ -680,7 +680,7 @@ static class PacketSerializer
     /// AES entry: the key takes bytes 2-35 and the name starts at 36. A key that cannot be
     /// converted leaves the key field zero.
     /// </summary>
-    public static byte[] EncodeAES(byte role, EncryptData encryptData, int idPort)
+    public static byte[] EncodeAES(byte role, EncryptData encryptData, int index)
     {
         Logger.Write(String.Format(ResourceStrings2.Get(-231501059), encryptData.ID, encryptData.Number));
         byte[] data;
@@ -751,9 +751,9 @@ static class PacketSerializer
         // offset 200.
         byte[] filler = Enumerable.Repeat((byte)0xFF, 198).ToArray();
         filler.CopyTo(data, 2);
-        foreach (IdGenerator generator in item.GetChannels())
+        foreach (IdGenerator channel in item.GetChannels())
         {
-            buffer = ByteConverter.GetBytes((short)generator.GetChannelNumber());
+            buffer = ByteConverter.GetBytes((short)channel.GetChannelNumber());
             buffer.CopyTo(data, index * 2 + 2);
             index++;
         }
@@ -785,9 +785,9 @@ static class PacketSerializer
         // four-byte count. 40 + 198 fills the 238-byte block exactly.
         byte[] filler = Enumerable.Repeat((byte)0xFF, 198).ToArray();
         filler.CopyTo(data, 40);
-        foreach (IdGenerator generator in item.GetChannels())
+        foreach (IdGenerator channel in item.GetChannels())
         {
-            buffer = ByteConverter.GetBytes((short)generator.GetChannelNumber());
+            buffer = ByteConverter.GetBytes((short)channel.GetChannelNumber());
             buffer.CopyTo(data, index * 2 + 40);
             index++;
         }
@@ -876,11 +876,11 @@ static class PacketSerializer
         // Type 0 fills only the primary fields (bytes 52-61) and type 1 only the secondary fields
         // (bytes 64-83). Any other type fills both, and the two ranges do not overlap, so the call
         // order does not matter.
-        if ((int)channel.GetChannelType() == 0)
+        if (channel.GetChannelType() == SignalMode.Digital)
         {
             WritePrimaryFields(channel, ref data);
         }
-        else if ((int)channel.GetChannelType() == 1)
+        else if (channel.GetChannelType() == SignalMode.Analog)
         {
             WriteSecondaryFields(channel, ref data);
         }
@@ -980,11 +980,11 @@ static class PacketSerializer
         buffer.CopyTo(data, 48);
         // The same three-way split as V0, with V1 offsets: primary fields at 52-63 and secondary
         // fields at 64-75.
-        if ((int)channel.GetChannelType() == 0)
+        if (channel.GetChannelType() == SignalMode.Digital)
         {
             WritePrimaryFieldsV1(channel, ref data);
         }
-        else if ((int)channel.GetChannelType() == 1)
+        else if (channel.GetChannelType() == SignalMode.Analog)
         {
             WriteSecondaryFieldsV1(channel, ref data);
         }

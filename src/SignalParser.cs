@@ -169,7 +169,7 @@ internal static class SignalParser
             component.SetRunTime(ByteConverter.ToInt32(data, 72));
             #region 读取状态字
             // Left and top each take one bit of byte 83, so a V2 status can only set them to 0 or
-            // 1. This differs from the full bytes used by ReadValuesV1.
+            // 1. This differs from the full bytes used by ReadPlacementV1.
             bits = ByteConverter.GetBits(data, 83, 1);
             placement.SetLeft(ByteConverter.ReadBits(bits, 3, 1));
             placement.SetTop(ByteConverter.ReadBits(bits, 4, 1));
@@ -307,12 +307,12 @@ internal static class SignalParser
     {
         Logger.Write(string.Format(ResourceStrings2.Get(-231500370), type));
         if (type == 0)
-            return ReadValuesV1(data, placement);
+            return ReadPlacementV1(data, placement);
         // Type 1 is accepted but leaves the placement unchanged.
-        return type == 1 && AcceptValues(data, placement);
+        return type == 1 && AcceptPlacement(data, placement);
     }
 
-    public static bool ReadValuesV1(byte[] data, Placement placement)
+    public static bool ReadPlacementV1(byte[] data, Placement placement)
     {
         try
         {
@@ -328,7 +328,7 @@ internal static class SignalParser
         return true;
     }
 
-    public static bool AcceptValues(byte[] data, Placement placement)
+    public static bool AcceptPlacement(byte[] data, Placement placement)
     {
         return true;
     }
@@ -358,7 +358,7 @@ internal static class SignalParser
                 if (block.Id == id)
                 {
                     found = true;
-                    block.Port = ByteConverter.ToUInt16(data, 2);
+                    block.Number = ByteConverter.ToUInt16(data, 2);
                     block.Address = (uint)ByteConverter.ToInt32(data, 4);
                     // The name spans bytes 8-39. Bytes 40-41 are not read, and the enabled flag is
                     // at 42, so the reply must be at least 43 bytes.
@@ -373,7 +373,7 @@ internal static class SignalParser
             {
                 ConfigBlock block = new ConfigBlock();
                 block.Id = id;
-                block.Port = ByteConverter.ToUInt16(data, 2);
+                block.Number = ByteConverter.ToUInt16(data, 2);
                 block.Address = (uint)ByteConverter.ToInt32(data, 4);
                 block.Name = ByteConverter.ToText(data, 8, 32);
                 block.Enabled = ByteConverter.ToBoolean(data[42]);
