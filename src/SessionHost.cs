@@ -2,7 +2,7 @@ internal sealed partial class SessionHost : ChannelHost
 {
 	private FeatureSetBase features;
 	private SessionRegistry registry;
-	private Session host;
+	private Session session;
 	private ContextHolder context;
 	private OptionsBase options;
 
@@ -43,12 +43,12 @@ internal sealed partial class SessionHost : ChannelHost
 		registry = new SessionRegistry();
 		// Passing this hands the session a host whose Features, Context and Options are already
 		// set.
-		host = new Session(this, product, limits, channel);
+		session = new Session(this, product, limits, channel);
 		// With initialize false the session is only constructed, and the caller decides when
 		// Initialize runs.
 		if (initialize)
 		{
-			host.Initialize();
+			session.Initialize();
 		}
 	}
 
@@ -67,12 +67,12 @@ internal sealed partial class SessionHost : ChannelHost
 	/// </summary>
 	public override ComponentHost GetComponents()
 	{
-		return host;
+		return session;
 	}
 
 	public override void SetComponents(ComponentHost value)
 	{
-		host = value as Session;
+		session = value as Session;
 	}
 
 	public override ContextHolder GetContext()
@@ -635,10 +635,10 @@ internal sealed partial class SessionHost : ChannelHost
 
 		internal sealed class ParameterizedToken : LabelBase
 		{
-			public ParameterizedToken(string text, int index, int value)
+			public ParameterizedToken(string text, int unusedIndex, int index)
 			{
 				Apply(text);
-				Apply(value);
+				Apply(index);
 			}
 		}
 
