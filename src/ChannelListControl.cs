@@ -41,16 +41,16 @@ public sealed class ChannelListControl : UserControl
 
 #region Event Handlers
 
-    private void T9Decoder_Load( object sender, EventArgs e )
+    private void ChannelListControl_Load( object sender, EventArgs e )
     {
       ApplyTexts();
       LoadChannels();
       // Registers a callback so the grid reloads whenever the host signals a change, not only on
       // first load.
-      this.radio.GetComponents().RegisterReload( new MethodInvoker( T9Decoder_Load ) );
+      this.radio.GetComponents().RegisterReload( new MethodInvoker( OnDataChanged ) );
     }
 
-    private void T9Decoder_Load()
+    private void OnDataChanged()
     {
       LoadChannels();
     }
@@ -132,21 +132,16 @@ public sealed class ChannelListControl : UserControl
 
     private void DataGridView1_RowPostPaint( Object sender , DataGridViewRowPostPaintEventArgs e )
     {
-      Rectangle  rowBounds       =  e.RowBounds;
-      Point      rowLocation     =  rowBounds.Location;
-      Rectangle  rowBoundsAgain  =  e.RowBounds;
       // The header is 4 px narrower than the row header so the right-aligned number keeps a
       // margin; rows are numbered from 1.
-      Rectangle  headerBounds    =  new Rectangle( rowLocation.X , rowBoundsAgain.Location.Y , dgvDecoderList.RowHeadersWidth - 4 , e.RowBounds.Height );
+      Rectangle  headerBounds    =  new Rectangle( e.RowBounds.Location.X , e.RowBounds.Location.Y , dgvDecoderList.RowHeadersWidth - 4 , e.RowBounds.Height );
       TextRenderer.DrawText( e.Graphics , ( e.RowIndex + 1 ).ToString() , dgvDecoderList.RowHeadersDefaultCellStyle.Font , headerBounds , dgvDecoderList.RowHeadersDefaultCellStyle.ForeColor , TextFormatFlags.Right | TextFormatFlags.VerticalCenter );
 
       ChannelRecord record = (ChannelRecord)dgvDecoderList.Rows[e.RowIndex].DataBoundItem;
 
       // "DESIndexColumn" is the Name given to TransGroupColumn, not the field name, so a lookup by
       // field name would fail.
-      System.Windows.Forms.DataGridViewCell indexCell = dgvDecoderList.Rows[e.RowIndex].Cells["DESIndexColumn"];
-      Byte index = record.GetId();
-      ShowValue( indexCell , index.ToString() );
+      ShowValue( dgvDecoderList.Rows[ e.RowIndex ].Cells[ "DESIndexColumn" ] , record.GetId().ToString() );
       ShowValue( dgvDecoderList.Rows[ e.RowIndex ].Cells[ "TransTypeColumn" ] , record.Kind );
       ShowValue( dgvDecoderList.Rows[ e.RowIndex ].Cells[ "TransCodeColumn" ] , record.Start.ToString() );
       ShowValue( dgvDecoderList.Rows[e.RowIndex].Cells["RecvCodeColumn"] , record.Stop.ToString() );
@@ -370,7 +365,7 @@ public sealed class ChannelListControl : UserControl
         dgvDecoderList.EditingControl.KeyPress -= new KeyPressEventHandler(E_KeyPress);
     }
 
-    private void T9Decoder_Click( object sender , EventArgs e )
+    private void tlpLayout_Click( object sender , EventArgs e )
     {
       this.tlpLayout.Select();
     }
@@ -434,7 +429,7 @@ public sealed class ChannelListControl : UserControl
         this.tlpLayout.RowStyles.Add(new RowStyle());
         this.tlpLayout.Size = new Size(567, 418);
         this.tlpLayout.TabIndex = 0;
-        this.tlpLayout.Click += new EventHandler(this.T9Decoder_Click);
+        this.tlpLayout.Click += new EventHandler(this.tlpLayout_Click);
         //
         // gbBasicSetting
         //
@@ -536,7 +531,7 @@ public sealed class ChannelListControl : UserControl
         this.Controls.Add(this.tlpLayout);
         this.Name = ResourceStrings2.GetString(-231503138);
         this.Size = new Size(567, 418);
-        this.Load += new EventHandler(this.T9Decoder_Load);
+        this.Load += new EventHandler(this.ChannelListControl_Load);
         this.Validating += new CancelEventHandler(this.DataGridView1_Validating);
         this.tlpLayout.ResumeLayout(false);
         this.tlpLayout.PerformLayout();

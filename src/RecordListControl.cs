@@ -8,7 +8,7 @@ public sealed partial class RecordListControl : UserControl
     private Form parentForm;
     private int recordType;
     private readonly ChannelHost channelHost;
-    private int verifyState;
+    private int number;
     /// <summary>
     /// Cleared while code sets checkBox_haveAll.Checked, so checkBox_haveAll_CheckedChanged does
     /// not copy that value onto every row. It is set back to true afterwards.
@@ -85,8 +85,8 @@ public sealed partial class RecordListControl : UserControl
         }
         try
         {
-            var channel = channelHost.GetComponents();
-            var records = channel.GetEntries();
+            var componentHost = channelHost.GetComponents();
+            var records = componentHost.GetEntries();
             if (records.Count > 0)
             {
                 // Clearing the source first forces a rebind even when the same list instance comes
@@ -102,7 +102,7 @@ public sealed partial class RecordListControl : UserControl
                 dataGridNodes.DataSource = records;
                 // At or above the device limit, both single add and batch generation are disabled.
                 // Below it, both are enabled again.
-                if (records.Count >= channel.GetEntryCapacity())
+                if (records.Count >= componentHost.GetEntryCapacity())
                 {
                     buttonAdd.Enabled = false;
                     buttonMove.Enabled = false;
@@ -136,11 +136,11 @@ public sealed partial class RecordListControl : UserControl
         // The text columns have no data property, so their values are written from the bound
         // ConfigBlock each time the row is painted.
         ShowValue(row.Cells[1], block.Name);
-        // recordType and verifyState receive the split parts of Address. They only hold the values of
+        // recordType and number receive the split parts of Address. They only hold the values of
         // the last painted row.
-        PackingUtils.SplitBytes(block.Address, ref recordType, ref verifyState);
+        PackingUtils.SplitBytes(block.Address, ref recordType, ref number);
         ShowValue(row.Cells[2], GetTypeText(recordType));
-        ShowValue(row.Cells[3], verifyState.ToString());
+        ShowValue(row.Cells[3], number.ToString());
     }
 
     /// <summary>
