@@ -36,7 +36,7 @@ internal sealed class DebugLog
     /// evaluated.
     /// </summary>
     [Conditional("DEBUG")]
-    public static void WriteDebug(string a) {}
+    public static void WriteDebug(string message) {}
 }
 
 public sealed class Placement
@@ -58,25 +58,25 @@ public sealed class Placement
     {
         return left;
     }
-    public void SetLeft(int a)
+    public void SetLeft(int value)
     {
-        left = a;
+        left = value;
     }
     public int GetTop()
     {
         return top;
     }
-    public void SetTop(int a)
+    public void SetTop(int value)
     {
-        top = a;
+        top = value;
     }
     public bool IsVisible()
     {
         return visible;
     }
-    public void SetVisible(bool a)
+    public void SetVisible(bool value)
     {
-        visible = a;
+        visible = value;
     }
 }
 
@@ -157,7 +157,7 @@ public class AccessPolicy
 }
 
 /// <summary>
-/// Dialog for adding or editing one entry. The entry's Id carries the type and the number together.
+/// Dialog for adding or editing one entry. The entry's Address carries the type and the number together.
 /// </summary>
 public sealed class EntryEditDialog : Form
 {
@@ -178,12 +178,12 @@ public sealed class EntryEditDialog : Form
     private Button saveButton;
     private Button cancelButton;
 
-    public EntryEditDialog(ConfigBlock a, ChannelHost @as, bool by)
+    public EntryEditDialog(ConfigBlock block, ChannelHost channelHost, bool editable)
     {
         InitializeComponent();
-        typeEditable = by;
-        entry = a;
-        host = @as;
+        typeEditable = editable;
+        entry = block;
+        host = channelHost;
     }
 
     /// <summary>
@@ -234,15 +234,14 @@ public sealed class EntryEditDialog : Form
     /// The updating flag keeps the SelectedIndexChanged raised below from running OnTypeChanged
     /// while the fields are half loaded.
     /// </summary>
-    public void LoadEntry(ConfigBlock a)
+    public void LoadEntry(ConfigBlock value)
     {
         updating = true;
         try
         {
-            entry = a;
-            uint id = entry.Address;
-            // The Id is split into a 1-based type and a number.
-            PackingUtils.SplitBytes(id, ref entryType, ref entryNumber);
+            entry = value;
+            // The Address is split into a 1-based type and a number.
+            PackingUtils.SplitBytes(entry.Address, ref entryType, ref entryNumber);
             // Type 1 maps to list index 0, so index 2 is the third type.
             typeComboBox.SelectedIndex = entryType - 1;
             if (typeComboBox.SelectedIndex == 2)
@@ -296,8 +295,7 @@ public sealed class EntryEditDialog : Form
                 // again.
                 numberUpDown.Maximum = new decimal(16776415);
                 ConfigBlock created = host.GetDocument().GetEntries().CreateEntry((ComponentIndex)(typeComboBox.SelectedIndex + 1));
-                uint id = created.Address;
-                PackingUtils.SplitBytes(id, ref entryType, ref entryNumber);
+                PackingUtils.SplitBytes(created.Address, ref entryType, ref entryNumber);
                 numberUpDown.Value = new decimal(entryNumber);
                 nameTextBox.Text = created.Name;
                 numberUpDown.Enabled = true;
@@ -344,7 +342,7 @@ public sealed class EntryEditDialog : Form
                 return false;
             }
 
-            // The 1-based type is packed back together with the chosen number to form the Id.
+            // The 1-based type is packed back together with the chosen number to form the Address.
             entry.Address = PackingUtils.ReplaceTopByte(typeComboBox.SelectedIndex + 1, (int)numberUpDown.Value);
             entry.Name = nameTextBox.Text.Trim();
 
