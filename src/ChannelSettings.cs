@@ -14,8 +14,7 @@ public sealed class ChannelSettings
   public ChannelSettings()
   {
     this.SetEnabled( false );
-    string hexstring = String.Empty;
-    this.SetKey( hexstring.PadRight(32, 'F') );
+    this.SetKey( String.Empty.PadRight(32, 'F') );
     this.SetPollSeconds( 720 );
     this.SetCacheSeconds( 3600 );
   }

@@ -155,19 +155,19 @@ public sealed class EntryCollection : CollectionBase
     public ConfigBlock AllocateEntry(int max)
     {
         ConfigBlock item = new ConfigBlock();
-        int _ID = item.Id;
-        if (this.ContainsId(_ID))
+        int id = item.Id;
+        if (this.ContainsId(id))
         {
             // Tries IDs 1 up to capacity-1, in order, and stops at the first unused one.
-            for (_ID = 1; _ID < this.GetCapacity(); _ID++)
+            for (id = 1; id < this.GetCapacity(); id++)
             {
-                if (!this.ContainsId(_ID))
+                if (!this.ContainsId(id))
                 {
                     break;
                 }
             }
         }
-        item.Id = (ushort)_ID;
+        item.Id = (ushort)id;
         return item;
     }
 
@@ -179,28 +179,28 @@ public sealed class EntryCollection : CollectionBase
     {
         DeviceEntry item = new DeviceEntry();
         item.Type = 3;
-        int _ID = item.ID;
-        // If every ID from 1 to capacity-1 is taken, _ID ends at capacity. For example, capacity 4
+        int id = item.ID;
+        // If every ID from 1 to capacity-1 is taken, id ends at capacity. For example, capacity 4
         // with 1, 2 and 3 used yields 4.
-        if (this.ContainsId(_ID))
+        if (this.ContainsId(id))
         {
-            for (_ID = 1; _ID < this.GetCapacity(); _ID++)
+            for (id = 1; id < this.GetCapacity(); id++)
             {
-                if (!this.ContainsId(_ID))
+                if (!this.ContainsId(id))
                 {
                     break;
                 }
             }
         }
-        item.ID = _ID;
+        item.ID = id;
         item.Name = ResourceStrings.GetString(3587);
         // SysID and NumberID are derived from EquID, so they must be set after it and from the
         // same value.
         item.EquID = 16777215;
-        int _SysID, _Number;
-        PackingUtils.UnpackBits(item.EquID, out _SysID, out _Number);
-        item.SysID = _SysID;
-        item.NumberID = _Number;
+        int sysId, number;
+        PackingUtils.UnpackBits(item.EquID, out sysId, out number);
+        item.SysID = sysId;
+        item.NumberID = number;
         return item;
     }
 
@@ -223,7 +223,7 @@ public sealed class EntryCollection : CollectionBase
         // first entry with that name is removed.
         foreach (ConfigBlock item in InnerList)
         {
-            if (((ConfigBlock)(item)).Name.Equals(name))
+            if (item.Name.Equals(name))
             {
                 this.InnerList.Remove(item);
                 break;
@@ -241,7 +241,7 @@ public sealed class EntryCollection : CollectionBase
         // changed list.
         foreach (ConfigBlock item in InnerList)
         {
-            if (((ConfigBlock)(item)).Id == id)
+            if (item.Id == id)
             {
                 this.InnerList.Remove(item);
                 break;
@@ -258,7 +258,7 @@ public sealed class EntryCollection : CollectionBase
     {
         foreach (ConfigBlock item in InnerList)
         {
-            if (((ConfigBlock)(item)).Id == id)
+            if (item.Id == id)
             {
                 return true;
             }
@@ -276,7 +276,7 @@ public sealed class EntryCollection : CollectionBase
         foreach (ConfigBlock item in InnerList)
         {
             // String == is an ordinal, case-sensitive comparison.
-            if (((ConfigBlock)(item)).Name == name)
+            if (item.Name == name)
             {
                 return true;
             }
@@ -332,7 +332,7 @@ public sealed class EntryCollection : CollectionBase
     {
         foreach (ConfigBlock item in InnerList)
         {
-            if (((ConfigBlock)(item)).Id == id)
+            if (item.Id == id)
             {
                 return (item);
             }
@@ -410,7 +410,7 @@ public sealed class EntryCollection : CollectionBase
         // both.
         foreach (ConfigBlock item in InnerList)
         {
-            info = (ConfigBlock)item;
+            info = item;
             entries.Add(info);
         }
         return entries;

@@ -44,60 +44,56 @@ internal sealed class PackingUtils
 
 
 	/// <summary>
-	/// Puts the low 5 bits of aaa into bits 19 to 23. bbb is ORed in unmasked, so it must fit in 19
+	/// Puts the low 5 bits of sysId into bits 19 to 23. number is ORed in unmasked, so it must fit in 19
 	/// bits: for example, (3, 5) gives 0x180005.
 	/// </summary>
-	public static int PackBits(int aaa, int bbb)
+	public static int PackBits(int sysId, int number)
 	{
-		int aa = aaa;
-		int aValue = (aa << 19) & 0xF80000;
-		int bValue = bbb;
+		int aValue = (sysId << 19) & 0xF80000;
+		int bValue = number;
 		return aValue | bValue;
 	}
 
 
 	/// <summary>
-	/// Does the reverse of PackBits, for example 0x180005 gives aa=3 and bb=5. It always returns
+	/// Does the reverse of PackBits, for example 0x180005 gives sysId=3 and number=5. It always returns
 	/// true.
 	/// </summary>
-	public static bool UnpackBits(int data, out int aa, out int bb)
+	public static bool UnpackBits(int data, out int sysId, out int number)
 	{
-		int dataRevise = data;
-		int aValue = ((dataRevise) & 0xF80000) >> 19;
+		int aValue = ((data) & 0xF80000) >> 19;
 		int bValue = (data) & 0x7FFFF;
-		aa = aValue;
+		sysId = aValue;
 
-		bb = bValue;
+		number = bValue;
 
 		return true;
 	}
 
 
 	/// <summary>
-	/// Takes bytes 0 to 2 from BitConverter, which follows the platform's byte order, as bb. The
-	/// top byte, byte 3, becomes aa.
+	/// Takes bytes 0 to 2 from BitConverter, which follows the platform's byte order, as number. The
+	/// top byte, byte 3, becomes kind.
 	/// </summary>
-	public static void SplitBytes(uint allData, ref int aa, ref int bb)
+	public static void SplitBytes(uint allData, ref int kind, ref int number)
 	{
 		byte[] allDataByte = BitConverter.GetBytes(allData);
 		byte[] threeData_little = new byte[3];
 		Array.Copy(allDataByte, 0, threeData_little, 0, 3);
 		byte[] zeroData_little = new byte[4];
 		Array.Copy(threeData_little, 0, zeroData_little, 0, 3);
-		bb = BitConverter.ToInt32(zeroData_little, 0);
-		aa = allDataByte[3];
+		number = BitConverter.ToInt32(zeroData_little, 0);
+		kind = allDataByte[3];
 	}
 
 	/// <summary>
-	/// Keeps the low three bytes of BB_IN and overwrites byte 3 with the low byte of AA_IN. This is
+	/// Keeps the low three bytes of number and overwrites byte 3 with the low byte of kind. This is
 	/// the inverse of SplitBytes.
 	/// </summary>
-	public static uint ReplaceTopByte(int AA_IN, int BB_IN)
+	public static uint ReplaceTopByte(int kind, int number)
 	{
-		byte AA = (byte)AA_IN;
-
-		byte[] alldataByte = BitConverter.GetBytes(BB_IN);
-		alldataByte[3] = AA;
+		byte[] alldataByte = BitConverter.GetBytes(number);
+		alldataByte[3] = (byte)kind;
 
 		uint result = BitConverter.ToUInt32(alldataByte, 0);
 
@@ -109,30 +105,30 @@ internal sealed class PackingUtils
 	/// whose Id matches a parameter id. Id 65535 is skipped as a match, and only the first item
 	/// that matches is marked.
 	/// </summary>
-	public static void RefreshComponentFlags(ComponentHost pRxdText)
+	public static void RefreshComponentFlags(ComponentHost host)
 	{
-		if (!pRxdText.IsRefreshPending())
+		if (!host.IsRefreshPending())
 			return;
 
-		pRxdText.SetRefreshPending(false);
+		host.SetRefreshPending(false);
 
-		int rxdCount = pRxdText.GetItems().Count;
-		for (int i = 0; i < pRxdText.GetItems().Count; i++)
+		int itemCount = host.GetItems().Count;
+		for (int i = 0; i < host.GetItems().Count; i++)
 		{
-			pRxdText.GetItems()[i].Referenced = false;
+			host.GetItems()[i].Referenced = false;
 		}
 
-		foreach (ComponentItem pageData in pRxdText.GetItems())
+		foreach (ComponentItem pageData in host.GetItems())
 		{
 			foreach (IdGenerator paramData in pageData.GetParameters())
 			{
 				if (paramData.GetId() != 65535)
 				{
-					for (int i = 0; i < rxdCount; i++)
+					for (int i = 0; i < itemCount; i++)
 					{
-						if (paramData.GetId() == pRxdText.GetItems()[i].Id)
+						if (paramData.GetId() == host.GetItems()[i].Id)
 						{
-							pRxdText.GetItems()[i].Referenced = true;
+							host.GetItems()[i].Referenced = true;
 							break;
 						}
 					}
