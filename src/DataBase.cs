@@ -2,7 +2,7 @@ using System;
 
 /// <summary>
 /// Group with a kind, ID, name and group number. Groups of kind TR_8500 never own a collection;
-/// they all share the static rootTime.
+/// they all share the static sharedItems.
 /// </summary>
 public sealed class ItemGroup : ICloneable, IComparable
 {
@@ -15,9 +15,9 @@ public sealed class ItemGroup : ICloneable, IComparable
     /// A single collection shared by every TR_8500 group. Changing it through one group changes it
     /// for all of them.
     /// </summary>
-    private static ItemColor rootTime = new ItemColor(0xFFFFFF);
-    private bool bIsRootPack;
-    private bool bIsPath;
+    private static ItemColor sharedItems = new ItemColor(0xFFFFFF);
+    private bool isLocked;
+    private bool isTemporary;
     private LabelBase nodeLine;
     /// <summary>
     /// 类型
@@ -62,7 +62,7 @@ public sealed class ItemGroup : ICloneable, IComparable
     public ItemGroup(ComponentIndex nodeType)
     {
         this.SetKind(nodeType);
-        // TR_8500 groups get the shared rootTime. Every other kind gets its own empty collection.
+        // TR_8500 groups get sharedItems. Every other kind gets its own empty collection.
         if (nodeType == ComponentIndex.TR_8500)
         {
             this.SetItems(ItemGroup.GetEmptyItems());
@@ -73,11 +73,11 @@ public sealed class ItemGroup : ICloneable, IComparable
         }
         this.GroupID = ItemGroup.DefaultGroupId();
     }
-    public ItemGroup(ComponentIndex nodeType ,bool bIsRootPack ,bool bIsPath)
+    public ItemGroup(ComponentIndex nodeType ,bool isLocked ,bool isTemporary)
     {
         this.SetKind(nodeType);
-        this.SetLocked(bIsRootPack);
-        this.SetTemporary(bIsPath);
+        this.SetLocked(isLocked);
+        this.SetTemporary(isTemporary);
 
         if (nodeType == ComponentIndex.TR_8500)
         {
@@ -112,7 +112,7 @@ public sealed class ItemGroup : ICloneable, IComparable
 
     internal static ItemColor GetEmptyItems()
     {
-        return ItemGroup.rootTime;
+        return ItemGroup.sharedItems;
     }
 
     internal static ItemGroup GetDefaultGroup()
@@ -209,22 +209,22 @@ public sealed class ItemGroup : ICloneable, IComparable
 
     internal bool IsLocked()
     {
-        return this.bIsRootPack;
+        return this.isLocked;
     }
 
     internal void SetLocked(bool value)
     {
-        this.bIsRootPack = value;
+        this.isLocked = value;
     }
 
     internal bool IsTemporary()
     {
-        return this.bIsPath;
+        return this.isTemporary;
     }
 
     internal void SetTemporary(bool value)
     {
-        this.bIsPath = value;
+        this.isTemporary = value;
     }
     #endregion
 
@@ -274,21 +274,17 @@ public sealed class ConnectionOptions
 {
     #region 字段
 
-    /// <summary>
-    /// Each accessor pair reads and writes the field named in its body. The field names do not
-    /// follow the accessor names.
-    /// </summary>
-    private bool _Nums;
-    private bool _Update;
-    private bool _Coacmmand;
+    private bool _UseCompression;
+    private bool _KeepAlive;
+    private bool _UseRetry;
     private bool _CmdLog;
-    private int _CommandTimeOut;
-    private int _CheckTime;
-    private int _ReadUpdataVesionTime;
-    private int _ReadImmediatelyTime;
-    private int _CmdSeniorTimeOut;
+    private int _MaxItems;
+    private int _TimeoutSeconds;
+    private int _PollIntervalMs;
+    private int _RetryCount;
+    private int _MinLength;
     private int _CmdMaxLength;
-    private string _CommandFolder;
+    private string _Endpoint;
     #endregion
 
     #region 构造函数
@@ -319,32 +315,32 @@ public sealed class ConnectionOptions
     #region 方法
     public bool GetUseCompression()
     {
-        return this._Nums;
+        return this._UseCompression;
     }
 
     public void SetUseCompression(bool value)
     {
-        this._Nums = value;
+        this._UseCompression = value;
     }
 
     public bool GetKeepAlive()
     {
-        return this._Update;
+        return this._KeepAlive;
     }
 
     public void SetKeepAlive(bool value)
     {
-        this._Update = value;
+        this._KeepAlive = value;
     }
 
     public bool GetUseRetry()
     {
-        return this._Coacmmand;
+        return this._UseRetry;
     }
 
     public void SetUseRetry(bool value)
     {
-        this._Coacmmand = value;
+        this._UseRetry = value;
     }
 
     public bool GetLogVerbose()
@@ -359,52 +355,52 @@ public sealed class ConnectionOptions
 
     public int GetMaxItems()
     {
-        return this._CommandTimeOut;
+        return this._MaxItems;
     }
 
     public void SetMaxItems(int value)
     {
-        this._CommandTimeOut = value;
+        this._MaxItems = value;
     }
 
     public int GetTimeoutSeconds()
     {
-        return this._CheckTime;
+        return this._TimeoutSeconds;
     }
 
     public void SetTimeoutSeconds(int value)
     {
-        this._CheckTime = value;
+        this._TimeoutSeconds = value;
     }
 
     public int GetPollIntervalMs()
     {
-        return this._ReadUpdataVesionTime;
+        return this._PollIntervalMs;
     }
 
     public void SetPollIntervalMs(int value)
     {
-        this._ReadUpdataVesionTime = value;
+        this._PollIntervalMs = value;
     }
 
     public int GetRetryCount()
     {
-        return this._ReadImmediatelyTime;
+        return this._RetryCount;
     }
 
     public void SetRetryCount(int value)
     {
-        this._ReadImmediatelyTime = value;
+        this._RetryCount = value;
     }
 
     public int GetMinLength()
     {
-        return this._CmdSeniorTimeOut;
+        return this._MinLength;
     }
 
     public void SetMinLength(int value)
     {
-        this._CmdSeniorTimeOut = value;
+        this._MinLength = value;
     }
 
     public int GetMaxLength()
@@ -419,12 +415,12 @@ public sealed class ConnectionOptions
 
     public string GetEndpoint()
     {
-        return this._CommandFolder;
+        return this._Endpoint;
     }
 
     public void SetEndpoint(string value)
     {
-        this._CommandFolder = value;
+        this._Endpoint = value;
     }
 
     #endregion
