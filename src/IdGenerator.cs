@@ -4,8 +4,8 @@ using System.Threading;
 /// <summary>
 /// One radio channel: the channel record of the channel block (84 bytes in the first layout, 76 in
 /// the second). The writer (PacketSerializer), the reader (SignalParser) and the channel editor
-/// (ChannelSettingsPanel) each name the fields in their own words; every name below reads or
-/// writes the one field it stands for, noted with its offsets (first layout / second layout).
+/// (ChannelSettingsPanel) reach each field by the names below, noted with its offsets (first
+/// layout / second layout).
 /// The static NextId() hands out new ids.
 /// </summary>
 public sealed class IdGenerator
@@ -106,112 +106,94 @@ public sealed class IdGenerator
 
     public SignalMode GetMode() { return this.mode; }
     public void SetMode(SignalMode value) { this.mode = value; }
-    public SignalMode GetChannelType() { return this.mode; }
 
     public int GetPowerLevel() { return this.powerLevel; }
-    public void SetChannel(int value) { this.powerLevel = value; }
+    public void SetPowerLevel(int value) { this.powerLevel = value; }
 
     public int GetColorCode() { return this.colorCode; }
     public void SetColorCode(int value) { this.colorCode = value; }
-    public void SetGain(int value) { this.colorCode = value; }
 
     public int GetTimeSlot() { return this.timeSlot; }
-    public void SetFilter(int value) { this.timeSlot = value; }
+    public void SetTimeSlot(int value) { this.timeSlot = value; }
 
     public int GetSquelchLevel() { return this.squelchLevel; }
-    public void SetSampleRate(int value) { this.squelchLevel = value; }
+    public void SetSquelchLevel(int value) { this.squelchLevel = value; }
 
     public int GetBandwidth() { return this.bandwidth; }
     public void SetBandwidth(int value) { this.bandwidth = value; }
-    public int GetUnit() { return this.bandwidth; }
-    public void SetUnit(int value) { this.bandwidth = value; }
 
     public bool IsWideband() { return this.wideband; }
     public void SetWideband(bool value) { this.wideband = value; }
-    public void SetInverted(bool value) { this.wideband = value; }
 
     public int GetScanMode() { return this.scanMode; }
-    public int GetPrecision() { return this.scanMode; }
-    public void SetPrecision(int value) { this.scanMode = value; }
+    public void SetScanMode(int value) { this.scanMode = value; }
 
     public int GetZoneNumber() { return this.zoneNumber; }
-    public void SetInterval(int value) { this.zoneNumber = value; }
+    public void SetZoneNumber(int value) { this.zoneNumber = value; }
 
     public string GetName() { return this.name; }
     public void SetName(string value) { this.name = value; }
-    public string GetChannelName() { return this.name; }
 
     public decimal GetRxFrequency() { return this.rxFrequency; }
     public void SetRxFrequency(decimal value) { this.rxFrequency = value; }
-    public void SetOffset(decimal value) { this.rxFrequency = value; }
 
     public decimal GetTxFrequency() { return this.txFrequency; }
     public void SetTxFrequency(decimal value) { this.txFrequency = value; }
-    public void SetScale(decimal value) { this.txFrequency = value; }
 
     public int GetContact() { return this.contact; }
     public void SetContact(int value) { this.contact = value; }
-    public int GetContactNumber() { return this.contact; }
-    public void SetDebounce(int value) { this.contact = value; }
 
     public int GetGroupListNumber() { return this.groupListNumber; }
-    public void SetInputType(int value) { this.groupListNumber = value; }
+    public void SetGroupListNumber(int value) { this.groupListNumber = value; }
 
     public int GetRxToneType() { return this.rxToneType; }
-    public void SetEdgeMode(int value) { this.rxToneType = value; }
+    public void SetRxToneType(int value) { this.rxToneType = value; }
     public int GetTxToneType() { return this.txToneType; }
-    public void SetPullMode(int value) { this.txToneType = value; }
+    public void SetTxToneType(int value) { this.txToneType = value; }
 
     public bool IsColorCodeLocked() { return this.colorCodeLocked; }
-    public void SetGainEnabled(bool value) { this.colorCodeLocked = value; }
+    public void SetColorCodeLocked(bool value) { this.colorCodeLocked = value; }
 
     public int GetRssiThreshold() { return this.rssiThreshold; }
     public void SetRssiThreshold(int value) { this.rssiThreshold = value; }
-    public void SetTemperatureOffset(int value) { this.rssiThreshold = value; }
 
     public int GetTimeoutSeconds() { return this.timeoutSeconds; }
-    public void SetHysteresis(int value) { this.timeoutSeconds = value; }
+    public void SetTimeoutSeconds(int value) { this.timeoutSeconds = value; }
 
     public bool IsTxForbidden() { return this.txForbidden; }
-    public void SetAlarmEnabled(bool value) { this.txForbidden = value; }
+    public void SetTxForbidden(bool value) { this.txForbidden = value; }
 
     public int GetLinkType() { return this.linkType; }
     public void SetLinkType(int value) { this.linkType = value; }
-    public int GetAdmitCriteria() { return this.linkType; }
-    public int GetTriggerType() { return this.linkType; }
-    public void SetTriggerType(int value) { this.linkType = value; }
 
     public void SetLinkSource(int value) { this.linkSource = value; }
-    public void SetTriggerGroup(int value) { this.linkSource = value; }
 
     public int GetLinkTarget() { return this.linkTarget; }
     public void SetLinkTarget(int value) { this.linkTarget = value; }
-    public int GetEncryptionNumber() { return this.linkTarget; }
-    public void SetDelay(int value) { this.linkTarget = value; }
 
     public bool IsHighPower() { return this.highPower; }
-    public void SetChannelEnabled(bool value) { this.highPower = value; }
+    public void SetHighPower(bool value) { this.highPower = value; }
 
     public bool IsLocked() { return this.locked; }
-    public void SetLatched(bool value) { this.locked = value; }
+    public void SetLocked(bool value) { this.locked = value; }
 
     public bool IsTalkaround() { return this.talkaround; }
-    public void SetReported(bool value) { this.talkaround = value; }
+    public void SetTalkaround(bool value) { this.talkaround = value; }
 
     public bool IsDualSlot() { return this.dualSlot; }
-    public void SetFilterEnabled(bool value) { this.dualSlot = value; }
+    public void SetDualSlot(bool value) { this.dualSlot = value; }
 
     public int GetRxCode() { return this.rxCode; }
-    public void SetRange(int value) { this.rxCode = value; }
+    public void SetRxCode(int value) { this.rxCode = value; }
 
     public int GetTxCode() { return this.txCode; }
-    public void SetResolution(int value) { this.txCode = value; }
+    public void SetTxCode(int value) { this.txCode = value; }
 
     public int GetEmergencySystem() { return this.emergencySystem; }
-    public void SetAverage(int value) { this.emergencySystem = value; }
+    public void SetEmergencySystem(int value) { this.emergencySystem = value; }
 
     public bool IsSquelchOpen() { return this.squelchOpen; }
-    public void SetSampling(bool value) { this.squelchOpen = value; }
+    public void SetSquelchOpen(bool value) { this.squelchOpen = value; }
 
     public bool IsUnitEnabled() { return this.unitEnabled; }
     public void SetUnitEnabled(bool value) { this.unitEnabled = value; }
@@ -220,50 +202,37 @@ public sealed class IdGenerator
     public void SetRxSubtone(string value) { this.rxSubtone = value; }
 
     public void SetRxSubtoneKind(int value) { this.rxSubtoneKind = value; }
-    public int GetPrivacyType() { return this.rxSubtoneKind; }
-    public int GetLowUnit() { return this.rxSubtoneKind; }
-    public void SetLowUnit(int value) { this.rxSubtoneKind = value; }
+    public int GetRxSubtoneKind() { return this.rxSubtoneKind; }
 
     public void SetRxSubtoneValue(int value) { this.rxSubtoneValue = value; }
-    public int GetRxToneValue() { return this.rxSubtoneValue; }
-    public int GetLowWhole() { return this.rxSubtoneValue; }
-    public void SetLowWhole(int value) { this.rxSubtoneValue = value; }
+    public int GetRxSubtoneValue() { return this.rxSubtoneValue; }
 
     public void SetRxSubtoneSuffix(int value) { this.rxSubtoneSuffix = value; }
-    public int GetTxToneValue() { return this.rxSubtoneSuffix; }
-    public int GetLowFraction() { return this.rxSubtoneSuffix; }
-    public void SetLowFraction(int value) { this.rxSubtoneSuffix = value; }
+    public int GetRxSubtoneSuffix() { return this.rxSubtoneSuffix; }
 
     public int GetSignalingMode() { return this.signalingMode; }
-    public void SetFilterOrder(int value) { this.signalingMode = value; }
+    public void SetSignalingMode(int value) { this.signalingMode = value; }
 
     public int GetPttId() { return this.pttId; }
-    public void SetPolarity(int value) { this.pttId = value; }
+    public void SetPttId(int value) { this.pttId = value; }
 
     public string GetTxSubtone() { return this.txSubtone; }
     public void SetTxSubtone(string value) { this.txSubtone = value; }
-    public void SetThreshold(string value) { this.txSubtone = value; }
 
     public void SetTxSubtoneKind(int value) { this.txSubtoneKind = value; }
-    public int GetOptionalSignal() { return this.txSubtoneKind; }
-    public int GetHighUnit() { return this.txSubtoneKind; }
-    public void SetHighUnit(int value) { this.txSubtoneKind = value; }
+    public int GetTxSubtoneKind() { return this.txSubtoneKind; }
 
     public void SetTxSubtoneValue(int value) { this.txSubtoneValue = value; }
-    public int GetDecodeNumber() { return this.txSubtoneValue; }
-    public int GetHighWhole() { return this.txSubtoneValue; }
-    public void SetHighWhole(int value) { this.txSubtoneValue = value; }
+    public int GetTxSubtoneValue() { return this.txSubtoneValue; }
 
     public void SetTxSubtoneSuffix(int value) { this.txSubtoneSuffix = value; }
-    public int GetEncodeNumber() { return this.txSubtoneSuffix; }
-    public int GetHighFraction() { return this.txSubtoneSuffix; }
-    public void SetHighFraction(int value) { this.txSubtoneSuffix = value; }
+    public int GetTxSubtoneSuffix() { return this.txSubtoneSuffix; }
 
     public bool IsScanEnabled() { return this.scanEnabled; }
-    public void SetPrecisionLocked(bool value) { this.scanEnabled = value; }
+    public void SetScanEnabled(bool value) { this.scanEnabled = value; }
 
     public int GetCompandMode() { return this.compandMode; }
-    public void SetCompensation(int value) { this.compandMode = value; }
+    public void SetCompandMode(int value) { this.compandMode = value; }
 
     public int GetCustomMode() { return this.customMode; }
     public void SetCustomMode(int value) { this.customMode = value; }

@@ -846,7 +846,7 @@ static class PacketSerializer
         }
         byte[] buffer = ByteConverter.GetBytes(channel.GetChannelNumber());
         buffer.CopyTo(data, 0);
-        data[2] = (byte)(int)channel.GetChannelType();
+        data[2] = (byte)(int)channel.GetMode();
         data[3] = (byte)channel.GetPowerLevel();
         data[4] = (byte)channel.GetColorCode();
         data[5] = (byte)channel.GetTimeSlot();
@@ -861,7 +861,7 @@ static class PacketSerializer
         Logger.Write(String.Format(ResourceStrings2.Get(-231501521), channel.GetBandwidth()));
         buffer = ByteConverter.GetBytes((short)channel.GetZoneNumber());
         buffer.CopyTo(data, 8);
-        buffer = ByteConverter.GetTextBytes(channel.GetChannelName());
+        buffer = ByteConverter.GetTextBytes(channel.GetName());
         if (buffer != null)
         {
             buffer.CopyTo(data, 10);
@@ -876,11 +876,11 @@ static class PacketSerializer
         // Type 0 fills only the primary fields (bytes 52-61) and type 1 only the secondary fields
         // (bytes 64-83). Any other type fills both, and the two ranges do not overlap, so the call
         // order does not matter.
-        if (channel.GetChannelType() == SignalMode.Digital)
+        if (channel.GetMode() == SignalMode.Digital)
         {
             WritePrimaryFields(channel, ref data);
         }
-        else if (channel.GetChannelType() == SignalMode.Analog)
+        else if (channel.GetMode() == SignalMode.Analog)
         {
             WriteSecondaryFields(channel, ref data);
         }
@@ -894,7 +894,7 @@ static class PacketSerializer
 
     private static void WritePrimaryFields(IdGenerator channel, ref byte[] data)
     {
-        byte[] buffer = ByteConverter.GetBytes((short)channel.GetContactNumber());
+        byte[] buffer = ByteConverter.GetBytes((short)channel.GetContact());
         buffer.CopyTo(data, 52);
         data[54] = (byte)channel.GetGroupListNumber();
         // Byte 55 packs the receive tone type in the low nibble and the transmit tone type in the
@@ -909,11 +909,11 @@ static class PacketSerializer
         // wraps when cast to byte.
         data[57] = (byte)(channel.GetRssiThreshold() + 130);
         data[58] = (byte)channel.GetTimeoutSeconds();
-        // Byte 59: bit 0 transmit forbidden, bits 1-3 admit criteria, bit 4 locked, bit 5
+        // Byte 59: bit 0 transmit forbidden, bits 1-3 link type, bit 4 locked, bit 5
         // talkaround.
         bits = new BitArray(8, false);
         bits[0] = channel.IsTxForbidden();
-        ByteConverter.SetBits(channel.GetAdmitCriteria(), 1, 3, ref bits);
+        ByteConverter.SetBits(channel.GetLinkType(), 1, 3, ref bits);
         bits[4] = channel.IsLocked();
         bits[5] = channel.IsTalkaround();
         buffer = ByteConverter.GetBytes(bits);
@@ -928,18 +928,18 @@ static class PacketSerializer
         data[66] = (byte)channel.GetEmergencySystem();
         data[67] = ByteConverter.ToByte(channel.IsSquelchOpen());
         data[68] = Convert.ToByte(channel.IsUnitEnabled());
-        Logger.Write(String.Format(ResourceStrings2.Get(-231501560), channel.GetPrivacyType(), channel.GetRxToneValue(), channel.GetTxToneValue()));
-        data[69] = (byte)channel.GetPrivacyType();
-        byte[] buffer = ByteConverter.GetBytes((short)channel.GetRxToneValue());
+        Logger.Write(String.Format(ResourceStrings2.Get(-231501560), channel.GetRxSubtoneKind(), channel.GetRxSubtoneValue(), channel.GetRxSubtoneSuffix()));
+        data[69] = (byte)channel.GetRxSubtoneKind();
+        byte[] buffer = ByteConverter.GetBytes((short)channel.GetRxSubtoneValue());
         buffer.CopyTo(data, 70);
-        buffer = ByteConverter.GetBytes((short)channel.GetTxToneValue());
+        buffer = ByteConverter.GetBytes((short)channel.GetRxSubtoneSuffix());
         buffer.CopyTo(data, 72);
         data[74] = (byte)channel.GetSignalingMode();
         data[75] = (byte)channel.GetPttId();
-        data[77] = (byte)channel.GetOptionalSignal();
-        buffer = ByteConverter.GetBytes((short)channel.GetDecodeNumber());
+        data[77] = (byte)channel.GetTxSubtoneKind();
+        buffer = ByteConverter.GetBytes((short)channel.GetTxSubtoneValue());
         buffer.CopyTo(data, 78);
-        buffer = ByteConverter.GetBytes((short)channel.GetEncodeNumber());
+        buffer = ByteConverter.GetBytes((short)channel.GetTxSubtoneSuffix());
         buffer.CopyTo(data, 80);
         data[82] = ByteConverter.ToByte(channel.IsScanEnabled());
         data[83] = (byte)channel.GetCompandMode();
@@ -957,7 +957,7 @@ static class PacketSerializer
         }
         byte[] buffer = ByteConverter.GetBytes(channel.GetChannelNumber());
         buffer.CopyTo(data, 0);
-        data[2] = (byte)(int)channel.GetChannelType();
+        data[2] = (byte)(int)channel.GetMode();
         data[3] = (byte)channel.GetColorCode();
         data[4] = (byte)channel.GetPowerLevel();
         BitArray bits = new BitArray(8, false);
@@ -968,7 +968,7 @@ static class PacketSerializer
         buffer = ByteConverter.GetBytes(bits);
         Logger.Write(String.Format(ResourceStrings2.Get(-231501480), channel.GetBandwidth(), channel.GetScanMode(), channel.IsWideband()));
         buffer.CopyTo(data, 6);
-        buffer = ByteConverter.GetTextBytes(channel.GetChannelName());
+        buffer = ByteConverter.GetTextBytes(channel.GetName());
         if (buffer != null)
         {
             buffer.CopyTo(data, 10);
@@ -980,11 +980,11 @@ static class PacketSerializer
         buffer.CopyTo(data, 48);
         // The same three-way split as V0, with V1 offsets: primary fields at 52-63 and secondary
         // fields at 64-75.
-        if (channel.GetChannelType() == SignalMode.Digital)
+        if (channel.GetMode() == SignalMode.Digital)
         {
             WritePrimaryFieldsV1(channel, ref data);
         }
-        else if (channel.GetChannelType() == SignalMode.Analog)
+        else if (channel.GetMode() == SignalMode.Analog)
         {
             WriteSecondaryFieldsV1(channel, ref data);
         }
@@ -998,7 +998,7 @@ static class PacketSerializer
 
     private static void WritePrimaryFieldsV1(IdGenerator channel, ref byte[] data)
     {
-        byte[] buffer = ByteConverter.GetBytes((short)channel.GetContactNumber());
+        byte[] buffer = ByteConverter.GetBytes((short)channel.GetContact());
         buffer.CopyTo(data, 52);
         data[54] = (byte)channel.GetGroupListNumber();
         BitArray bits = new BitArray(8, false);
@@ -1008,11 +1008,11 @@ static class PacketSerializer
         data[57] = (byte)(channel.GetRssiThreshold() + 130);
         bits = new BitArray(8, false);
         bits[0] = channel.IsTxForbidden();
-        ByteConverter.SetBits(channel.GetAdmitCriteria(), 1, 3, ref bits);
+        ByteConverter.SetBits(channel.GetLinkType(), 1, 3, ref bits);
         bits[4] = channel.IsHighPower();
         buffer = ByteConverter.GetBytes(bits);
         buffer.CopyTo(data, 58);
-        data[59] = (byte)channel.GetEncryptionNumber();
+        data[59] = (byte)channel.GetLinkTarget();
         // Byte 63: locked in bit 2, talkaround in bit 3, dual slot in bit 4.
         bits = new BitArray(8, false);
         bits[2] = channel.IsLocked();
@@ -1030,27 +1030,27 @@ static class PacketSerializer
         byte[] buffer = ByteConverter.GetBytes(bits);
         buffer.CopyTo(data, 64);
         // Byte 65: squelch open in bit 0, signaling mode in bits 2-3, PTT id in bit 4, scan in bit
-        // 5, privacy type in bits 6-7.
+        // 5, receive subtone kind in bits 6-7.
         bits = new BitArray(8, false);
         bits[0] = channel.IsSquelchOpen();
         ByteConverter.SetBits(channel.GetSignalingMode(), 2, 2, ref bits);
         ByteConverter.SetBits(channel.GetPttId(), 4, 1, ref bits);
         bits[5] = channel.IsScanEnabled();
-        ByteConverter.SetBits(channel.GetPrivacyType(), 6, 2, ref bits);
+        ByteConverter.SetBits(channel.GetRxSubtoneKind(), 6, 2, ref bits);
         buffer = ByteConverter.GetBytes(bits);
         buffer.CopyTo(data, 65);
         bits = new BitArray(8, false);
-        ByteConverter.SetBits(channel.GetOptionalSignal(), 0, 2, ref bits);
+        ByteConverter.SetBits(channel.GetTxSubtoneKind(), 0, 2, ref bits);
         ByteConverter.SetBits(channel.GetCompandMode(), 2, 1, ref bits);
         buffer = ByteConverter.GetBytes(bits);
         buffer.CopyTo(data, 66);
-        buffer = ByteConverter.GetBytes((short)channel.GetRxToneValue());
+        buffer = ByteConverter.GetBytes((short)channel.GetRxSubtoneValue());
         buffer.CopyTo(data, 68);
-        buffer = ByteConverter.GetBytes((short)channel.GetTxToneValue());
+        buffer = ByteConverter.GetBytes((short)channel.GetRxSubtoneSuffix());
         buffer.CopyTo(data, 70);
-        buffer = ByteConverter.GetBytes((short)channel.GetDecodeNumber());
+        buffer = ByteConverter.GetBytes((short)channel.GetTxSubtoneValue());
         buffer.CopyTo(data, 72);
-        buffer = ByteConverter.GetBytes((short)channel.GetEncodeNumber());
+        buffer = ByteConverter.GetBytes((short)channel.GetTxSubtoneSuffix());
         buffer.CopyTo(data, 74);
     }
 

@@ -708,22 +708,22 @@ internal static class SignalParser
             // The byte is cast to SignalMode without a range check. A value that is neither
             // Digital nor Analog falls through to reading both parts.
             sensor.SetMode((SignalMode)data[2]);
-            sensor.SetChannel((int)data[3]);
-            sensor.SetGain((int)data[4]);
-            sensor.SetFilter((int)data[5]);
-            sensor.SetSampleRate((int)data[6]);
+            sensor.SetPowerLevel((int)data[3]);
+            sensor.SetColorCode((int)data[4]);
+            sensor.SetTimeSlot((int)data[5]);
+            sensor.SetSquelchLevel((int)data[6]);
             BitArray bits = ByteConverter.GetBits(data, 7, 1);
-            // Unit is the 2-bit field at bits 0-1 and precision the 3-bit field at bits 3-5 of
-            // byte 7.
-            sensor.SetUnit(ByteConverter.ReadBits(bits, 0, 2));
-            Logger.Write(string.Format(ResourceStrings2.Get(-231500696), sensor.GetUnit()));
-            sensor.SetInverted(bits[2]);
-            sensor.SetPrecision(ByteConverter.ReadBits(bits, 3, 3));
-            sensor.SetInterval((int)ByteConverter.ToUInt16(data, 8));
+            // Bandwidth is the 2-bit field at bits 0-1 and the scan mode the 3-bit field at bits 3-5
+            // of byte 7.
+            sensor.SetBandwidth(ByteConverter.ReadBits(bits, 0, 2));
+            Logger.Write(string.Format(ResourceStrings2.Get(-231500696), sensor.GetBandwidth()));
+            sensor.SetWideband(bits[2]);
+            sensor.SetScanMode(ByteConverter.ReadBits(bits, 3, 3));
+            sensor.SetZoneNumber((int)ByteConverter.ToUInt16(data, 8));
             sensor.SetName(ByteConverter.ToText(data, 10, 32));
-            // Offset and scale are in millionths: 1500000 gives 1.5, and -250000 gives -0.25.
-            sensor.SetOffset((decimal)ByteConverter.ToInt32(data, 44) / 1000000m);
-            sensor.SetScale((decimal)ByteConverter.ToInt32(data, 48) / 1000000m);
+            // The frequencies are in millionths: 1500000 gives 1.5, and -250000 gives -0.25.
+            sensor.SetRxFrequency((decimal)ByteConverter.ToInt32(data, 44) / 1000000m);
+            sensor.SetTxFrequency((decimal)ByteConverter.ToInt32(data, 48) / 1000000m);
             if (sensor.GetMode() == SignalMode.Digital)
             {
                 ReadDigitalPart(sensor, data);
@@ -752,35 +752,35 @@ internal static class SignalParser
     /// </summary>
     private static void ReadDigitalPart(IdGenerator sensor, byte[] data)
     {
-        sensor.SetDebounce((int)ByteConverter.ToUInt16(data, 52));
-        sensor.SetInputType((int)data[54]);
+        sensor.SetContact((int)ByteConverter.ToUInt16(data, 52));
+        sensor.SetGroupListNumber((int)data[54]);
         BitArray bits = ByteConverter.GetBits(data, 55, 1);
-        sensor.SetEdgeMode(ByteConverter.ReadBits(bits, 0, 4));
-        sensor.SetPullMode(ByteConverter.ReadBits(bits, 4, 4));
+        sensor.SetRxToneType(ByteConverter.ReadBits(bits, 0, 4));
+        sensor.SetTxToneType(ByteConverter.ReadBits(bits, 4, 4));
         // The byte is biased by 130: 150 gives 20 and 0 gives -130, so the range is -130 to 125.
-        sensor.SetTemperatureOffset(data[57] - 130);
-        sensor.SetHysteresis((int)data[58]);
+        sensor.SetRssiThreshold(data[57] - 130);
+        sensor.SetTimeoutSeconds((int)data[58]);
         bits = ByteConverter.GetBits(data, 59, 1);
-        sensor.SetAlarmEnabled(bits[0]);
-        sensor.SetTriggerType(ByteConverter.ReadBits(bits, 1, 3));
+        sensor.SetTxForbidden(bits[0]);
+        sensor.SetLinkType(ByteConverter.ReadBits(bits, 1, 3));
         // Trigger types 0 and 1 map to group 0, type 5 to group 1, and every other value to group
         // 2.
-        if (sensor.GetTriggerType() == 0 || sensor.GetTriggerType() == 1)
+        if (sensor.GetLinkType() == 0 || sensor.GetLinkType() == 1)
         {
-            sensor.SetTriggerGroup(0);
+            sensor.SetLinkSource(0);
         }
-        else if (sensor.GetTriggerType() == 5)
+        else if (sensor.GetLinkType() == 5)
         {
-            sensor.SetTriggerGroup(1);
+            sensor.SetLinkSource(1);
         }
         else
         {
-            sensor.SetTriggerGroup(2);
+            sensor.SetLinkSource(2);
         }
-        sensor.SetLatched(bits[4]);
-        sensor.SetReported(bits[5]);
-        sensor.SetDelay((int)data[60]);
-        sensor.SetChannelEnabled(ByteConverter.ToBoolean(data[61]));
+        sensor.SetLocked(bits[4]);
+        sensor.SetTalkaround(bits[5]);
+        sensor.SetLinkTarget((int)data[60]);
+        sensor.SetHighPower(ByteConverter.ToBoolean(data[61]));
     }
 
     /// <summary>
@@ -788,31 +788,31 @@ internal static class SignalParser
     /// </summary>
     private static void ReadAnalogPart(IdGenerator sensor, byte[] data)
     {
-        sensor.SetRange((int)data[64]);
-        sensor.SetResolution((int)data[65]);
-        sensor.SetAverage((int)data[66]);
-        sensor.SetSampling(ByteConverter.ToBoolean(data[67]));
+        sensor.SetRxCode((int)data[64]);
+        sensor.SetTxCode((int)data[65]);
+        sensor.SetEmergencySystem((int)data[66]);
+        sensor.SetSquelchOpen(ByteConverter.ToBoolean(data[67]));
         sensor.SetUnitEnabled(ByteConverter.ToBoolean(data[68]));
-        sensor.SetLowUnit((int)data[69]);
-        sensor.SetLowWhole((int)ByteConverter.ToUInt16(data, 70));
-        sensor.SetLowFraction((int)ByteConverter.ToUInt16(data, 72));
-        // The receive subtone is derived from the low unit, whole and fraction, so these three setters must
-        // run first.
-        sensor.SetRxSubtone(Converter.ToDecimal(new IntTriplet(sensor.GetLowUnit(), sensor.GetLowWhole(), sensor.GetLowFraction())));
-        sensor.SetFilterOrder((int)data[74]);
-        sensor.SetPolarity((int)data[75]);
-        sensor.SetHighUnit((int)data[77]);
-        sensor.SetHighWhole((int)ByteConverter.ToUInt16(data, 78));
-        sensor.SetHighFraction((int)ByteConverter.ToUInt16(data, 80));
-        // The threshold is derived from the high triplet in the same way, after its three parts
-        // are set.
-        sensor.SetThreshold(Converter.ToDecimal(new IntTriplet(sensor.GetHighUnit(), sensor.GetHighWhole(), sensor.GetHighFraction())));
-        sensor.SetPrecisionLocked(ByteConverter.ToBoolean(data[82]));
-        sensor.SetCompensation((int)data[83]);
+        sensor.SetRxSubtoneKind((int)data[69]);
+        sensor.SetRxSubtoneValue((int)ByteConverter.ToUInt16(data, 70));
+        sensor.SetRxSubtoneSuffix((int)ByteConverter.ToUInt16(data, 72));
+        // The receive subtone is derived from its kind, value and suffix, so these three setters
+        // must run first.
+        sensor.SetRxSubtone(Converter.ToDecimal(new IntTriplet(sensor.GetRxSubtoneKind(), sensor.GetRxSubtoneValue(), sensor.GetRxSubtoneSuffix())));
+        sensor.SetSignalingMode((int)data[74]);
+        sensor.SetPttId((int)data[75]);
+        sensor.SetTxSubtoneKind((int)data[77]);
+        sensor.SetTxSubtoneValue((int)ByteConverter.ToUInt16(data, 78));
+        sensor.SetTxSubtoneSuffix((int)ByteConverter.ToUInt16(data, 80));
+        // The transmit subtone is derived from its three parts in the same way, after they are
+        // set.
+        sensor.SetTxSubtone(Converter.ToDecimal(new IntTriplet(sensor.GetTxSubtoneKind(), sensor.GetTxSubtoneValue(), sensor.GetTxSubtoneSuffix())));
+        sensor.SetScanEnabled(ByteConverter.ToBoolean(data[82]));
+        sensor.SetCompandMode((int)data[83]);
     }
 
     /// <summary>
-    /// Same lookup and add-at-end rule as V1, but gain and channel swap bytes, and the flags are
+    /// Same lookup and add-at-end rule as V1, but colour code and power level swap bytes, and the flags are
     /// packed into byte 6.
     /// </summary>
     public static bool ReadSensorsV2(byte[] data, List<IdGenerator> sensors)
@@ -836,19 +836,19 @@ internal static class SignalParser
                 sensor.SetId(id);
             }
             sensor.SetMode((SignalMode)data[2]);
-            sensor.SetGain((int)data[3]);
-            sensor.SetChannel((int)data[4]);
+            sensor.SetColorCode((int)data[3]);
+            sensor.SetPowerLevel((int)data[4]);
             BitArray bits = ByteConverter.GetBits(data, 6, 1);
-            sensor.SetSampleRate(ByteConverter.ReadBits(bits, 0, 1));
-            sensor.SetUnit(ByteConverter.ReadBits(bits, 1, 2));
-            sensor.SetInverted(bits[3]);
-            // Precision is a 2-bit field here (bits 6-7), against 3 bits in V1, so its range is
+            sensor.SetSquelchLevel(ByteConverter.ReadBits(bits, 0, 1));
+            sensor.SetBandwidth(ByteConverter.ReadBits(bits, 1, 2));
+            sensor.SetWideband(bits[3]);
+            // The scan mode is a 2-bit field here (bits 6-7), against 3 bits in V1, so its range is
             // 0-3.
-            sensor.SetPrecision(ByteConverter.ReadBits(bits, 6, 2));
-            Logger.Write(string.Format(ResourceStrings2.Get(-231500719), sensor.GetUnit(), sensor.GetPrecision()));
+            sensor.SetScanMode(ByteConverter.ReadBits(bits, 6, 2));
+            Logger.Write(string.Format(ResourceStrings2.Get(-231500719), sensor.GetBandwidth(), sensor.GetScanMode()));
             sensor.SetName(ByteConverter.ToText(data, 10, 32));
-            sensor.SetOffset((decimal)ByteConverter.ToInt32(data, 44) / 1000000m);
-            sensor.SetScale((decimal)ByteConverter.ToInt32(data, 48) / 1000000m);
+            sensor.SetRxFrequency((decimal)ByteConverter.ToInt32(data, 44) / 1000000m);
+            sensor.SetTxFrequency((decimal)ByteConverter.ToInt32(data, 48) / 1000000m);
             if (sensor.GetMode() == SignalMode.Digital)
             {
                 ReadDigitalPartV2(sensor, data);
@@ -878,32 +878,32 @@ internal static class SignalParser
     /// </summary>
     private static void ReadDigitalPartV2(IdGenerator sensor, byte[] data)
     {
-        sensor.SetDebounce((int)ByteConverter.ToUInt16(data, 52));
-        sensor.SetInputType((int)data[54]);
+        sensor.SetContact((int)ByteConverter.ToUInt16(data, 52));
+        sensor.SetGroupListNumber((int)data[54]);
         BitArray bits = ByteConverter.GetBits(data, 55, 1);
-        sensor.SetGainEnabled(bits[0]);
-        sensor.SetTemperatureOffset(data[57] - 130);
+        sensor.SetColorCodeLocked(bits[0]);
+        sensor.SetRssiThreshold(data[57] - 130);
         bits = ByteConverter.GetBits(data, 58, 1);
-        sensor.SetAlarmEnabled(bits[0]);
-        sensor.SetTriggerType(ByteConverter.ReadBits(bits, 1, 3));
-        sensor.SetChannelEnabled(bits[4]);
-        sensor.SetDelay((int)data[59]);
-        if (sensor.GetTriggerType() == 0 || sensor.GetTriggerType() == 1)
+        sensor.SetTxForbidden(bits[0]);
+        sensor.SetLinkType(ByteConverter.ReadBits(bits, 1, 3));
+        sensor.SetHighPower(bits[4]);
+        sensor.SetLinkTarget((int)data[59]);
+        if (sensor.GetLinkType() == 0 || sensor.GetLinkType() == 1)
         {
-            sensor.SetTriggerGroup(0);
+            sensor.SetLinkSource(0);
         }
-        else if (sensor.GetTriggerType() == 5)
+        else if (sensor.GetLinkType() == 5)
         {
-            sensor.SetTriggerGroup(1);
+            sensor.SetLinkSource(1);
         }
         else
         {
-            sensor.SetTriggerGroup(2);
+            sensor.SetLinkSource(2);
         }
         bits = ByteConverter.GetBits(data, 63, 1);
-        sensor.SetLatched(bits[2]);
-        sensor.SetReported(bits[3]);
-        sensor.SetFilterEnabled(bits[4]);
+        sensor.SetLocked(bits[2]);
+        sensor.SetTalkaround(bits[3]);
+        sensor.SetDualSlot(bits[4]);
     }
 
     /// <summary>
@@ -913,25 +913,25 @@ internal static class SignalParser
     private static void ReadAnalogPartV2(IdGenerator sensor, byte[] data)
     {
         BitArray bits = ByteConverter.GetBits(data, 64, 1);
-        sensor.SetRange(ByteConverter.ReadBits(bits, 0, 1));
-        sensor.SetAverage(ByteConverter.ReadBits(bits, 4, 4));
+        sensor.SetRxCode(ByteConverter.ReadBits(bits, 0, 1));
+        sensor.SetEmergencySystem(ByteConverter.ReadBits(bits, 4, 4));
         bits = ByteConverter.GetBits(data, 65, 1);
-        sensor.SetSampling(bits[0]);
-        sensor.SetFilterOrder(ByteConverter.ReadBits(bits, 2, 2));
-        sensor.SetPolarity(ByteConverter.ReadBits(bits, 4, 1));
-        sensor.SetPrecisionLocked(bits[5]);
-        // The low and high units are 2-bit fields. They must be set before the scale and threshold
-        // are derived from them.
-        sensor.SetLowUnit(ByteConverter.ReadBits(bits, 6, 2));
+        sensor.SetSquelchOpen(bits[0]);
+        sensor.SetSignalingMode(ByteConverter.ReadBits(bits, 2, 2));
+        sensor.SetPttId(ByteConverter.ReadBits(bits, 4, 1));
+        sensor.SetScanEnabled(bits[5]);
+        // The two subtone kinds are 2-bit fields. They must be set before the subtones are derived
+        // from them.
+        sensor.SetRxSubtoneKind(ByteConverter.ReadBits(bits, 6, 2));
         bits = ByteConverter.GetBits(data, 66, 1);
-        sensor.SetHighUnit(ByteConverter.ReadBits(bits, 0, 2));
-        sensor.SetCompensation(ByteConverter.ReadBits(bits, 2, 1));
-        sensor.SetLowWhole((int)ByteConverter.ToUInt16(data, 68));
-        sensor.SetLowFraction((int)ByteConverter.ToUInt16(data, 70));
-        sensor.SetRxSubtone(Converter.ToDecimal(new IntTriplet(sensor.GetLowUnit(), sensor.GetLowWhole(), sensor.GetLowFraction())));
-        sensor.SetHighWhole((int)ByteConverter.ToUInt16(data, 72));
-        sensor.SetHighFraction((int)ByteConverter.ToUInt16(data, 74));
-        sensor.SetThreshold(Converter.ToDecimal(new IntTriplet(sensor.GetHighUnit(), sensor.GetHighWhole(), sensor.GetHighFraction())));
+        sensor.SetTxSubtoneKind(ByteConverter.ReadBits(bits, 0, 2));
+        sensor.SetCompandMode(ByteConverter.ReadBits(bits, 2, 1));
+        sensor.SetRxSubtoneValue((int)ByteConverter.ToUInt16(data, 68));
+        sensor.SetRxSubtoneSuffix((int)ByteConverter.ToUInt16(data, 70));
+        sensor.SetRxSubtone(Converter.ToDecimal(new IntTriplet(sensor.GetRxSubtoneKind(), sensor.GetRxSubtoneValue(), sensor.GetRxSubtoneSuffix())));
+        sensor.SetTxSubtoneValue((int)ByteConverter.ToUInt16(data, 72));
+        sensor.SetTxSubtoneSuffix((int)ByteConverter.ToUInt16(data, 74));
+        sensor.SetTxSubtone(Converter.ToDecimal(new IntTriplet(sensor.GetTxSubtoneKind(), sensor.GetTxSubtoneValue(), sensor.GetTxSubtoneSuffix())));
     }
 
     #endregion
