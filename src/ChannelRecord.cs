@@ -2,8 +2,7 @@ using System;
 
 /// <summary>
 /// An ID range (12 bytes in the range block): id (byte 0), kind 0 or 1 (byte 1), start (u32 at 4)
-/// and end (u32 at 8) of a 24-bit range. The range list (GetId, Kind, Start, Stop), the writer and the
-/// reader all reach these same fields.
+/// and end (u32 at 8) of a 24-bit range.
 /// </summary>
 public sealed class ChannelRecord
 {
@@ -14,13 +13,10 @@ public sealed class ChannelRecord
 
     public byte GetId() { return this.id; }
     public void SetId(byte value) { this.id = value; }
-    public byte GetChannel() { return this.id; }
 
     public byte Kind { get { return this.kind; } set { this.kind = value; } }
-    public byte Mode { get { return this.kind; } }
 
     public uint Start { get { return this.start; } set { this.start = value; } }
 
-    public uint End { get { return this.end; } }
     public uint Stop { get { return this.end; } set { this.end = value; } }
 }

@@ -39,7 +39,6 @@ public class ComponentDescriptor
     private int serverSwapKey;      // @79 / @97
 
     public DescriptorAccount GetAccount() { return this.account; }
-    public DescriptorAccount GetManager() { return this.account; }
 
     public int GetAccountNumber() { return this.serialNumber; }
     public void SetSerialNumber(int value) { this.serialNumber = value; }
@@ -66,8 +65,7 @@ public class ComponentDescriptor
     public void SetOnline(bool value) { this.online = value; }
 
     public int GetTriggerMode() { return this.triggerMode; }
-    public int GetKind() { return this.triggerMode; }
-    public void SetKind(int value) { this.triggerMode = value; }
+    public void SetTriggerMode(int value) { this.triggerMode = value; }
 
     public bool IsMainHostEnabled() { return this.mainHostEnabled; }
     public void SetActive(bool value) { this.mainHostEnabled = value; }
@@ -110,7 +108,6 @@ public class ComponentDescriptor
 
     public int GetEncryptKey() { return this.encryptKey; }
     public void SetEncryptKey(int value) { this.encryptKey = value; }
-    public void SetRunTime(int value) { this.encryptKey = value; }
 
     public sbyte GetTimeZone() { return this.timeZoneHours; }
     public void SetMonth(sbyte value) { this.timeZoneHours = value; }

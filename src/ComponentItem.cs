@@ -2,9 +2,8 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// An entry of a zone or name list: an id, a name and the channels it holds. The writer
-/// (GetChannels), the reader (GetSensors) and the reference scan (GetParameters) reach the same
-/// channel list; Referenced marks an entry that some list refers to.
+/// An entry of a zone or name list: an id, a name and the channels it holds; Referenced marks an
+/// entry that some list refers to.
 /// </summary>
 public class ComponentItem
 {
@@ -26,8 +25,6 @@ public class ComponentItem
     public void SetName(string value) { this.name = value; }
 
     public List<IdGenerator> GetChannels() { return this.channels; }
-    public List<IdGenerator> GetSensors() { return this.channels; }
-    public List<IdGenerator> GetParameters() { return this.channels; }
 
     public bool Referenced { get { return this.referenced; } set { this.referenced = value; } }
 }

@@ -3,8 +3,7 @@ using System;
 /// <summary>
 /// A digital contact (44 bytes in the contact block): record id (u16 at 0), ordinal (u16 at 2),
 /// call type in the top byte over a 24-bit number (u32 at 4), name (at 8) and an enabled flag (at
-/// 42). The entry lists (Id, Number, Address, Name), the writer, the reader and the editor (Index)
-/// all reach these same fields.
+/// 42).
 /// </summary>
 public sealed class ConfigBlock
 {
@@ -27,10 +26,8 @@ public sealed class ConfigBlock
     public ushort Index { get { return this.id; } }
 
     public ushort Number { get { return this.number; } set { this.number = value; } }
-    public ushort Port { get { return this.number; } set { this.number = value; } }
 
     public uint Address { get { return this.address; } set { this.address = value; } }
-    public uint Serial { get { return this.address; } }
 
     public string Name { get { return this.name; } set { this.name = value; } }
 

@@ -67,9 +67,6 @@ public class DeviceHeader
         this.code = value;
     }
 
-    public ProductInfo GetAccount() { return this.Product(); }
-    public ChannelBase GetAccountType() { return this.HardwareVersion(); }
-    public BandLimits GetUuid() { return this.Band(); }
     public Version GetVersion() { return this.FirmwareVersion(); }
     public void Attach(BandLimits value) { this.SetBandLimits(value); }
     public void Attach(ChannelBase value) { this.SetChannel(value); }

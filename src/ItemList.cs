@@ -3,8 +3,7 @@ using System;
 /// <summary>
 /// The key-slot block (32 bytes): a count (u16 at 0), one slot per programmable key (first value
 /// at i+2, second at i+6) and a default slot (bytes 10 and 11). The model families fill it with
-/// their own defaults, each family in its own words; the writer (GetCount, GetItems) and the
-/// reader (SetCount, GetLevels) reach the same members.
+/// their own defaults.
 /// </summary>
 public class ItemList
 {
@@ -13,23 +12,18 @@ public class ItemList
     private ChannelSlot defaultSlot = new ChannelSlot();
 
     public int Capacity { get { return this.capacity; } set { this.capacity = value; } }
-    public void SetLimit(int value) { this.Capacity = value; }
     public int GetCount() { return this.Capacity; }
     public void SetCount(int value) { this.Capacity = value; }
 
     public ChannelSlot[] Slots { get { return this.slots; } set { this.slots = value; } }
     public void SetSlots(ChannelSlot[] value) { this.Slots = value; }
     public ChannelSlot[] GetSlots() { return this.Slots; }
-    public ChannelSlot[] GetItems() { return this.Slots; }
-    public ChannelSlot[] GetLevels() { return this.Slots; }
 
     public ChannelSlot DefaultSlot { get { return this.defaultSlot; } set { this.defaultSlot = value; } }
 }
 
 /// <summary>
-/// One programmable key: two function ids, source (written at i+2) and target (at i+6). The
-/// families, the writer (GetCode, GetState) and the reader (SetMinimum, SetMaximum) reach the same
-/// two values.
+/// One programmable key: two function ids, source (written at i+2) and target (at i+6).
 /// </summary>
 public sealed class ChannelSlot
 {
@@ -37,10 +31,8 @@ public sealed class ChannelSlot
     private int target;
 
     public void SetSource(int value) { this.source = value; }
-    public void SetMinimum(int value) { this.source = value; }
-    public int GetCode() { return this.source; }
+    public int GetSource() { return this.source; }
 
     public void SetTarget(int value) { this.target = value; }
-    public void SetMaximum(int value) { this.target = value; }
-    public int GetState() { return this.target; }
+    public int GetTarget() { return this.target; }
 }

@@ -286,8 +286,8 @@ static class PacketSerializer
         buffer.CopyTo(data, 0);
         for (int i = 0; i < host.GetSettings().GetItemCount(); i++)
         {
-            data[i + 2] = (byte)list.GetItems()[i].GetCode();
-            data[i + 6] = (byte)list.GetItems()[i].GetState();
+            data[i + 2] = (byte)list.GetSlots()[i].GetSource();
+            data[i + 6] = (byte)list.GetSlots()[i].GetTarget();
         }
         return data;
     }
@@ -299,8 +299,8 @@ static class PacketSerializer
         buffer.CopyTo(data, 0);
         for (int i = 0; i < host.GetSettings().GetItemCount(); i++)
         {
-            data[i + 2] = (byte)list.GetItems()[i].GetCode();
-            data[i + 6] = (byte)list.GetItems()[i].GetState();
+            data[i + 2] = (byte)list.GetSlots()[i].GetSource();
+            data[i + 6] = (byte)list.GetSlots()[i].GetTarget();
         }
         return data;
     }
@@ -343,17 +343,17 @@ static class PacketSerializer
     public static byte[] BuildReadingV0(ChannelSink sink)
     {
         byte[] data = new byte[4];
-        data[0] = (byte)sink.GetStatusCode();
-        data[2] = Convert.ToByte(sink.GetStatusFlag());
+        data[0] = (byte)sink.GetMode();
+        data[2] = Convert.ToByte(sink.IsEnabled());
         return data;
     }
 
     public static byte[] BuildReadingV1(ChannelSink sink)
     {
         byte[] data = new byte[4];
-        data[0] = Convert.ToByte(sink.GetStatusFlag());
-        data[1] = (byte)sink.GetStatusCode();
-        data[3] = (byte)sink.GetExtCode();
+        data[0] = Convert.ToByte(sink.IsEnabled());
+        data[1] = (byte)sink.GetMode();
+        data[3] = (byte)sink.GetZone();
         return data;
     }
 

@@ -120,7 +120,7 @@ internal sealed class PackingUtils
 
 		foreach (ComponentItem pageData in host.GetItems())
 		{
-			foreach (IdGenerator paramData in pageData.GetParameters())
+			foreach (IdGenerator paramData in pageData.GetChannels())
 			{
 				if (paramData.GetId() != 65535)
 				{

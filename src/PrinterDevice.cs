@@ -118,7 +118,7 @@ internal sealed partial class PrinterDevice : ChannelHost
    /// </summary>
    public SlotArray(int itemDispCount)
    {
-    this.SetLimit(1000);
+    this.SetCount(1000);
     this.SetSlots(new ChannelSlot[itemDispCount]);
     for (int i = 0; i < itemDispCount; i++)
     {
@@ -126,12 +126,12 @@ internal sealed partial class PrinterDevice : ChannelHost
     }
     // The first three slots are pinned to a range of 0 to 0. Any further slots keep the defaults
     // from ChannelSlot.
-    this.GetSlots()[0].SetMinimum(0);
-    this.GetSlots()[0].SetMaximum(0);
-    this.GetSlots()[1].SetMinimum(0);
-    this.GetSlots()[1].SetMaximum(0);
-    this.GetSlots()[2].SetMinimum(0);
-    this.GetSlots()[2].SetMaximum(0);
+    this.GetSlots()[0].SetSource(0);
+    this.GetSlots()[0].SetTarget(0);
+    this.GetSlots()[1].SetSource(0);
+    this.GetSlots()[1].SetTarget(0);
+    this.GetSlots()[2].SetSource(0);
+    this.GetSlots()[2].SetTarget(0);
    }
   }
   internal sealed class ServiceContainer : ModuleSet

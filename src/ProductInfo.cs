@@ -71,7 +71,6 @@ public class ProductInfo
 
     public string ProductNameDisp { get { return this.ProductName; } }
     public string DeviceId() { return this.ProductName; }
-    public string GetNumberText() { return this.ProductName; }
 }
 
 /// <summary>

@@ -1431,7 +1431,7 @@ internal sealed partial class ServiceHost : ChannelHost
 			/// </summary>
 			public RecordBuffer(int count)
 			{
-				SetLimit(1000);
+				SetCount(1000);
 				SetSlots(new ChannelSlot[count]);
 				for (int i = 0; i < count; i++)
 				{

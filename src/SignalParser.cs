@@ -98,7 +98,7 @@ internal static class SignalParser
     {
         try
         {
-            component.GetManager().SetCode(ByteConverter.ToInt32(data, 0));
+            component.GetAccount().SetCode(ByteConverter.ToInt32(data, 0));
             component.SetSerialNumber(ByteConverter.ToInt32(data, 4));
             component.SetName(ByteConverter.ToText(data, 8, 34));
             component.SetReceivedBytes((int)ByteConverter.ToUInt16(data, 42));   //接收数据总数
@@ -126,7 +126,7 @@ internal static class SignalParser
             component.SetRemainingMinutes((int)data[67]);
             component.SetTimerValue((int)ByteConverter.ToUInt16(data, 68));
             component.SetRemainingHours((int)ByteConverter.ToUInt16(data, 70));
-            component.SetRunTime(ByteConverter.ToInt32(data, 72));
+            component.SetEncryptKey(ByteConverter.ToInt32(data, 72));
             // The sbyte cast turns bytes above 127 into negative months, for example 0xFF becomes
             // -1.
             component.SetMonth((sbyte)data[76]);
@@ -159,14 +159,14 @@ internal static class SignalParser
             component.SetRemainingHours((int)ByteConverter.ToUInt16(data, 54));
             component.SetLevel((int)data[56]);
             component.SetOnline(ByteConverter.ToBoolean(data[57]));
-            component.SetKind((int)data[58]);
-            Logger.Write(string.Format(ResourceStrings2.Get(-231500536), component.GetKind()));
+            component.SetTriggerMode((int)data[58]);
+            Logger.Write(string.Format(ResourceStrings2.Get(-231500536), component.GetTriggerMode()));
             component.SetActive(ByteConverter.ToBoolean(data[59]));
             BitArray bits = ByteConverter.GetBits(data, 60, 1);
             component.SetAlarm(bits[2]);
             component.SetLampOn(ByteConverter.ToBoolean(data[61]));
             component.SetRemainingMinutes((int)ByteConverter.ToUInt16(data, 70));
-            component.SetRunTime(ByteConverter.ToInt32(data, 72));
+            component.SetEncryptKey(ByteConverter.ToInt32(data, 72));
             #region 读取状态字
             // Left and top each take one bit of byte 83, so a V2 status can only set them to 0 or
             // 1. This differs from the full bytes used by ReadPlacementV1.
@@ -214,13 +214,13 @@ internal static class SignalParser
             // uses bytes i+2 and i+6.
             for (int i = 0; i < 4; i++)
             {
-                list.GetLevels()[i].SetMinimum((int)data[i + 2]);
-                list.GetLevels()[i].SetMaximum((int)data[i + 6]);
+                list.GetSlots()[i].SetSource((int)data[i + 2]);
+                list.GetSlots()[i].SetTarget((int)data[i + 6]);
             }
             // Bytes 10 and 11 set the overall range of the level list itself, not of an indexed
             // level.
-            list.DefaultSlot.SetMinimum((int)data[10]);
-            list.DefaultSlot.SetMaximum((int)data[11]);
+            list.DefaultSlot.SetSource((int)data[10]);
+            list.DefaultSlot.SetTarget((int)data[11]);
         }
         catch (Exception ex)
         {
@@ -240,8 +240,8 @@ internal static class SignalParser
             list.SetCount((int)ByteConverter.ToUInt16(data, 0));
             for (int i = 0; i < 4; i++)
             {
-                list.GetLevels()[i].SetMinimum((int)data[i + 2]);
-                list.GetLevels()[i].SetMaximum((int)data[i + 6]);
+                list.GetSlots()[i].SetSource((int)data[i + 2]);
+                list.GetSlots()[i].SetTarget((int)data[i + 6]);
             }
         }
         catch (Exception ex)
@@ -270,7 +270,7 @@ internal static class SignalParser
     {
         try
         {
-            sink.SetChannel((int)data[0]);
+            sink.SetMode((int)data[0]);
             sink.SetEnabled(ByteConverter.ToBoolean(data[2]));
         }
         catch (Exception ex)
@@ -289,8 +289,8 @@ internal static class SignalParser
         try
         {
             sink.SetEnabled(ByteConverter.ToBoolean(data[0]));
-            sink.SetChannel((int)data[1]);
-            sink.SetPower((int)data[3]);
+            sink.SetMode((int)data[1]);
+            sink.SetZone((int)data[3]);
         }
         catch (Exception ex)
         {
@@ -571,11 +571,11 @@ internal static class SignalParser
                     sensor.SetOrder(i + 1);
                     // Nothing clears the node's sensor list first, so a repeated reply appends the
                     // same sensors again.
-                    item.GetSensors().Add(sensor);
+                    item.GetChannels().Add(sensor);
                 }
                 else
                 {
-                    item.GetSensors().Add(sensor);
+                    item.GetChannels().Add(sensor);
                 }
             }
             // The name is read after the list, so a failure while reading the list leaves the name
@@ -623,11 +623,11 @@ internal static class SignalParser
                     sensor = new IdGenerator();
                     sensor.SetId(id);
                     sensor.SetOrder(i + 1);
-                    item.GetSensors().Add(sensor);
+                    item.GetChannels().Add(sensor);
                 }
                 else
                 {
-                    item.GetSensors().Add(sensor);
+                    item.GetChannels().Add(sensor);
                 }
             }
         }
