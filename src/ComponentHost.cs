@@ -144,9 +144,7 @@ public abstract class ComponentHost
     public DeviceHeader GetHeader() { return this.Header; }
     public void SetHeader(DeviceHeader value) { this.Header = value; }
     public DeviceHeader Device() { return this.Header; }
-    public void SetDevice(DeviceHeader value) { this.Header = value; }
     public List<IdGenerator> ChannelRecords() { return this.IdGenerators; }
-    public List<IdGenerator> ConfigNodeList() { return this.IdGenerators; }
     public NodeList NodeIndex() { return this.BasicNodes; }
     public NodeList NodeIndexV2() { return this.EnhancedNodes; }
     public NodeList ConfigNodes() { return this.AdvancedNodes; }
@@ -161,8 +159,7 @@ public abstract class ComponentHost
     public EncryptRecords EncryptRecordsA() { return this.EncryptRecords; }
     public EncryptRecords EncryptRecordsB() { return this.EnhancedEncryptRecords; }
     public EncryptRecords EncryptRecordsC() { return this.AdvancedEncryptRecords; }
-    public BufferedChannel GetItems() { return this.BufferedChannel; }
+    public BufferedChannel GetBuffer() { return this.BufferedChannel; }
     public void SetBuffer(BufferedChannel value) { this.BufferedChannel = value; }
-    public EntryCollection Entries() { return this.GetEntries(); }
     public ItemCollection Records() { return this.Items; }
 }

@@ -359,7 +359,7 @@ public class ContextHolder
 
     public EntryCollection Entries()
     {
-        return this.owner.GetComponents().Entries();
+        return this.owner.GetComponents().GetEntries();
     }
 
     public ReservedBlock Reserved20()

@@ -1072,7 +1072,7 @@ internal static class DeviceProtocol
             DeviceHeader header;
             if (SignalParser.TryReadDeviceInfo(data, out header))
             {
-                host.SetDevice(header);
+                host.SetHeader(header);
                 return true;
             }
             return false;
@@ -1112,7 +1112,7 @@ internal static class DeviceProtocol
         }
         else if (id == context.EntriesId())
         {
-            if (!SignalParser.DispatchRecords(context.EntriesVersion(), data, host.Entries()))
+            if (!SignalParser.DispatchRecords(context.EntriesVersion(), data, host.GetEntries()))
             {
                 return false;
             }
@@ -1179,7 +1179,7 @@ internal static class DeviceProtocol
         }
         else if (id == context.Block44BId())
         {
-            if (!SignalParser.DispatchRecords(context.EntriesVersion(), data, host.Entries()))
+            if (!SignalParser.DispatchRecords(context.EntriesVersion(), data, host.GetEntries()))
             {
                 return false;
             }
@@ -1202,7 +1202,7 @@ internal static class DeviceProtocol
             }
             else if (id == context.ConfigId())
             {
-                if (!SignalParser.DispatchNodes(context.ConfigVersion(), data, host.ConfigNodes(), host.ConfigNodeList()))
+                if (!SignalParser.DispatchNodes(context.ConfigVersion(), data, host.ConfigNodes(), host.ChannelRecords()))
                 {
                     return false;
                 }

@@ -112,13 +112,13 @@ internal sealed class PackingUtils
 
 		host.SetRefreshPending(false);
 
-		int itemCount = host.GetItems().Count;
-		for (int i = 0; i < host.GetItems().Count; i++)
+		int itemCount = host.GetBuffer().Count;
+		for (int i = 0; i < host.GetBuffer().Count; i++)
 		{
-			host.GetItems()[i].Referenced = false;
+			host.GetBuffer()[i].Referenced = false;
 		}
 
-		foreach (ComponentItem pageData in host.GetItems())
+		foreach (ComponentItem pageData in host.GetBuffer())
 		{
 			foreach (IdGenerator paramData in pageData.GetChannels())
 			{
@@ -126,9 +126,9 @@ internal sealed class PackingUtils
 				{
 					for (int i = 0; i < itemCount; i++)
 					{
-						if (paramData.GetId() == host.GetItems()[i].Id)
+						if (paramData.GetId() == host.GetBuffer()[i].Id)
 						{
-							host.GetItems()[i].Referenced = true;
+							host.GetBuffer()[i].Referenced = true;
 							break;
 						}
 					}

@@ -92,7 +92,7 @@ internal sealed partial class PrinterDevice : ChannelHost
    // The buffer and the entry collection use the same two resource strings and the same size,
    // 1600. Keep them in step if either one changes.
    this.SetBuffer(new BufferedChannel(ResourceStrings.GetString(1326), ResourceStrings.GetString(1327), 1600));
-   this.GetItems().Add(new DeviceEntry());
+   this.GetBuffer().Add(new DeviceEntry());
    this.SetEntries(new EntryCollection(ResourceStrings.GetString(1326), ResourceStrings.GetString(1327), 1600));
    // CreateEntry is called on the collection set just above, so SetEntries must come before this
    // line.

@@ -49,7 +49,7 @@ public sealed class RadioModel : IListSource
     public RadioFunctions GetFunctions()
     {
         FeatureSetBase features = this.host.GetFeatureSet();
-        return new RadioFunctions(features.HasNodeIndex(), features.HasNodeIndexV2(), this.host.GetComponents().GetItems() != null);
+        return new RadioFunctions(features.HasNodeIndex(), features.HasNodeIndexV2(), this.host.GetComponents().GetBuffer() != null);
     }
 
     /// <summary>
@@ -57,7 +57,7 @@ public sealed class RadioModel : IListSource
     /// </summary>
     public int GetNetworkCount()
     {
-        BufferedChannel networks = this.host.GetComponents().GetItems();
+        BufferedChannel networks = this.host.GetComponents().GetBuffer();
         return networks == null ? 0 : networks.Count;
     }
 
