@@ -21,9 +21,9 @@ public sealed class UpgradeForm : Form
 	private string tmpDir;
 	private string extractedFile;
 	private bool previousIfUsb;
-	private bool initializing;
-	private InterfaceType _ps;
-	private readonly ProductInfo _c;
+	private bool isConnected;
+	private InterfaceType interfaceType;
+	private readonly ProductInfo product;
 	private string productDescribe;
 	private IContainer components;
 	private ProgressBar UpdateProcessBar;
@@ -42,10 +42,10 @@ public sealed class UpgradeForm : Form
 	private TableLayoutPanel tlpInfo;
 	private Label lbProdInfo;
 	private TextBox LocalPort;
-	public UpgradeForm(ProductInfo c, string prodDescribe)
+	public UpgradeForm(ProductInfo product, string prodDescribe)
 	{
 		InitializeComponent();
-		_c = c;
+		this.product = product;
 		productDescribe = prodDescribe;
 	}
 	private void InitTexts()
@@ -55,7 +55,7 @@ public sealed class UpgradeForm : Form
 		ExitButton.Text = ResourceStrings.GetString(6401);
 		udbIP.Text = Settings.Default.UpdateIP;
 		LocalPort.Text = ResourceStrings2.GetString(-231474854);
-		lbProdInfo.Text = string.Format(ResourceStrings2.GetString(-231474858), _c.ProductName, productDescribe);
+		lbProdInfo.Text = string.Format(ResourceStrings2.GetString(-231474858), product.ProductName, productDescribe);
 		title = ResourceStrings.GetString(6662);
 		witness = ResourceStrings.GetString(6663);
 	}
@@ -108,14 +108,14 @@ public sealed class UpgradeForm : Form
 		UsingNetwork_SelectedIndexChanged(UsingNetwork, null);
 		UsingUSB_SelectedIndexChanged(UsingUSB, null);
 	}
-	private void OnConnectionChanged(InterfaceType ps, bool con)
+	private void OnConnectionChanged(InterfaceType type, bool connected)
 	{
-		Logger.Write(string.Format(ResourceStrings2.GetString(-231474802), ps.ToString(), con.ToString()));
-		// initializing mirrors the last reported connection state. It decides whether the connect
+		Logger.Write(string.Format(ResourceStrings2.GetString(-231474802), type.ToString(), connected.ToString()));
+		// isConnected mirrors the last reported connection state. It decides whether the connect
 		// button connects or disconnects, and whether choosing USB starts a USB connection.
-		initializing = con;
-		_ps = ps;
-		UpdateConnectionStatus(con);
+		isConnected = connected;
+		interfaceType = type;
+		UpdateConnectionStatus(connected);
 	}
 	private void UpdateConnectionStatus(bool con)
 	{
@@ -224,7 +224,7 @@ public sealed class UpgradeForm : Form
 		Dialogs.ShowMessage(this, ResourceStrings.GetString(6211));
 		// After a network upgrade the TCP session is closed and the status reset. This runs on the
 		// worker thread, so UpdateConnectionStatus marshals to the UI thread.
-		if (_ps == InterfaceType.TCP)
+		if (interfaceType == InterfaceType.TCP)
 		{
 			AppSession.Disconnect();
 			Logger.Write(ResourceStrings2.GetString(-231474750));
@@ -274,7 +274,7 @@ public sealed class UpgradeForm : Form
 		{
 			Cursor = Cursors.WaitCursor;
 			SetBusy(true);
-			if (_ps == InterfaceType.USB)
+			if (interfaceType == InterfaceType.USB)
 			{
 				// The USB pipe is reset before every USB upgrade.
 				AppSession.GetUsbDevice().ResetPipe();
@@ -312,8 +312,7 @@ public sealed class UpgradeForm : Form
 	private void FileTypeBox_SelectedIndexChanged(object sender, EventArgs e)
 	{
 		// Keys are 10, 9 or 12. They fit the byte cast used when uploading.
-		ushort value = ushort.Parse(FileTypeBox.SelectedValue.ToString());
-		remoteUpgradeType = value;
+		remoteUpgradeType = ushort.Parse(FileTypeBox.SelectedValue.ToString());
 	}
 	private void BrowseButton_Click(object sender, EventArgs e)
 	{
@@ -342,7 +341,7 @@ public sealed class UpgradeForm : Form
 	{
 		try
 		{
-			if (initializing)
+			if (isConnected)
 			{
 				Logger.Write(ResourceStrings2.GetString(-231475074));
 				AppSession.Disconnect();
@@ -386,9 +385,8 @@ public sealed class UpgradeForm : Form
 			{
 				basePath += Path.DirectorySeparatorChar;
 			}
-			foreach (FileHeader current in zipDir)
+			foreach (FileHeader dirEntry in zipDir)
 			{
-				FileHeader dirEntry = current;
 				string pathName = string.Format(ResourceStrings2.GetString(-231496859), tmpDir, dirEntry.FileName);
 				if (!Path.GetFullPath(pathName).StartsWith(basePath, StringComparison.OrdinalIgnoreCase))
 				{
@@ -438,7 +436,7 @@ public sealed class UpgradeForm : Form
 						AppSession.Disconnect();
 						OnConnectionChanged(InterfaceType.None, false);
 					}
-					if (!initializing)
+					if (!isConnected)
 					{
 						Logger.Write(ResourceStrings2.GetString(-231475065));
 						AppSession.ConnectUsb(new AppSession.StartCallback(OnConnectionChanged));
@@ -460,14 +458,14 @@ public sealed class UpgradeForm : Form
 	}
 	private void UsingUSB_SelectedIndexChanged(object sender, EventArgs e)
 	{
-		bool flag = UseUSB;
+		bool wasUsb = UseUSB;
 		// The same non-int guard as for the network list applies during binding.
 		if (UsingUSB.SelectedValue is int)
 		{
 			UseUSB = ((int)UsingUSB.SelectedValue == 1);
 			// The chosen file is cleared when the USB choice changes, since the file dialog filter
 			// differs per mode.
-			if (flag != UseUSB)
+			if (wasUsb != UseUSB)
 			{
 				dir = string.Empty;
 				FilePathBox.Text = dir;
