@@ -62,7 +62,7 @@ public sealed class WriteProgressForm : Form
         backgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(UpgradeCompleted);
         // Registers for connection-state callbacks. The FormClosing handler unregisters, so the
         // two calls must stay paired.
-        AppSession.Subscribe(new AppSession.StartCallback(SetExecutionMode));
+        AppSession.Subscribe(new AppSession.StartCallback(OnConnectionChanged));
     }
     #endregion
 
@@ -87,19 +87,19 @@ public sealed class WriteProgressForm : Form
     /// </summary>
     /// <param name="ConnectionMode"></param>
     /// <param name="是否登录"></param>
-    private void SetExecutionMode(InterfaceType ConnectionMode, bool 是否登录)
+    private void OnConnectionChanged(InterfaceType ConnectionMode, bool 是否登录)
     {
         _ConnectionMode = ConnectionMode;
         _是否登录 = 是否登录;
         // The callback stores the state first. The click handler later reads _是否登录, not the
         // button, to decide whether to run.
-        SetExecutionMode(是否登录);
+        UpdateStatus(是否登录);
     }
     /// <summary>
     /// 
     /// </summary>
     /// <param name="是否登录"></param>
-    private void SetExecutionMode(bool 是否登录)
+    private void UpdateStatus(bool 是否登录)
     {
         // Upgrade is enabled only while logged in. Any other state disables it and shows the
         // form's own back colour.
