@@ -84,12 +84,12 @@ internal class AppHost : Form
         Text = product.ProductName;
         panelArea.Controls.Clear();
         navigation.Items.Clear();
-        foreach (IdGenerator channel in host.GetDocument().ChannelRecords())
+        foreach (IdGenerator channel in host.GetComponents().ChannelRecords())
         {
             navigation.Items.Add(channel.GetName() ?? string.Empty);
         }
         navigation.Items.AddRange(new object[] { "Contacts", "ID ranges", "Options" });
-        host.GetDocument().SetRefreshPending(true);
+        host.GetComponents().SetRefreshPending(true);
     }
 
     /// <summary>Stores the shown panel's edits, then shows the panel of the chosen entry.</summary>
@@ -101,7 +101,7 @@ internal class AppHost : Form
             old.Dispose();
         }
         panelArea.Controls.Clear();
-        List<IdGenerator> channels = host.GetDocument().ChannelRecords();
+        List<IdGenerator> channels = host.GetComponents().ChannelRecords();
         int index = navigation.SelectedIndex;
         Control panel;
         if (index < 0)

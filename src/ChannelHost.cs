@@ -37,11 +37,6 @@ public abstract class ChannelHost
         return context;
     }
 
-    public ComponentHost GetDocument()
-    {
-        return this.GetComponents();
-    }
-
     /// <summary>
     /// The channel panel's project of this host, made on first use and kept, so that its modified
     /// flag lasts as long as the host.

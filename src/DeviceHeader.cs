@@ -66,10 +66,4 @@ public class DeviceHeader
     {
         this.code = value;
     }
-
-    public Version GetVersion() { return this.FirmwareVersion(); }
-    public void Attach(BandLimits value) { this.SetBandLimits(value); }
-    public void Attach(ChannelBase value) { this.SetChannel(value); }
-    public void Assign(BandLimits value) { this.SetBandLimits(value); }
-    public void Assign(ChannelBase value) { this.SetChannel(value); }
 }

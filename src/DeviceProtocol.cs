@@ -1105,7 +1105,7 @@ internal static class DeviceProtocol
         }
         else if (id == context.PlacementId())
         {
-            if (!SignalParser.DispatchValues(context.PlacementVersion(), data, host.Placement()))
+            if (!SignalParser.DispatchPlacement(context.PlacementVersion(), data, host.Placement()))
             {
                 return false;
             }
@@ -1148,7 +1148,7 @@ internal static class DeviceProtocol
         else if (id == context.FlagId())
         {
             Logger.Write(string.Format(ResourceStrings2.Get(-231483178), id));
-            if (!SignalParser.ReportValue(context.FlagVersion(), data, host.Flag()))
+            if (!SignalParser.ReadFlag(context.FlagVersion(), data, host.Flag()))
             {
                 return false;
             }
@@ -1216,7 +1216,7 @@ internal static class DeviceProtocol
             }
             else if (id == context.SettingsId())
             {
-                if (!SignalParser.ReadBlock(context.SettingsVersion(), data, host.Settings()))
+                if (!SignalParser.ReadChannelSettings(context.SettingsVersion(), data, host.Settings()))
                 {
                     return false;
                 }
@@ -1600,7 +1600,7 @@ internal static class DeviceProtocol
 
     private static bool WritePlacement(ChannelHost host, Placement placement)
     {
-        byte[] payload = PacketSerializer.BuildChannel(host.Context().PlacementVersion(), placement);
+        byte[] payload = PacketSerializer.BuildPlacement(host.Context().PlacementVersion(), placement);
         byte[] packet = BuildPacket(host.Context().PlacementId(), Opcode.Write, payload, 1, 0);
         return SendBlock(packet, false);
     }

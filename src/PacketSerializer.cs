@@ -27,9 +27,9 @@ static class PacketSerializer
         buffer.CopyTo(data, 8);
 
         // Each version part is cast to one byte, so values above 255 wrap.
-        data[12] = (byte)header.GetVersion().Major;
-        data[13] = (byte)header.GetVersion().Minor;
-        data[14] = (byte)header.GetVersion().Build;
+        data[12] = (byte)header.FirmwareVersion().Major;
+        data[13] = (byte)header.FirmwareVersion().Minor;
+        data[14] = (byte)header.FirmwareVersion().Build;
         return data;
     }
 
@@ -357,7 +357,7 @@ static class PacketSerializer
         return data;
     }
 
-    public static byte[] BuildChannel(byte role, Placement placement)
+    public static byte[] BuildPlacement(byte role, Placement placement)
     {
         Logger.Write(String.Format(ResourceStrings2.Get(-231500901), role));
         if (role == 0)

@@ -80,8 +80,8 @@ internal sealed partial class PrinterDevice : ChannelHost
    this.SetRefreshPending(true);
    this.SetHeader(new DeviceHeader(productInfo));
    // Both attachments go to the header that was just set, so SetHeader must come before them.
-   this.GetHeader().Attach(bandLimits);
-   this.GetHeader().Attach(channel);
+   this.GetHeader().SetBandLimits(bandLimits);
+   this.GetHeader().SetChannel(channel);
    this.SetDescriptor(new PrinterDevice.ComponentTree.ProductNameItem(productInfo.ProductNameDisp));
    // The slot count comes from the feature set, so it is not fixed here. SlotArray indexes slots 0
    // to 2, so that count must be at least 3.

@@ -1385,8 +1385,8 @@ internal sealed partial class ServiceHost : ChannelHost
 			SetOwner(host);
 			SetRefreshPending(true);
 			SetHeader(new DeviceHeader(productInfo));
-			GetHeader().Attach(bandLimits);
-			GetHeader().Attach(channel);
+			GetHeader().SetBandLimits(bandLimits);
+			GetHeader().SetChannel(channel);
 			SetDescriptor(new ServiceHost.SessionController.ProductNameBinding(productInfo.ProductNameDisp));
 			// The slot count comes from the feature set. RecordBuffer configures slots 0 to 3, so
 			// that count must be at least 4.

@@ -590,8 +590,8 @@ internal sealed partial class SessionHost : ChannelHost
 			Header = new DeviceHeader(product);
 			// Limits and channel are applied to the header after it is built from the product and
 			// before the node collections that take the header.
-			Header.Assign(limits);
-			Header.Assign(channel);
+			Header.SetBandLimits(limits);
+			Header.SetChannel(channel);
 			SetDescriptor(new ProductDescriptor(product.ProductNameDisp));
 			buffer = new SessionBuffer(owner.GetFeatureSet().GetItemDisplayCount());
 			SetPlacement(new Placement());

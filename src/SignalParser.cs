@@ -303,7 +303,7 @@ internal static class SignalParser
 
     #region 位置
 
-    public static bool DispatchValues(byte type, byte[] data, Placement placement)
+    public static bool DispatchPlacement(byte type, byte[] data, Placement placement)
     {
         Logger.Write(string.Format(ResourceStrings2.Get(-231500370), type));
         if (type == 0)
@@ -941,7 +941,7 @@ internal static class SignalParser
     /// <summary>
     /// The type argument is ignored. Any nonzero byte 0 counts as enabled.
     /// </summary>
-    public static bool ReadBlock(byte type, byte[] data, ChannelSettings settings)
+    public static bool ReadChannelSettings(byte type, byte[] data, ChannelSettings settings)
     {
         try
         {
@@ -964,7 +964,7 @@ internal static class SignalParser
     /// <summary>
     /// Any nonzero byte 0 sets the flag. The result is always true.
     /// </summary>
-    public static bool ReportValue(byte type, byte[] data, FlagData flags)
+    public static bool ReadFlag(byte type, byte[] data, FlagData flags)
     {
         try
         {

@@ -212,7 +212,7 @@ public sealed class EntryEditDialog : Form
     private void FillTypeList()
     {
         typeComboBox.Items.Clear();
-        if (host.GetDocument().GetEntries().HasMatchKind(host) && typeEditable)
+        if (host.GetComponents().GetEntries().HasMatchKind(host) && typeEditable)
         {
             typeComboBox.Items.AddRange(new object[2]
             {
@@ -294,7 +294,7 @@ public sealed class EntryEditDialog : Form
                 // Lowered before the new number is assigned, so the range fits the non-third types
                 // again.
                 numberUpDown.Maximum = new decimal(16776415);
-                ConfigBlock created = host.GetDocument().GetEntries().CreateEntry((ComponentIndex)(typeComboBox.SelectedIndex + 1));
+                ConfigBlock created = host.GetComponents().GetEntries().CreateEntry((ComponentIndex)(typeComboBox.SelectedIndex + 1));
                 PackingUtils.SplitBytes(created.Address, ref entryType, ref entryNumber);
                 numberUpDown.Value = new decimal(entryNumber);
                 nameTextBox.Text = created.Name;
@@ -328,7 +328,7 @@ public sealed class EntryEditDialog : Form
                 nameTextBox.Focus();
                 return false;
             }
-            if (host.GetDocument().GetEntries().HasDuplicateName(nameTextBox.Text.Trim(), entry.Index, host))
+            if (host.GetComponents().GetEntries().HasDuplicateName(nameTextBox.Text.Trim(), entry.Index, host))
             {
                 JALBETIX_MessageBox.ErrorMessage(this, ResourceStrings.GetText(6147));
                 nameTextBox.Focus();
@@ -347,10 +347,10 @@ public sealed class EntryEditDialog : Form
             entry.Name = nameTextBox.Text.Trim();
 
             bool found = false;
-            List<ConfigBlock> list = host.GetDocument().GetEntries().CopyEntries();
+            List<ConfigBlock> list = host.GetComponents().GetEntries().CopyEntries();
             // A matching Index means the entry is already in the collection and is not added a
             // second time.
-            for (int i = 0; i < host.GetDocument().GetEntries().Count; i++)
+            for (int i = 0; i < host.GetComponents().GetEntries().Count; i++)
             {
                 if (list[i].Index == entry.Index)
                 {
@@ -361,7 +361,7 @@ public sealed class EntryEditDialog : Form
             }
             if (!found)
             {
-                host.GetDocument().GetEntries().Add(entry);
+                host.GetComponents().GetEntries().Add(entry);
             }
             return true;
         }
@@ -376,7 +376,7 @@ public sealed class EntryEditDialog : Form
     /// </summary>
     private bool CheckNumber()
     {
-        EntryCollection entries = host.GetDocument().GetEntries();
+        EntryCollection entries = host.GetComponents().GetEntries();
         if (entries.HasDuplicate(entry.Index, (int)numberUpDown.Value, (ComponentIndex)(typeComboBox.SelectedIndex + 1), host))
         {
             if (numberUpDown.Value == entryNumber)

@@ -221,6 +221,6 @@ public class ChannelHostTests
         Assert.NotNull(host.GetFeatureSet());
         Assert.NotNull(host.GetNodes());
         Assert.NotNull(host.GetOptions());
-        Assert.NotNull(host.GetDocument().GetEntries());
+        Assert.NotNull(host.GetComponents().GetEntries());
     }
 }

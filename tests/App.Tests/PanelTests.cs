@@ -24,7 +24,7 @@ public class PanelTests : IDisposable
     {
         ProductInfo product = DeviceRegistry.GetFifteenthEntry();
         ChannelHost host = ChannelHost.Create(product, product.GetChannels()[0], product.GetBands()[0], true, null);
-        ComponentHost parts = host.GetDocument();
+        ComponentHost parts = host.GetComponents();
         foreach (SignalMode mode in new[] { SignalMode.Analog, SignalMode.Digital, SignalMode.SOS })
         {
             IdGenerator channel = new IdGenerator();
@@ -56,7 +56,7 @@ public class PanelTests : IDisposable
 
     private ComponentHost Parts
     {
-        get { return this.window.Host.GetDocument(); }
+        get { return this.window.Host.GetComponents(); }
     }
 
     /// <summary>Chooses a navigation entry the way a click does and returns the panel shown.</summary>

@@ -20,7 +20,7 @@ public class ProfileTests
     {
         ProductInfo product = DeviceRegistry.GetFifteenthEntry();
         ChannelHost host = ChannelHost.Create(product, product.GetChannels()[0], product.GetBands()[0], true, null);
-        ComponentHost parts = host.GetDocument();
+        ComponentHost parts = host.GetComponents();
         for (int i = 1; i <= 2; i++)
         {
             IdGenerator channel = new IdGenerator();
@@ -46,7 +46,7 @@ public class ProfileTests
     /// <summary>The channels, contacts and ID ranges of a host, as text to compare.</summary>
     private static string Describe(ChannelHost host)
     {
-        ComponentHost parts = host.GetDocument();
+        ComponentHost parts = host.GetComponents();
         StringBuilder text = new StringBuilder();
         foreach (IdGenerator channel in parts.ChannelRecords())
         {
@@ -80,7 +80,7 @@ public class ProfileTests
 
         Assert.Equal(Describe(host), Describe(opened));
         Assert.Contains("channel 2 CH2 Analog 432.125 442.5;", Describe(opened));
-        Assert.Same(opened.GetDocument().ChannelRecords()[1], opened.GetDocument().ConfigNodes().Find(1).GetChannels()[0]);
+        Assert.Same(opened.GetComponents().ChannelRecords()[1], opened.GetComponents().ConfigNodes().Find(1).GetChannels()[0]);
         Assert.Equal(host.Context().Device().Product(), opened.Context().Device().Product());
         Packet back = Assert.Single(items);
         Assert.Equal(new byte[] { 1, 2, 3, 4 }, new[] { back.Type, back.Subtype, back.Sequence, back.Flags });
@@ -115,8 +115,8 @@ public class ProfileTests
             Assert.True(PumpUntil(() => window.Host != before));
             Assert.Equal(Describe(filled), Describe(window.Host));
 
-            window.Host.GetDocument().ChannelRecords()[1].SetRxFrequency(433.25M);
-            window.Host.GetDocument().GetEntries().FindEntryByName("Team").Name = "Base";
+            window.Host.GetComponents().ChannelRecords()[1].SetRxFrequency(433.25M);
+            window.Host.GetComponents().GetEntries().FindEntryByName("Team").Name = "Base";
             before = window.Host;
             window.WriteRadio();
             Assert.True(PumpUntil(() =>
