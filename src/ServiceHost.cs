@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 
 internal sealed partial class ServiceHost : ChannelHost
 {
@@ -56,19 +55,16 @@ internal sealed partial class ServiceHost : ChannelHost
 		}
 	}
 
-	[SpecialName]
 	public override FeatureSetBase GetFeatureSet()
 	{
 		return this.featureSet;
 	}
 
-	[SpecialName]
 	public override NodeCollection GetNodes()
 	{
 		return this.nodes;
 	}
 
-	[SpecialName]
 	public override ComponentHost GetComponents()
 	{
 		return this.session;
@@ -78,19 +74,16 @@ internal sealed partial class ServiceHost : ChannelHost
 	/// Any value that is not a SessionController is stored as null here, so GetComponents then returns
 	/// null.
 	/// </summary>
-	[SpecialName]
 	public override void SetComponents(ComponentHost value)
 	{
 		this.session = value as ServiceHost.SessionController;
 	}
 
-	[SpecialName]
 	public override ContextHolder GetContext()
 	{
 		return this.context;
 	}
 
-	[SpecialName]
 	public override OptionsBase GetOptions()
 	{
 		return this.options;
@@ -170,31 +163,26 @@ internal sealed partial class ServiceHost : ChannelHost
 		/// </summary>
 		public sealed class EnabledRules : DiagnosticBase
 		{
-			[SpecialName]
 			public override bool IsEnabled1()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled2()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled3()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled4()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled5()
 			{
 				return true;
@@ -213,43 +201,36 @@ internal sealed partial class ServiceHost : ChannelHost
 			/// This value is also used as the id of the first entry in BuildEntries, so changing it
 			/// moves that entry's id.
 			/// </summary>
-			[SpecialName]
 			public override int GetFirstDefaultId()
 			{
 				return 0;
 			}
 
-			[SpecialName]
 			public override int GetSecondDefaultId()
 			{
 				return 12;
 			}
 
-			[SpecialName]
 			public override int GetThirdDefaultId()
 			{
 				return 11;
 			}
 
-			[SpecialName]
 			public override DefaultFlags GetPrimaryFilter()
 			{
 				return this.defaultFlags;
 			}
 
-			[SpecialName]
 			public override DefaultFlags GetSecondaryFilter()
 			{
 				return this.defaultFlags;
 			}
 
-			[SpecialName]
 			public override DefaultFlags GetDefaultFilter()
 			{
 				return this.defaultFlags;
 			}
 
-			[SpecialName]
 			public override DefaultFlags GetFallbackFilter()
 			{
 				return this.defaultFlags;
@@ -299,19 +280,16 @@ internal sealed partial class ServiceHost : ChannelHost
 
 		internal sealed class AllowAllPolicy : InteractionBase
 		{
-			[SpecialName]
 			public override bool IsEnabled1()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled2()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled3()
 			{
 				return true;
@@ -320,49 +298,41 @@ internal sealed partial class ServiceHost : ChannelHost
 
 		internal sealed class PermissiveRules : SettingBase
 		{
-			[SpecialName]
 			public override bool IsEnabled1()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled2()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled3()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled4()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled5()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled6()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled7()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled8()
 			{
 				return true;
@@ -375,133 +345,111 @@ internal sealed partial class ServiceHost : ChannelHost
 		/// </summary>
 		internal class FeatureToggles : CompChModeFeatures
 		{
-			[SpecialName]
 			public override bool IsEnabled1()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsCustomModeEnabled()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled3()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled4()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled5()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled6()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled7()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled8()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsRxFrequencyEnabled()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsTxFrequencyEnabled()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsFrequencyOffsetEnabled()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsColorCodeEnabled()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsDisabled13()
 			{
 				return false;
 			}
 
-			[SpecialName]
 			public override bool IsDisabled14()
 			{
 				return false;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled15()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsDisabled16()
 			{
 				return false;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled17()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled18()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsAnalogLevelEnabled()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled20()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled21()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled22()
 			{
 				return true;
@@ -510,7 +458,6 @@ internal sealed partial class ServiceHost : ChannelHost
 			/// <summary>
 			/// Each call returns a new DefaultValue, so callers never share a converter instance.
 			/// </summary>
-			[SpecialName]
 			public override Converter CreateDefaultPolicy()
 			{
 				return new DefaultValue();
@@ -522,19 +469,16 @@ internal sealed partial class ServiceHost : ChannelHost
 		/// </summary>
 		internal sealed class EnabledOptions : StatusBase
 		{
-			[SpecialName]
 			public override bool HasErrors()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsLocked()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsBusy()
 			{
 				return true;
@@ -547,7 +491,6 @@ internal sealed partial class ServiceHost : ChannelHost
 		/// </summary>
 		internal sealed class DisabledOption : OptionBase
 		{
-			[SpecialName]
 			public override bool IsDisabled1()
 			{
 				return false;
@@ -556,7 +499,6 @@ internal sealed partial class ServiceHost : ChannelHost
 
 		internal sealed class DisabledFeature : ToggleBase
 		{
-			[SpecialName]
 			public override bool IsDisabled1()
 			{
 				return false;
@@ -568,13 +510,11 @@ internal sealed partial class ServiceHost : ChannelHost
 		/// </summary>
 		internal sealed class MixedFlags : SelectionBase
 		{
-			[SpecialName]
 			public override bool IsDisabled1()
 			{
 				return false;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled1()
 			{
 				return true;
@@ -587,13 +527,11 @@ internal sealed partial class ServiceHost : ChannelHost
 		/// </summary>
 		internal sealed class EnabledChecks : global::FeatureSwitches
 		{
-			[SpecialName]
 			public override bool IsEnabled1()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled2()
 			{
 				return true;
@@ -602,7 +540,6 @@ internal sealed partial class ServiceHost : ChannelHost
 
 		internal sealed class DisabledChecks : FlagBase
 		{
-			[SpecialName]
 			public override bool IsDisabled1()
 			{
 				return false;
@@ -611,7 +548,6 @@ internal sealed partial class ServiceHost : ChannelHost
 
 		internal sealed class EnabledAccess : ExpandableBase
 		{
-			[SpecialName]
 			public override bool IsEnabled1()
 			{
 				return true;
@@ -620,85 +556,71 @@ internal sealed partial class ServiceHost : ChannelHost
 
 		internal class FeatureSwitches : AttributeBase
 		{
-			[SpecialName]
 			public override bool IsEnabled1()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsCustomModeEnabled()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled3()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled4()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled5()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled6()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled7()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsRxFrequencyEnabled()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsTxFrequencyEnabled()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsFrequencyOffsetEnabled()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled11()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled12()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsPrimaryLinkEnabled()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled14()
 			{
 				return true;
@@ -710,241 +632,201 @@ internal sealed partial class ServiceHost : ChannelHost
 		/// </summary>
 		internal sealed class EnabledCapabilities : StyleBase
 		{
-			[SpecialName]
 			public override bool IsEnabled1()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled2()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled3()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled4()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled5()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled6()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled7()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled8()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled9()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled10()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled11()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled12()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled13()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled14()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled15()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled16()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled17()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled18()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled19()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled20()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled21()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled22()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled23()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled24()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled25()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled26()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled27()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled28()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled29()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled30()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled31()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled32()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled33()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled34()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled35()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled36()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled37()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled38()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled39()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled40()
 			{
 				return true;
@@ -953,19 +835,16 @@ internal sealed partial class ServiceHost : ChannelHost
 
 		internal sealed class EnabledPermissions : ConversionBase
 		{
-			[SpecialName]
 			public override bool IsEnabled1()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled2()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsEnabled3()
 			{
 				return true;
@@ -978,85 +857,71 @@ internal sealed partial class ServiceHost : ChannelHost
 		/// </summary>
 		internal sealed class EnabledModes : AccessPolicy
 		{
-			[SpecialName]
 			public override bool CanOpen()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsExpired()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsLocked()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsHidden()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsReadOnly()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsDisabled()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool HasPendingChanges()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsSuspended()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsArchived()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsDeleted()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsPinned()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsShared()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsFrozen()
 			{
 				return true;
 			}
 
-			[SpecialName]
 			public override bool IsTrial()
 			{
 				return true;
@@ -1070,85 +935,71 @@ internal sealed partial class ServiceHost : ChannelHost
 	/// </summary>
 	internal sealed class ByteLimits : OptionsBase
 	{
-		[SpecialName]
 		public override byte GetLimit1()
 		{
 			return 20;
 		}
 
-		[SpecialName]
 		public override byte GetLimit2()
 		{
 			return 5;
 		}
 
-		[SpecialName]
 		public override byte GetLimit3()
 		{
 			return 6;
 		}
 
-		[SpecialName]
 		public override byte GetLimit4()
 		{
 			return 7;
 		}
 
-		[SpecialName]
 		public override byte GetLimit5()
 		{
 			return 8;
 		}
 
-		[SpecialName]
 		public override byte GetLimit6()
 		{
 			return 9;
 		}
 
-		[SpecialName]
 		public override byte GetLimit7()
 		{
 			return 10;
 		}
 
-		[SpecialName]
 		public override byte GetLimit8()
 		{
 			return 11;
 		}
 
-		[SpecialName]
 		public override byte GetLimit9()
 		{
 			return 12;
 		}
 
-		[SpecialName]
 		public override byte GetLimit10()
 		{
 			return 13;
 		}
 
-		[SpecialName]
 		public override byte GetLimit11()
 		{
 			return 14;
 		}
 
-		[SpecialName]
 		public override byte GetLimit12()
 		{
 			return 15;
 		}
 
-		[SpecialName]
 		public override byte GetLimit13()
 		{
 			return 16;
 		}
 
-		[SpecialName]
 		public override byte GetLimit20()
 		{
 			return 20;
@@ -1172,121 +1023,101 @@ internal sealed partial class ServiceHost : ChannelHost
 	/// </summary>
 	internal sealed class ExtendedByteLimits : OptionsBase
 	{
-		[SpecialName]
 		public override byte GetLimit1()
 		{
 			return 22;
 		}
 
-		[SpecialName]
 		public override byte GetLimit2()
 		{
 			return 5;
 		}
 
-		[SpecialName]
 		public override byte GetLimit3()
 		{
 			return 6;
 		}
 
-		[SpecialName]
 		public override byte GetLimit4()
 		{
 			return 7;
 		}
 
-		[SpecialName]
 		public override byte GetLimit5()
 		{
 			return 8;
 		}
 
-		[SpecialName]
 		public override byte GetLimit6()
 		{
 			return 9;
 		}
 
-		[SpecialName]
 		public override byte GetLimit7()
 		{
 			return 10;
 		}
 
-		[SpecialName]
 		public override byte GetLimit8()
 		{
 			return 11;
 		}
 
-		[SpecialName]
 		public override byte GetLimit9()
 		{
 			return 12;
 		}
 
-		[SpecialName]
 		public override byte GetLimit10()
 		{
 			return 13;
 		}
 
-		[SpecialName]
 		public override byte GetLimit11()
 		{
 			return 14;
 		}
 
-		[SpecialName]
 		public override byte GetLimit12()
 		{
 			return 15;
 		}
 
-		[SpecialName]
 		public override byte GetLimit13()
 		{
 			return 16;
 		}
 
-		[SpecialName]
 		public override byte GetLimit14()
 		{
 			return 17;
 		}
 
-		[SpecialName]
 		public override byte GetLimit15()
 		{
 			return 18;
 		}
 
-		[SpecialName]
 		public override byte GetLimit16()
 		{
 			return 19;
 		}
 
-		[SpecialName]
 		public override byte GetLimit17()
 		{
 			return 20;
 		}
 
-		[SpecialName]
 		public override byte GetLimit18()
 		{
 			return 21;
 		}
 
-		[SpecialName]
 		public override byte GetLimit19()
 		{
 			return 22;
 		}
 
-		[SpecialName]
 		public override byte GetLimit20()
 		{
 			return 30;
@@ -1306,43 +1137,36 @@ internal sealed partial class ServiceHost : ChannelHost
 	/// </summary>
 	internal sealed class ByteRules : ContextHolder
 	{
-		[SpecialName]
 		public override byte GetRule1()
 		{
 			return 1;
 		}
 
-		[SpecialName]
 		public override byte GetRule2()
 		{
 			return 0;
 		}
 
-		[SpecialName]
 		public override byte GetRule3()
 		{
 			return 1;
 		}
 
-		[SpecialName]
 		public override byte GetRule4()
 		{
 			return 1;
 		}
 
-		[SpecialName]
 		public override byte GetRule5()
 		{
 			return 1;
 		}
 
-		[SpecialName]
 		public override byte GetRule6()
 		{
 			return 1;
 		}
 
-		[SpecialName]
 		public override byte GetRule7()
 		{
 			return 1;
