@@ -16,7 +16,7 @@ public sealed class UpgradeForm : Form
 	private string witness;
 	private BackgroundWorker bgwUpdater;
 	private ushort remoteUpgradeType;
-	private string dir;
+	private string filePath;
 	private bool UseUSB;
 	private string tmpDir;
 	private string extractedFile;
@@ -169,24 +169,24 @@ public sealed class UpgradeForm : Form
 		{
 			return;
 		}
-		if (!File.Exists(dir))
+		if (!File.Exists(filePath))
 		{
 			Dialogs.ShowMessage(this, ResourceStrings.GetString(6212));
 			return;
 		}
 		if (UseUSB)
 		{
-			FileInfo dirInfo = new FileInfo(dir);
+			FileInfo fileInfo = new FileInfo(filePath);
 			// Over USB the chosen file is uploaded as is, in BOOT mode. The other branch unpacks a
 			// package and uploads in App mode.
-			if (!DeviceProtocol.UploadFile(this, (byte)remoteUpgradeType, OperationMode.RemoteUpgradeBOOT, dirInfo))
+			if (!DeviceProtocol.UploadFile(this, (byte)remoteUpgradeType, OperationMode.RemoteUpgradeBOOT, fileInfo))
 			{
 				return;
 			}
 		}
 		else
 		{
-			if (!ExtractPackage(dir))
+			if (!ExtractPackage(filePath))
 			{
 				Dialogs.ShowMessage(this, ResourceStrings.GetString(8743));
 				return;
@@ -331,8 +331,8 @@ public sealed class UpgradeForm : Form
 		openFileDialog.CheckPathExists = true;
 		if (openFileDialog.ShowDialog() == DialogResult.OK)
 		{
-			dir = openFileDialog.FileName;
-			FilePathBox.Text = dir;
+			filePath = openFileDialog.FileName;
+			FilePathBox.Text = filePath;
 			return true;
 		}
 		return false;
@@ -467,8 +467,8 @@ public sealed class UpgradeForm : Form
 			// differs per mode.
 			if (wasUsb != UseUSB)
 			{
-				dir = string.Empty;
-				FilePathBox.Text = dir;
+				filePath = string.Empty;
+				FilePathBox.Text = filePath;
 			}
 		}
 	}

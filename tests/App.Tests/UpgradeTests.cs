@@ -132,7 +132,7 @@ public class UpgradeTests : IDisposable
     /// </summary>
     private static void Upgrade(UpgradeForm form, string path, bool closeWhileBusy = false)
     {
-        Set(form, "dir", path);
+        Set(form, "filePath", path);
         Field<TextBox>(form, "FilePathBox").Text = path;
         Field<Button>(form, "UpdateButton").PerformClick();
         Assert.False(Field<Control>(form, "tlpTable").Enabled);
