@@ -59,7 +59,7 @@ internal static class DeviceProtocol
     {
         for (int i = 0; i < DeviceRegistry.GetSortedEntries().Length; i++)
         {
-            DeviceInfo dev = DeviceRegistry.GetSortedEntries()[i].get();
+            DeviceInfo dev = DeviceRegistry.GetSortedEntries()[i].GetUsbDevice();
             currentUsb = new ProUSB(hwnd, dev, TimeOuts.fastUSBTimeOut, 0, false);
             if (ProUSB.Validation(currentUsb))
             {
@@ -77,7 +77,7 @@ internal static class DeviceProtocol
     {
         for (int i = 0; i < DeviceRegistry.GetSortedEntries().Length; i++)
         {
-            DeviceInfo dev = DeviceRegistry.GetSortedEntries()[i].get();
+            DeviceInfo dev = DeviceRegistry.GetSortedEntries()[i].GetUsbDevice();
             currentUsb = new ProUSB(hwnd, dev, TimeOuts.fastUSBTimeOut, 0, false);
             if (ProUSB.Validation(currentUsb))
             {

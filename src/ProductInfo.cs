@@ -36,7 +36,7 @@ public class ProductInfo
 
     public string Description { get; private set; }
 
-    public DeviceInfo get()
+    public DeviceInfo GetUsbDevice()
     {
         return this.usb;
     }
