@@ -35,7 +35,8 @@ public sealed class ChannelItem : IComparable
 
     internal Boolean CanAdd()
     {
-        // Without a plan the count is unlimited; with one, it is capped by the plan's GetMaxCount().
+        // Without a plan the count is unlimited; with one, it is capped by the plan's
+        // GetMaxCount().
         if (GetPlan() != null)
         {
             if (_elements != null && _elements.Count < GetPlan().GetMaxCount())

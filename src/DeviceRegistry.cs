@@ -43,8 +43,8 @@ public static class DeviceRegistry
 	
 	/// <summary>
 	/// Entries come in families that share a name key but differ by primary status code (Primary,
-	/// Secondary, Tertiary). FindEntry and IsSameGroup compare against specific fields, so reordering or
-	/// reassigning these lines changes lookup results.
+	/// Secondary, Tertiary). FindEntry and IsSameGroup compare against specific fields, so
+	/// reordering or reassigning these lines changes lookup results.
 	/// </summary>
 	static DeviceRegistry()
 	{
@@ -230,8 +230,8 @@ public static class DeviceRegistry
 	
 	/// <summary>
 	/// Finds the first entry whose name matches. For the four families sharing a name, the code
-	/// picks the member: Primary gives the first, Secondary the second, and any other code, including 0,
-	/// gives the third. Returns null when no name matches.
+	/// picks the member: Primary gives the first, Secondary the second, and any other code,
+	/// including 0, gives the third. Returns null when no name matches.
 	/// </summary>
 	internal static ProductInfo FindEntry(string name, int code)
 	{

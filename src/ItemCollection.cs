@@ -121,8 +121,8 @@ public sealed class ItemCollection : CollectionBase
 	}
 
 	/// <summary>
-	/// Only the first record with the same id is updated, and only the Kind, Start and Stop fields; with
-	/// no match nothing changes.
+	/// Only the first record with the same id is updated, and only the Kind, Start and Stop fields;
+	/// with no match nothing changes.
 	/// </summary>
 	public void ReplaceItem(ChannelRecord record)
 	{

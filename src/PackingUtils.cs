@@ -44,8 +44,8 @@ internal sealed class PackingUtils
 
 
 	/// <summary>
-	/// Puts the low 5 bits of sysId into bits 19 to 23. number is ORed in unmasked, so it must fit in 19
-	/// bits: for example, (3, 5) gives 0x180005.
+	/// Puts the low 5 bits of sysId into bits 19 to 23. number is ORed in unmasked, so it must fit
+	/// in 19 bits: for example, (3, 5) gives 0x180005.
 	/// </summary>
 	public static int PackBits(int sysId, int number)
 	{
@@ -56,8 +56,8 @@ internal sealed class PackingUtils
 
 
 	/// <summary>
-	/// Does the reverse of PackBits, for example 0x180005 gives sysId=3 and number=5. It always returns
-	/// true.
+	/// Does the reverse of PackBits, for example 0x180005 gives sysId=3 and number=5. It always
+	/// returns true.
 	/// </summary>
 	public static bool UnpackBits(int data, out int sysId, out int number)
 	{

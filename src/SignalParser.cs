@@ -713,8 +713,8 @@ internal static class SignalParser
             sensor.SetTimeSlot((int)data[5]);
             sensor.SetSquelchLevel((int)data[6]);
             BitArray bits = ByteConverter.GetBits(data, 7, 1);
-            // Bandwidth is the 2-bit field at bits 0-1 and the scan mode the 3-bit field at bits 3-5
-            // of byte 7.
+            // Bandwidth is the 2-bit field at bits 0-1 and the scan mode the 3-bit field at bits
+            // 3-5 of byte 7.
             sensor.SetBandwidth(ByteConverter.ReadBits(bits, 0, 2));
             Logger.Write(string.Format(ResourceStrings2.Get(-231500696), sensor.GetBandwidth()));
             sensor.SetWideband(bits[2]);
@@ -812,8 +812,8 @@ internal static class SignalParser
     }
 
     /// <summary>
-    /// Same lookup and add-at-end rule as V1, but colour code and power level swap bytes, and the flags are
-    /// packed into byte 6.
+    /// Same lookup and add-at-end rule as V1, but colour code and power level swap bytes, and the
+    /// flags are packed into byte 6.
     /// </summary>
     public static bool ReadSensorsV2(byte[] data, List<IdGenerator> sensors)
     {

@@ -157,7 +157,8 @@ public class AccessPolicy
 }
 
 /// <summary>
-/// Dialog for adding or editing one entry. The entry's Address carries the type and the number together.
+/// Dialog for adding or editing one entry. The entry's Address carries the type and the number
+/// together.
 /// </summary>
 public sealed class EntryEditDialog : Form
 {
